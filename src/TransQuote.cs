@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace MemberRiskClient
+{
+    /// <summary>
+    /// 报价处理类
+    /// </summary>
+    public class TransQuote
+    {
+        /// <summary>
+        /// 报价内容
+        /// </summary>
+        private string m_szContent = string.Empty;
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="content">内容</param>
+        public TransQuote(string content)
+        {
+            m_szContent = content;
+        }
+
+        /// <summary>
+        /// 转换为实时合约对象
+        /// </summary>
+        /// <returns></returns>
+        public List<Quote> TransToQuoteList()
+        {
+            List<Quote> arrayList = new List<Quote>();
+            try
+            {
+                if (!string.IsNullOrEmpty(m_szContent))
+                {
+                    // A trailing ';' yields an empty record with fewer than 5 fields, which is
+                    // skipped.
+                    string[] arrTemp = m_szContent.Split(';');
+                    foreach (string szTemp in arrTemp)
+                    {
+                        string[] arrContext = szTemp.Split('|');
+                        // Only 5 fields are required, but fields 5 to 9 are read too, so a record
+                        // of 5 to 9 fields throws IndexOutOfRange and the whole result becomes
+                        // null.
+                        if (arrContext.Length >= 5)
+                        {
+                            Quote quote = new Quote();
+                            // Convert uses the current culture, so decimal separators depend on
+                            // the machine's culture settings.
+                            quote.id = Convert.ToInt64(arrContext[0]);
+                            quote.h = Convert.ToDecimal(arrContext[1]);
+                            quote.l = Convert.ToDecimal(arrContext[2]);
+                            quote.n = Convert.ToDecimal(arrContext[3]);
+                            // Turns "20240102093000" into "2024-01-02 09:30:00", the fixed-width
+                            // layout that HisQuoteCompare relies on.
+                            quote.qt = DateTime.ParseExact(arrContext[4], "yyyyMMddHHmmss", null).ToString("yyyy-MM-dd HH:mm:ss");
+                            // These fields go through double before decimal, so values with more
+                            // than about 15 significant digits lose precision.
+                            quote.cv = (decimal)Convert.ToDouble(arrContext[5]);
+                            quote.tr = (decimal)Convert.ToDouble(arrContext[6]);
+                            quote.hv = (decimal)Convert.ToDouble(arrContext[7]);
+                            quote.v = (decimal)Convert.ToDouble(arrContext[8]);
+                            quote.type = Convert.ToInt32(arrContext[9]);
+                            arrayList.Add(quote);
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Program.g_HSLog.Write(e);
+                // Null here, not an empty list, lets callers tell a parse failure apart from empty
+                // content.
+                arrayList = null;
+            }
+            return arrayList;
+        }
+    }
+}
