@@ -196,8 +196,8 @@ namespace MemberRiskClient
                 // Tick labels are cut to minute resolution, so a quote at 09:31:05 and one at
                 // 09:31:58 both get the label "09:31".
                 oTickQuote.m_szDateTime = Convert.ToDateTime(quote.qt).ToString("HH:mm");
-                oTickQuote.m_dbNew = Convert.ToDouble(quote.n);
-                oTickQuote.m_dbVolume = Convert.ToDouble(quote.cv);
+                oTickQuote.m_dbNew = quote.n;
+                oTickQuote.m_dbVolume = quote.cv;
                 oTickQuote.m_iType = quote.type;
 
                 //修改列
@@ -240,8 +240,8 @@ namespace MemberRiskClient
                     TickQuote oTickQuote = new TickQuote();
                     oTickQuote.id = oQoute.id;
                     oTickQuote.m_szDateTime = Convert.ToDateTime(oQoute.qt).ToString("HH:mm");
-                    oTickQuote.m_dbNew = Convert.ToDouble(oQoute.n);
-                    oTickQuote.m_dbVolume = Convert.ToDouble(oQoute.cv);
+                    oTickQuote.m_dbNew = oQoute.n;
+                    oTickQuote.m_dbVolume = oQoute.cv;
                     oTickQuote.m_iType = oQoute.type;
 
                     m_oDrawChartContact.m_oContractInfo.TickPriceList.AddLock(oTickQuote);

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using IxverenComm.library;
-using IxverenComm.assistor;
-using IxverenComm.message;
+using HolyskyComm.library;
+using HolyskyComm.message;
 
 namespace MemberRiskClient
 {
@@ -95,7 +94,7 @@ namespace MemberRiskClient
 
                 m_oMessageClient.Identity = m_szIdentity;
 
-                m_oMessageClient.MessageReceived += new EventHandler<IxverenComm.message.MessageEventArgs>(Message_MessageReceived);
+                m_oMessageClient.MessageReceived += new EventHandler<HolyskyComm.message.MessageEventArgs>(Message_MessageReceived);
 
                 m_oMessageClient.Connect(HSMessageServer.ServerSite);
 
@@ -225,7 +224,7 @@ namespace MemberRiskClient
         /// Runs on the messaging thread and is marshalled to the UI thread. Messages that arrive
         /// before the window handle exists are dropped.
         /// </summary>
-        public void Message_MessageReceived(object sender, IxverenComm.message.MessageEventArgs e)
+        public void Message_MessageReceived(object sender, HolyskyComm.message.MessageEventArgs e)
         {
             try
             {

@@ -5,9 +5,9 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
-using IxverenComm.library;
-using IxverenComm.message;
-using IxverenComm.tool;
+using HolyskyComm.library;
+using HolyskyComm.message;
+using HolyskyComm.tool;
 
 namespace MemberRiskClient
 {

@@ -47,7 +47,7 @@ namespace MemberRiskClient
             this.l_risk = new System.Windows.Forms.Label();
             this.b_funds_monitor = new System.Windows.Forms.Button();
             this.l_qp_account = new System.Windows.Forms.Label();
-            this.ntViewTool = new IxverenComm.tool.HSViewTool();
+            this.ntViewTool = new HolyskyComm.tool.HSViewTool();
             this.sc_main = new System.Windows.Forms.SplitContainer();
             this.dgv_holdorder = new System.Windows.Forms.DataGridView();
             this.p_holdorder = new System.Windows.Forms.Panel();
@@ -367,7 +367,7 @@ namespace MemberRiskClient
             this.ntViewTool.RecordTotalCount = 0;
             this.ntViewTool.Size = new System.Drawing.Size(644, 23);
             this.ntViewTool.TabIndex = 10;
-            this.ntViewTool.PageChangeEvent += new IxverenComm.tool.HSViewTool.PageChange(this.ntViewTool_PageChangeEvent);
+            this.ntViewTool.PageChangeEvent += new HolyskyComm.tool.HSViewTool.PageChange(this.ntViewTool_PageChangeEvent);
             // 
             // sc_main
             // 
@@ -540,7 +540,7 @@ namespace MemberRiskClient
         private System.Windows.Forms.ComboBox cb_risk_condition;
         private System.Windows.Forms.Label l_risk;
         private System.Windows.Forms.Button b_funds_monitor;
-        private IxverenComm.tool.HSViewTool ntViewTool;
+        private HolyskyComm.tool.HSViewTool ntViewTool;
         private System.Windows.Forms.TextBox tb_risk;
         private System.Windows.Forms.Label l_riskflag;
         private System.Windows.Forms.TextBox tb_account;

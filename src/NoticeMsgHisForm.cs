@@ -4,10 +4,9 @@ using System.Data;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using IxverenComm;
-using IxverenComm.message;
-using IxverenComm.library;
-using IxverenComm.units;
+using HolyskyComm;
+using HolyskyComm.message;
+using HolyskyComm.library;
 
 namespace MemberRiskClient
 {

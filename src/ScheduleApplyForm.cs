@@ -4,7 +4,6 @@ namespace MemberRiskClient
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using HolyskyComm.BaseInfo;
     using HolyskyComm.library;
     using HolyskyComm.message;
 
