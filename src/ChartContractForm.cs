@@ -247,6 +247,7 @@ namespace MemberRiskClient
         {
             try
             {
+                if (m_oContractInfo == null) InitFirstContract();
                 switch (msg.MsgId)
                 {
                     case 1://实时行情消息

@@ -232,6 +232,7 @@ namespace MemberRiskClient
                 // Turned off after the first bind so later DataSource swaps reuse these configured
                 // columns instead of generating new ones.
                 this.dgv_holdorder.AutoGenerateColumns = false;
+                MyDataGridView.KeepColumns(this.dgv_holdorder);
             }
             catch (Exception ex)
             {

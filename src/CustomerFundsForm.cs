@@ -351,6 +351,7 @@ namespace MemberRiskClient
                 // and frozen state. Any table assigned later must therefore keep exactly these
                 // column names.
                 this.dgv_funds.AutoGenerateColumns = false;
+                MyDataGridView.KeepColumns(this.dgv_funds);
             }
             catch (Exception e)
             {
@@ -1134,6 +1135,7 @@ namespace MemberRiskClient
 
                 new HSDataGridViewColumnSelector(this.dgv_holdorder);
                 this.dgv_holdorder.AutoGenerateColumns = false;
+                MyDataGridView.KeepColumns(this.dgv_holdorder);
             }
             catch (Exception e)
             {

@@ -196,6 +196,7 @@ namespace MemberRiskClient
                 // tables with the same column names then reuse these columns, keeping their
                 // headers, widths and sort modes.
                 view_main.AutoGenerateColumns = false;
+                MyDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {

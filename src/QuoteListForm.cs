@@ -200,6 +200,7 @@ namespace MemberRiskClient
                 // Turned off after the first bind so that later DataSource swaps in InitViewData
                 // reuse these columns instead of generating new ones.
                 this.view_main.AutoGenerateColumns = false;
+                MyDataGridView.KeepColumns(this.view_main);
             }
             catch (Exception exception)
             {

@@ -235,6 +235,7 @@ namespace MemberRiskClient
                 new HSDataGridViewColumnSelector(this.view_main);
                 //
                 this.view_main.AutoGenerateColumns = false;
+                MyDataGridView.KeepColumns(this.view_main);
             }
             catch (System.Exception ex)
             {

@@ -361,6 +361,7 @@ namespace MemberRiskClient
                 // Set after the first binding has generated the columns, so later DataSource swaps
                 // keep these configured columns instead of regenerating them.
                 this.view_main.AutoGenerateColumns = false;
+                MyDataGridView.KeepColumns(this.view_main);
             }
             catch (Exception ex)
             {

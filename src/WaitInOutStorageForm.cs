@@ -163,6 +163,7 @@ namespace MemberRiskClient
                 m_oMessageClient.MessageReceived += new EventHandler<HolyskyComm.message.MessageEventArgs>(this.Message_MessageReceived);
 
                 m_oMessageClient.Connect(HolyskyComm.message.HSMessageServer.ServerSite);
+                m_oMessageClient.Subscibe(string.Format(GlobalInfo.g_MsgFormat_Post, 1, 7));
 
 
                 //初始化界面
@@ -352,6 +353,7 @@ namespace MemberRiskClient
                 // DataSource assignments of tables with the same column names then reuse these
                 // columns and their settings instead of regenerating them.
                 this.view_main.AutoGenerateColumns = false;
+                MyDataGridView.KeepColumns(this.view_main);
 
             }
             catch (Exception ex)
