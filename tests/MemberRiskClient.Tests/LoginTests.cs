@@ -1,0 +1,102 @@
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MemberRiskClient.Tests
+{
+    /// <summary>
+    /// J01, J02: the program starts, logs in through LoginForm, BizCommCenter, HttpConnect,
+    /// MyJsonConvert and MyCache, and opens its main window.
+    /// </summary>
+    public class LoginTests
+    {
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void Login_FillsTheLoginInfo_WithAndWithoutEncryption(int iEncryptionType)
+        {
+            int iPort;
+            Process oServer = Harness.StartServer("--tick 0 --em " + iEncryptionType, out iPort);
+            try
+            {
+                Harness.UseServer(iPort);
+                GlobalInfo.g_oLoginInfo = new LoginInfo();
+
+                Assert.Equal(DialogResult.OK, Harness.Login("risk02", "654321"));
+
+                AccountInfo oTrader = GlobalInfo.g_oLoginInfo.m_oTraderInfo;
+                Assert.True(GlobalInfo.g_oLoginInfo.m_bIsLogin);
+                Assert.Equal(iEncryptionType, oTrader.m_iEncryptionType);
+                Assert.Matches(new Regex("^[0-9A-F]{32}$"), oTrader.m_szClientTicket);
+                Assert.Equal(8001, oTrader.m_lDid);
+                Assert.NotEqual(string.Empty, GlobalInfo.g_oLoginInfo.m_szSession);
+                Assert.Equal("risk02", GlobalInfo.g_oAccountLocalSystemInfo.m_szAccount);
+            }
+            finally
+            {
+                Harness.StopServer(oServer);
+            }
+        }
+
+        [Fact]
+        public void Login_WithAWrongPassword_SaysWhyAndStaysOpen()
+        {
+            int iPort;
+            Process oServer = Harness.StartServer("--tick 0", out iPort);
+            try
+            {
+                Harness.UseServer(iPort);
+                GlobalInfo.g_oLoginInfo = new LoginInfo();
+                LoginForm oForm = OpenLoginForm("risk02", "wrong");
+                Harness.UiPost(() => Harness.Find<Button>(oForm, "b_login").PerformClick());
+
+                Assert.StartsWith("登录失败!", Harness.AnswerBox());
+                Assert.True(Harness.Ui(() => oForm.Visible && oForm.DialogResult == DialogResult.None));
+                Assert.False(GlobalInfo.g_oLoginInfo.m_bIsLogin);
+                Harness.Ui(() => oForm.Close());
+            }
+            finally
+            {
+                Harness.StopServer(oServer);
+            }
+        }
+
+        [Theory]
+        [InlineData("", "123456", "请输入账号!")]
+        [InlineData("risk01", "", "请输入密码!")]
+        public void Login_WithAnEmptyField_SaysSoAndSendsNothing(string szAccount, string szPassWord, string szMessage)
+        {
+            Harness.UseServer(1);
+            LoginForm oForm = OpenLoginForm(szAccount, szPassWord);
+            Harness.UiPost(() => Harness.Find<Button>(oForm, "b_login").PerformClick());
+
+            Assert.Equal(szMessage, Harness.AnswerBox());
+            Assert.True(Harness.Ui(() => Harness.Find<Button>(oForm, "b_login").Enabled));
+            Harness.Ui(() => oForm.Close());
+        }
+
+        [Fact]
+        public void MainWindow_AfterLogin_ShowsTheAccountAndDocksTheQuoteBoardAndCard()
+        {
+            MainForm oMain = Harness.MainWindow();
+
+            Assert.Equal("华东结算会员风控一", Harness.Ui(() => Harness.ToolItem(oMain, "tsl_name_value").Text));
+            DockForm.DockContent[] contents = Harness.Contents(oMain);
+            Assert.IsType<QuoteListForm>(contents[0]);
+            Assert.IsType<ChartContractForm>(contents[1]);
+        }
+
+        private static LoginForm OpenLoginForm(string szAccount, string szPassWord)
+        {
+            return Harness.Ui(delegate
+            {
+                LoginForm form = new LoginForm();
+                form.Show();
+                Harness.Find<ComboBox>(form, "cb_account").Text = szAccount;
+                Harness.Find<TextBox>(form, "tb_password").Text = szPassWord;
+                return form;
+            });
+        }
+    }
+}
