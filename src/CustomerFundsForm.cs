@@ -845,7 +845,8 @@ namespace MemberRiskClient
                     // 0, the clamp keeps numbering starting at 1.
                     iIndex = iCurPage * ntViewTool.PageRecordCount + e.RowIndex + 1;
                     string szIndex = iIndex.ToString();
-                    e.Graphics.DrawString(szIndex, e.InheritedRowStyle.Font, b, e.RowBounds.Location.X + 10, e.RowBounds.Location.Y + 5);
+                    // Mono hands RowPostPaint an empty inherited style, so the rows' own font stands in.
+                    e.Graphics.DrawString(szIndex, e.InheritedRowStyle.Font ?? dgv_funds.RowsDefaultCellStyle.Font, b, e.RowBounds.Location.X + 10, e.RowBounds.Location.Y + 5);
                 }
             }
             catch (Exception ex)

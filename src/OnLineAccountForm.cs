@@ -554,7 +554,8 @@ namespace MemberRiskClient
                     index = page * ntViewTool.PageRecordCount + e.RowIndex + 1;
 
                     string indexText = index.ToString();
-                    e.Graphics.DrawString(indexText, e.InheritedRowStyle.Font, drawBrush, e.RowBounds.Location.X + 10, e.RowBounds.Location.Y + 5);
+                    // Mono hands RowPostPaint an empty inherited style, so the rows' own font stands in.
+                    e.Graphics.DrawString(indexText, e.InheritedRowStyle.Font ?? view_main.RowsDefaultCellStyle.Font, drawBrush, e.RowBounds.Location.X + 10, e.RowBounds.Location.Y + 5);
                 }
             }
             catch (Exception ex)
