@@ -510,6 +510,7 @@ namespace MemberRiskClient
             this.Controls.Add(this.gb_order_sell);
             this.Controls.Add(this.gb_holdorder);
             this.Controls.Add(this.gb_funds);
+            this.KeyPreview = true;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "CustomerFourceCLose_Form";
