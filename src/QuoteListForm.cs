@@ -771,19 +771,25 @@ namespace MemberRiskClient
                                 }
                             }
                             // The colour is written to the cell's own style, so it stays on the
-                            // cell. The e.CellStyle changes in the other branches last only for
-                            // this paint.
+                            // cell, and to e.CellStyle for this paint: under Mono a style change
+                            // does not repaint the cell. The e.CellStyle changes in the last
+                            // branch last only for this paint.
                             this.view_main[e.ColumnIndex, e.RowIndex].Style.ForeColor = forecolor;
                             this.view_main[e.ColumnIndex, e.RowIndex].Style.SelectionForeColor = forecolor;
+                            e.CellStyle.ForeColor = forecolor;
+                            e.CellStyle.SelectionForeColor = forecolor;
                         }
                         else if (this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_lastprice))
                         {
                             decimal num2 = 0M;
                             // The arrow image is set while the last-price cell paints, from the
                             // sign of the flag: negative is down, positive is up, zero is level. A
-                            // flag that does not parse leaves the arrow as it was.
-                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.ToString(), out num2))
+                            // flag that does not parse leaves the arrow as it was. The arrow cell
+                            // keeps the flag it was set from: under Mono setting the arrow paints
+                            // the whole row again, this cell too, so it is set once per flag.
+                            if (!this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.Equals(this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Tag) && decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.ToString(), out num2))
                             {
+                                this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Tag = this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value;
                                 if (num2 < 0M)
                                 {
                                     this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Value = Program.g_Picture.GetPNG("quote_down");
@@ -818,6 +824,8 @@ namespace MemberRiskClient
                             }
                             this.view_main[MyKeys.Contract_quote_lastprice, e.RowIndex].Style.ForeColor = forecolor;
                             this.view_main[MyKeys.Contract_quote_lastprice, e.RowIndex].Style.SelectionForeColor = forecolor;
+                            e.CellStyle.ForeColor = forecolor;
+                            e.CellStyle.SelectionForeColor = forecolor;
                         }
                         else if ((this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_sellprice) || this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_buyprice)) || ((this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_highprice) || this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_lowprice)) || this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_open)))
                         {
@@ -849,6 +857,8 @@ namespace MemberRiskClient
                             }
                             this.view_main[e.ColumnIndex, e.RowIndex].Style.ForeColor = forecolor;
                             this.view_main[e.ColumnIndex, e.RowIndex].Style.SelectionForeColor = forecolor;
+                            e.CellStyle.ForeColor = forecolor;
+                            e.CellStyle.SelectionForeColor = forecolor;
                         }
                         else
                         {
