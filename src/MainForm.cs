@@ -842,10 +842,17 @@ namespace MemberRiskClient
 		{
 			// Dragging the toolbar moves the window. This only applies when the form is not
 			// maximized and on a single click. SC_MOVE + HTCAPTION gives 0xF012.
-			if (this.WindowState != FormWindowState.Maximized && e.Clicks == 1)
+			try
 			{
-				MainForm.ReleaseCapture();
-				MainForm.SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+				if (this.WindowState != FormWindowState.Maximized && e.Clicks == 1)
+				{
+					MainForm.ReleaseCapture();
+					MainForm.SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+				}
+			}
+			catch (Exception ee)
+			{
+                Program.g_HSLog.Write(ee);
 			}
 		}
 		//---------------------------------------------------------------------
