@@ -341,6 +341,16 @@ namespace DockForm
             RefreshCloseButtons();
         }
 
+        /// <summary>
+        /// A tab reads as hidden while the panel is, so the close buttons are set again when the
+        /// panel shows (the program hides it while it opens or activates a view).
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            RefreshCloseButtons();
+        }
+
         #endregion
 
         #region 事件
