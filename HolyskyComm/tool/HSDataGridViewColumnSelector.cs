@@ -56,7 +56,11 @@ namespace HolyskyComm.tool
         #region 事件处理
         private void GridView_MouseClick(object sender, MouseEventArgs e)
         {
-            if (m_oGridView.HitTest(e.X, e.Y).Type != DataGridViewHitTestType.TopLeftHeader)
+            DataGridView.HitTestInfo oHit = m_oGridView.HitTest(e.X, e.Y);
+            // 行标题隐藏时没有左上角格, 布局图标画在第一列的列标题上: 那里的行标题宽度内同样算左上角
+            bool bCorner = oHit.Type == DataGridViewHitTestType.TopLeftHeader
+                || (!m_oGridView.RowHeadersVisible && oHit.Type == DataGridViewHitTestType.ColumnHeader && e.X < m_oGridView.RowHeadersWidth);
+            if (!bCorner)
             {
                 return;
             }
