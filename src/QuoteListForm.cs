@@ -771,9 +771,9 @@ namespace MemberRiskClient
                                 }
                             }
                             // The colour is written to the cell's own style, so it stays on the
-                            // cell, and to e.CellStyle for this paint: under Mono a style change
-                            // does not repaint the cell. The e.CellStyle changes in the last
-                            // branch last only for this paint.
+                            // cell, and to e.CellStyle, since under Mono a style change does not
+                            // repaint the cell and this paint must already use it. The final
+                            // branch changes e.CellStyle only, for this paint.
                             this.view_main[e.ColumnIndex, e.RowIndex].Style.ForeColor = forecolor;
                             this.view_main[e.ColumnIndex, e.RowIndex].Style.SelectionForeColor = forecolor;
                             e.CellStyle.ForeColor = forecolor;
@@ -785,8 +785,9 @@ namespace MemberRiskClient
                             // The arrow image is set while the last-price cell paints, from the
                             // sign of the flag: negative is down, positive is up, zero is level. A
                             // flag that does not parse leaves the arrow as it was. The arrow cell
-                            // keeps the flag it was set from: under Mono setting the arrow paints
-                            // the whole row again, this cell too, so it is set once per flag.
+                            // keeps the flag it was set from, so it is set once per flag: under
+                            // Mono each paint of the grid runs this for every cell, and setting the
+                            // arrow asks for another paint, which would never end.
                             if (!this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.Equals(this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Tag) && decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.ToString(), out num2))
                             {
                                 this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Tag = this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value;
