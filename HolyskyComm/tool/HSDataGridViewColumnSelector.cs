@@ -16,6 +16,7 @@ namespace HolyskyComm.tool
         private readonly ToolStripControlHost m_oHost;
         private readonly ToolStripDropDown m_oPopup;
         private bool m_bIsFilling = false;
+        private readonly System.Collections.Generic.List<DataGridViewColumn> m_lstColumn = new System.Collections.Generic.List<DataGridViewColumn>();
         #endregion
 
         public HSDataGridViewColumnSelector(DataGridView oGridView)
@@ -68,10 +69,17 @@ namespace HolyskyComm.tool
             try
             {
                 m_oCheckedList.Items.Clear();
+                m_lstColumn.Clear();
                 foreach (DataGridViewColumn col in m_oGridView.Columns)
                 {
+                    // 窗体把 Tag 设为 0 的列(编号、标志等)不供选择
+                    if (object.Equals(col.Tag, 0))
+                    {
+                        continue;
+                    }
                     string szName = string.IsNullOrEmpty(col.HeaderText) ? col.Name : col.HeaderText;
                     m_oCheckedList.Items.Add(szName, col.Visible);
+                    m_lstColumn.Add(col);
                 }
             }
             finally
@@ -89,13 +97,13 @@ namespace HolyskyComm.tool
 
         private void CheckedList_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            if (m_bIsFilling || e.Index < 0 || e.Index >= m_oGridView.Columns.Count)
+            if (m_bIsFilling || e.Index < 0 || e.Index >= m_lstColumn.Count)
             {
                 return;
             }
             try
             {
-                m_oGridView.Columns[e.Index].Visible = e.NewValue == CheckState.Checked;
+                m_lstColumn[e.Index].Visible = e.NewValue == CheckState.Checked;
             }
             catch (InvalidOperationException)
             {

@@ -341,7 +341,14 @@ namespace MemberRiskClient.Tests
         /// </summary>
         public static void ClickTool(MainForm oMain, string szName)
         {
-            UiPost(() => ToolItem(oMain, szName).PerformClick());
+            UiPost(delegate
+            {
+                ToolStripItem item = ToolItem(oMain, szName);
+                item.PerformClick();
+                // A click raises the strip's ItemClicked too; Mono's PerformClick does not.
+                typeof(ToolStrip).GetMethod("OnItemClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+            });
         }
         #endregion
     }

@@ -249,14 +249,17 @@ namespace MemberRiskClient.Tests
                 CheckedListBox list = Field<CheckedListBox>(oSelector, "m_oCheckedList");
                 ToolStripDropDown popup = Field<ToolStripDropDown>(oSelector, "m_oPopup");
                 Assert.True(Harness.WaitUntil(() => popup.Visible), "no column list");
-                Assert.Equal(Harness.Ui(() => view.Columns.Count), Harness.Ui(() => list.Items.Count));
+                // Columns the form tags 0 (ids, flags) are not offered.
+                DataGridViewColumn[] offered = Harness.Ui(() => view.Columns.Cast<DataGridViewColumn>().Where(c => !Equals(c.Tag, 0)).ToArray());
+                Assert.Equal(offered.Length, Harness.Ui(() => list.Items.Count));
 
-                int iColumn = Harness.Ui(() => szColumn != null ? view.Columns[szColumn].Index : view.Columns.Cast<DataGridViewColumn>().Last(c => c.Visible).Index);
-                Assert.True(Harness.Ui(() => list.GetItemChecked(iColumn)));
-                Harness.Ui(() => list.SetItemChecked(iColumn, false));
-                Assert.False(Harness.Ui(() => view.Columns[iColumn].Visible));
-                Harness.Ui(() => list.SetItemChecked(iColumn, true));
-                Assert.True(Harness.Ui(() => view.Columns[iColumn].Visible));
+                DataGridViewColumn column = szColumn != null ? offered.First(c => c.Name == szColumn) : offered.Last(c => Harness.Ui(() => c.Visible));
+                int iItem = Array.IndexOf(offered, column);
+                Assert.True(Harness.Ui(() => list.GetItemChecked(iItem)));
+                Harness.Ui(() => list.SetItemChecked(iItem, false));
+                Assert.False(Harness.Ui(() => column.Visible));
+                Harness.Ui(() => list.SetItemChecked(iItem, true));
+                Assert.True(Harness.Ui(() => column.Visible));
                 Harness.Ui(() => popup.Close());
             }
             finally
