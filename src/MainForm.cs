@@ -852,7 +852,7 @@ namespace MemberRiskClient
 			}
 			catch (Exception ee)
 			{
-				Program.g_HSLog.Write(ee);
+                Program.g_HSLog.Write(ee);
 			}
 		}
 		//---------------------------------------------------------------------
