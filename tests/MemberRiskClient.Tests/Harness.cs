@@ -81,6 +81,7 @@ namespace MemberRiskClient.Tests
                     {
                         m_oServer = StartServer("--tick 0", out m_iServerPort);
                         AppDomain.CurrentDomain.ProcessExit += delegate { StopServer(m_oServer); };
+                        AppDomain.CurrentDomain.DomainUnload += delegate { StopServer(m_oServer); };
                     }
                     return m_iServerPort;
                 }
