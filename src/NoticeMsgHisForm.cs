@@ -109,6 +109,9 @@ namespace MemberRiskClient
                 view_main.Columns[MyKeys.NoticeMsg_title].SortMode = DataGridViewColumnSortMode.Programmatic;
                 view_main.Columns[MyKeys.NoticeMsg_descript].SortMode = DataGridViewColumnSortMode.Programmatic;
                 view_main.Columns[MyKeys.NoticeMsg_time].SortMode = DataGridViewColumnSortMode.Programmatic;
+                // Mono drops auto-generated columns when DataSource changes; kept, InitViewData's
+                // table reuses them by name with their headers and widths.
+                MyDataGridView.KeepColumns(view_main);
             }
             catch (Exception ex)
             {
