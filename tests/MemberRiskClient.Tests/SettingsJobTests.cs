@@ -21,6 +21,14 @@ namespace MemberRiskClient.Tests
     /// </summary>
     public class SettingsJobTests
     {
+        static SettingsJobTests()
+        {
+            // At the end of the run xunit unloads the test domain; the thread abort closes the
+            // shared main window, whose FormClosing would ask about logging out in a modal box
+            // nobody answers, and the run would hang. An exception exit skips that prompt.
+            AppDomain.CurrentDomain.DomainUnload += delegate { Program.g_bExceptionExit = true; };
+        }
+
         #region J03 重复登录
         [Fact]
         public void SecondLogin_TheLoggedInMainWindowAnswersOne_ForItsExeAndAccount()
