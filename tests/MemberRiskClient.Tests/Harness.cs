@@ -300,6 +300,9 @@ namespace MemberRiskClient.Tests
                 return m_frmMain;
 
             UseServer(SharedServerPort);
+            // When the run ends the test domain unloads and the main window closes; as after an
+            // exception exit, it then asks nothing (a modal logout question would hang the run).
+            AppDomain.CurrentDomain.DomainUnload += delegate { Program.g_bExceptionExit = true; };
             UiPost(delegate
             {
                 m_frmMain = new MainForm();

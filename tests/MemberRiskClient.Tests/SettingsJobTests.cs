@@ -21,14 +21,6 @@ namespace MemberRiskClient.Tests
     /// </summary>
     public class SettingsJobTests
     {
-        static SettingsJobTests()
-        {
-            // At the end of the run xunit unloads the test domain; the thread abort closes the
-            // shared main window, whose FormClosing would ask about logging out in a modal box
-            // nobody answers, and the run would hang. An exception exit skips that prompt.
-            AppDomain.CurrentDomain.DomainUnload += delegate { Program.g_bExceptionExit = true; };
-        }
-
         #region J03 重复登录
         [Fact]
         public void SecondLogin_TheLoggedInMainWindowAnswersOne_ForItsExeAndAccount()
@@ -383,7 +375,7 @@ namespace MemberRiskClient.Tests
                 GlobalInfo.g_oLoginInfo = new LoginInfo();
                 Assert.Equal(DialogResult.OK, Harness.Login("risk02", "654321"));
 
-                ClickTool(oMain, "tsb_modify_pw");
+                Harness.ClickTool(oMain, "tsb_modify_pw");
                 ModifyPassWordForm oForm = WaitForm<ModifyPassWordForm>();
                 FillPassWords(oForm, "654321", "abc1234", "abc1234");
                 Harness.UiPost(() => Harness.Find<Button>(oForm, "b_submit").PerformClick());
@@ -580,21 +572,6 @@ namespace MemberRiskClient.Tests
             view.CurrentCell = view.Rows[iRow].Cells[1];
             typeof(DataGridView).GetMethod(szRaise, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(DataGridViewCellEventArgs) }, null)
                 .Invoke(view, new object[] { new DataGridViewCellEventArgs(1, iRow) });
-        }
-
-        /// <summary>
-        /// A user's click on a main-window tool button. The window acts on its tool strip's
-        /// ItemClicked, which Mono's ToolStripItem.PerformClick does not raise (Harness.ClickTool
-        /// uses PerformClick), so the strip raises it here as it does for a mouse click.
-        /// </summary>
-        private static void ClickTool(MainForm oMain, string szName)
-        {
-            Harness.UiPost(delegate
-            {
-                ToolStripItem item = Harness.ToolItem(oMain, szName);
-                typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
-            });
         }
 
         private static string[] Column(DataGridView view, string szColumn)
