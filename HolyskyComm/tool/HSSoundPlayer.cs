@@ -32,9 +32,15 @@ namespace HolyskyComm.tool
                         using (SoundPlayer oPlayer = new SoundPlayer(szFile))
                         {
                             oPlayer.Load();
+                            // 播放时长(毫秒) = 数据字节数 / 每秒字节数(wav 头偏移 28)
+                            byte[] arrWav = File.ReadAllBytes(szFile);
+                            int iMilliseconds = (int)((arrWav.Length - 44) * 1000L / BitConverter.ToInt32(arrWav, 28));
                             for (int i = 0; i < iTimes; i++)
                             {
-                                oPlayer.PlaySync();
+                                // Mono 没有声卡时 PlaySync 永不返回并空转; 播放一个时长后 Stop 才能结束它
+                                oPlayer.Play();
+                                Thread.Sleep(iMilliseconds);
+                                oPlayer.Stop();
                             }
                         }
                     }
