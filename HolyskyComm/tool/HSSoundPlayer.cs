@@ -37,10 +37,14 @@ namespace HolyskyComm.tool
                             int iMilliseconds = (int)((arrWav.Length - 44) * 1000L / BitConverter.ToInt32(arrWav, 28));
                             for (int i = 0; i < iTimes; i++)
                             {
-                                // Mono 没有声卡时 PlaySync 永不返回并空转; 播放一个时长后 Stop 才能结束它
-                                oPlayer.Play();
-                                Thread.Sleep(iMilliseconds);
-                                oPlayer.Stop();
+                                // Mono 没有声卡时 PlaySync 永不返回并空转; 超过时长仍未返回就 Stop 结束它
+                                Thread oThread = new Thread(oPlayer.PlaySync);
+                                oThread.IsBackground = true;
+                                oThread.Start();
+                                while (!oThread.Join(iMilliseconds + 500))
+                                {
+                                    oPlayer.Stop();
+                                }
                             }
                         }
                     }
