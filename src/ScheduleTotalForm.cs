@@ -435,7 +435,7 @@ namespace MemberRiskClient
                 {
                     this.view_main.Rows[selectIndex].Selected = true;
                     this.view_main.FirstDisplayedScrollingRowIndex = selectIndex;
-                    view_main.CurrentCell = this.view_main.Rows[selectIndex].Cells[MyKeys.OnLineAccount_account];
+                    view_main.CurrentCell = this.view_main.Rows[selectIndex].Cells[MyKeys.Schedule_total_res_ctname];
                 }
             }
             catch (Exception ex)
