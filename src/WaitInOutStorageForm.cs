@@ -732,6 +732,9 @@ namespace MemberRiskClient
                             this.timer_monitor.Stop();
                             this.timer_monitor.Start();
                         }
+                        // Under Mono, message boxes the dialog owns lay it out from the finalizer
+                        // once its fonts are freed, which ends the program; disposing detaches them.
+                        frm.Dispose();
                     }
                 }
             }
