@@ -299,6 +299,8 @@ namespace MemberRiskClient.Tests
             if (m_frmMain != null && Ui(() => !m_frmMain.IsDisposed && m_frmMain.Visible && GlobalInfo.g_oLoginInfo.m_bIsLogin))
                 return m_frmMain;
 
+            if (m_frmMain != null)
+                CloseMainWindow();
             UseServer(SharedServerPort);
             // When the run ends the test domain unloads and the main window closes; as after an
             // exception exit, it then asks nothing (a modal logout question would hang the run).
@@ -322,6 +324,36 @@ namespace MemberRiskClient.Tests
             });
             Assert.True(WaitUntil(() => GlobalInfo.g_oLoginInfo.m_bIsLogin && Program.g_SocketConnect != null && Contents(m_frmMain).Length == 2), "the main window did not open");
             return m_frmMain;
+        }
+
+        /// <summary>
+        /// Ends a main window whose session is gone (or was replaced by a login test) as a
+        /// restart of the program would: its boxes answered, its push connection and bus client
+        /// gone, and the session globals new.
+        /// </summary>
+        private static void CloseMainWindow()
+        {
+            Ui(delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "HSMessageBoxForm").ToArray())
+                    box.DialogResult = DialogResult.Cancel;
+            });
+            Ui(delegate
+            {
+                if (Program.g_SocketConnect != null)
+                {
+                    try { Program.g_SocketConnect.Dispose(); } catch (NullReferenceException) { }
+                    ((IDisposable)typeof(SocketConnect).GetField("m_oMessageClient", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Program.g_SocketConnect)).Dispose();
+                    Program.g_SocketConnect = null;
+                }
+                Program.g_bExceptionExit = true;
+                if (!m_frmMain.IsDisposed)
+                    m_frmMain.Close();
+                Program.g_bExceptionExit = false;
+                Program.g_bRestart = false;
+                GlobalInfo.m_bIsSessionFailure = false;
+                GlobalInfo.g_oLoginInfo = new LoginInfo();
+            });
         }
 
         /// <summary>
