@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using HolyskyComm.logger;
@@ -37,6 +38,15 @@ namespace MemberRiskClient.Tests
                 Program.g_HSLog = new HSLog();
                 Program.g_Picture = new MyPicture();
                 Program.g_BizComm = new BizCommCenter();
+                // When the run ends the test domain unloads and the main window closes; as after an
+                // exception exit, it then asks nothing (a modal logout question would hang the run).
+                // The push connection's loops are stopped too: a heartbeat loop that the unload
+                // failed to abort kept the test host from exiting.
+                AppDomain.CurrentDomain.DomainUnload += delegate
+                {
+                    Program.g_bExceptionExit = true;
+                    try { Program.g_SocketConnect.Dispose(); } catch (NullReferenceException) { }
+                };
                 m_bProgramReady = true;
             }
         }
@@ -149,7 +159,10 @@ namespace MemberRiskClient.Tests
             }
         }
 
-        private static int FreePort()
+        /// <summary>
+        /// A port on this machine that nothing listens on.
+        /// </summary>
+        public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -259,6 +272,22 @@ namespace MemberRiskClient.Tests
         }
 
         /// <summary>
+        /// A private field of one of the program's objects.
+        /// </summary>
+        public static T Field<T>(object oTarget, string szName)
+        {
+            return (T)oTarget.GetType().GetField(szName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTarget);
+        }
+
+        /// <summary>
+        /// Calls a private method of one of the program's objects, as its own events do.
+        /// </summary>
+        public static object Call(object oTarget, string szName, params object[] args)
+        {
+            return oTarget.GetType().GetMethod(szName, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oTarget, args);
+        }
+
+        /// <summary>
         /// A control of a form by name, at any depth.
         /// </summary>
         public static T Find<T>(Control oParent, string szName) where T : Control
@@ -296,15 +325,16 @@ namespace MemberRiskClient.Tests
         /// </summary>
         public static MainForm MainWindow()
         {
-            if (m_frmMain != null && Ui(() => !m_frmMain.IsDisposed && m_frmMain.Visible && GlobalInfo.g_oLoginInfo.m_bIsLogin))
+            // A login test may have logged in elsewhere (another account or stand-in) while this
+            // window stayed open; it then no longer matches its session and is started again.
+            if (m_frmMain != null && Ui(() => !m_frmMain.IsDisposed && m_frmMain.Visible && GlobalInfo.g_oLoginInfo.m_bIsLogin
+                && !GlobalInfo.m_bIsSessionFailure && GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szAccount == "risk01"
+                && GlobalInfo.g_oCurSelService.m_dirLinks.Values.Any(l => l.m_bSelect && l.m_iPort == m_iServerPort)))
                 return m_frmMain;
 
             if (m_frmMain != null)
                 CloseMainWindow();
             UseServer(SharedServerPort);
-            // When the run ends the test domain unloads and the main window closes; as after an
-            // exception exit, it then asks nothing (a modal logout question would hang the run).
-            AppDomain.CurrentDomain.DomainUnload += delegate { Program.g_bExceptionExit = true; };
             UiPost(delegate
             {
                 m_frmMain = new MainForm();
@@ -331,7 +361,7 @@ namespace MemberRiskClient.Tests
         /// restart of the program would: its boxes answered, its push connection and bus client
         /// gone, and the session globals new.
         /// </summary>
-        private static void CloseMainWindow()
+        public static void CloseMainWindow()
         {
             Ui(delegate
             {
@@ -343,7 +373,7 @@ namespace MemberRiskClient.Tests
                 if (Program.g_SocketConnect != null)
                 {
                     try { Program.g_SocketConnect.Dispose(); } catch (NullReferenceException) { }
-                    ((IDisposable)typeof(SocketConnect).GetField("m_oMessageClient", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Program.g_SocketConnect)).Dispose();
+                    ((IDisposable)typeof(SocketConnect).GetField("m_oMessageClient", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Program.g_SocketConnect)).Dispose();
                     Program.g_SocketConnect = null;
                 }
                 Program.g_bExceptionExit = true;
@@ -382,7 +412,7 @@ namespace MemberRiskClient.Tests
                 ToolStripItem item = ToolItem(oMain, szName);
                 item.PerformClick();
                 // A click raises the strip's ItemClicked too; Mono's PerformClick does not.
-                typeof(ToolStrip).GetMethod("OnItemClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
             });
         }

@@ -16,8 +16,6 @@ namespace MemberRiskClient.Tests
     /// </summary>
     public class ScheduleJobTests
     {
-        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
         #region J14 排期单监控
 
         [Fact]
@@ -96,7 +94,7 @@ namespace MemberRiskClient.Tests
                 Assert.Equal("开启监控", Harness.Ui(() => Harness.Find<Button>(oForm, "b_search").Text));
                 Assert.True(Harness.Ui(() => Harness.Find<TextBox>(oForm, szBox).Enabled));
                 Assert.Equal(0, Harness.Ui(() => Pager(oForm).CurPage));
-                Assert.Null(Harness.Ui(() => Field<object>(oForm, "m_dirCondition")));
+                Assert.Null(Harness.Ui(() => Harness.Field<object>(oForm, "m_dirCondition")));
             }
             finally
             {
@@ -193,7 +191,7 @@ namespace MemberRiskClient.Tests
                     DataGridView oGrid = Harness.Find<DataGridView>(oForm, "view_main");
                     int iX = oGrid.RowHeadersWidth + 20;
                     int iY = bOnHeader ? oGrid.ColumnHeadersHeight / 2 : oGrid.GetRowDisplayRectangle(0, false).Top + 5;
-                    Call(oForm, "view_main_MouseDown", oGrid, new MouseEventArgs(MouseButtons.Right, 1, iX, iY, 0));
+                    Harness.Call(oForm, "view_main_MouseDown", oGrid, new MouseEventArgs(MouseButtons.Right, 1, iX, iY, 0));
                     return oGrid.ContextMenuStrip != null;
                 });
 
@@ -225,7 +223,7 @@ namespace MemberRiskClient.Tests
                 Assert.All(Column(oForm, MyKeys.WaitInOutStorage_res_dcateid), s => Assert.Contains(s, GlobalInfo.g_dirLoginAccountType.Values));
 
                 Harness.Admin(Harness.SharedServerPort, "quote", "{\"id\":1004,\"n\":2460,\"cv\":1}");
-                DataTable dtSource = Harness.Ui(() => Field<DataTable>(oForm, "m_dtDataTable").Copy());
+                DataTable dtSource = Harness.Ui(() => Harness.Field<DataTable>(oForm, "m_dtDataTable").Copy());
                 int iUnit = GlobalInfo.g_oContractList.GetLock(1004).m_iAgreeUnit;
                 Dictionary<string, string> expected = dtSource.Select(MyKeys.WaitInOutStorage_res_ctid + "='1004'").ToDictionary(
                     r => r[MyKeys.WaitInOutStorage_res_id].ToString(),
@@ -298,7 +296,7 @@ namespace MemberRiskClient.Tests
                     GlobalInfo.g_iMarketStatus = iMarketStatus;
                     HoldFloatInfo oFloat = new HoldFloatInfo();
                     oFloat.m_dbFloat = -1234.5m;
-                    Call(oForm, "UpdateViewData", new Dictionary<string, HoldFloatInfo> { { szId, oFloat } });
+                    Harness.Call(oForm, "UpdateViewData", new Dictionary<string, HoldFloatInfo> { { szId, oFloat } });
                 });
 
                 Assert.Equal(szShown, FloatOf(oForm, szId));
@@ -388,7 +386,7 @@ namespace MemberRiskClient.Tests
             Harness.Ui(delegate
             {
                 using (Form oForm = (Form)Activator.CreateInstance(formType))
-                    Call(oForm, szHandler, oForm, e);
+                    Harness.Call(oForm, szHandler, oForm, e);
             });
 
             Assert.Equal(bRefused, e.Handled);
@@ -430,7 +428,7 @@ namespace MemberRiskClient.Tests
         {
             return Harness.Ui(delegate
             {
-                typeof(MainForm).GetMethod("ShowGroupForm", Private).Invoke(oMain, new object[] { typeof(T).Name });
+                Harness.Call(oMain, "ShowGroupForm", typeof(T).Name);
                 return Harness.Find<DockForm.DockPanel>(oMain, "dockPanel_main").Contents.OfType<T>().Last();
             });
         }
@@ -488,8 +486,8 @@ namespace MemberRiskClient.Tests
         /// </summary>
         private static void ClickMenuItem(Form oForm, string szMenu, string szItem)
         {
-            ContextMenuStrip oMenu = Field<ContextMenuStrip>(oForm, szMenu);
-            Call(oForm, szMenu + "_ItemClicked", oMenu, new ToolStripItemClickedEventArgs(oMenu.Items[szItem]));
+            ContextMenuStrip oMenu = Harness.Field<ContextMenuStrip>(oForm, szMenu);
+            Harness.Call(oForm, szMenu + "_ItemClicked", oMenu, new ToolStripItemClickedEventArgs(oMenu.Items[szItem]));
         }
 
         /// <summary>
@@ -544,22 +542,11 @@ namespace MemberRiskClient.Tests
             }), "no message box appeared");
             return Harness.Ui(delegate
             {
-                string szText = Field<string>(oBox, "msgbox_text");
+                string szText = Harness.Field<string>(oBox, "msgbox_text");
                 oBox.DialogResult = DialogResult.OK;
                 return szText;
             });
         }
-
-        private static T Field<T>(object oTarget, string szName)
-        {
-            return (T)oTarget.GetType().GetField(szName, Private).GetValue(oTarget);
-        }
-
-        private static object Call(object oTarget, string szName, params object[] args)
-        {
-            return oTarget.GetType().GetMethod(szName, Private).Invoke(oTarget, args);
-        }
-
         #endregion
     }
 }

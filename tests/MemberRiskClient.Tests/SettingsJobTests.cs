@@ -307,7 +307,7 @@ namespace MemberRiskClient.Tests
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            int iClosedPort = FreePort();
+            int iClosedPort = Harness.FreePort();
             try
             {
                 using (new ServicesScope(TwoServices(((IPEndPoint)listener.LocalEndpoint).Port, iClosedPort)))
@@ -605,15 +605,6 @@ namespace MemberRiskClient.Tests
                 Harness.Find<TextBox>(form, "tb_password").Text = szPassWord;
                 return form;
             });
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int iPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return iPort;
         }
 
         private static string RepoRoot()
