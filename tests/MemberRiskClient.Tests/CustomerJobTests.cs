@@ -274,7 +274,7 @@ namespace MemberRiskClient.Tests
                 // the harmless mistake: no account
                 Harness.Ui(() => Harness.Find<TextBox>(oForm, "tb_holdorder_account").Text = "");
                 Harness.UiPost(() => Harness.Find<Button>(oForm, "b_holdorder_search").PerformClick());
-                Assert.Equal("请输入交易账号!", AnswerMessageBox());
+                Assert.Equal("请输入交易账号!", Harness.AnswerMessageBox());
                 Assert.Equal(3, Harness.Ui(() => holdings.RowCount));
             }
             finally
@@ -349,7 +349,7 @@ namespace MemberRiskClient.Tests
 
                 Harness.Ui(() => qty.Value = 5);
                 Harness.UiPost(() => Harness.Find<Button>(oShown, "b_fource_close").PerformClick());
-                Assert.Equal("强平成功!", AnswerMessageBox());
+                Assert.Equal("强平成功!", Harness.AnswerMessageBox());
                 Assert.True(Harness.WaitUntil(() => total.RowCount > 0 && Harness.Find<Button>(oShown, "b_refresh").Enabled
                     && Enumerable.Range(0, total.RowCount).Any(i => Cell(total, i, "ctid") == "1001" && Cell(total, i, "bsflag") == "1" && Cell(total, i, "qty") == "35")), "the holding did not shrink");
                 Assert.True(Harness.WaitUntil(() => Harness.Find<Label>(oShown, "l_umg_value").Text != "--"
@@ -393,7 +393,7 @@ namespace MemberRiskClient.Tests
                         Harness.Find<NumericUpDown>(oDialog, "nud_price").Value = 0;
                 });
                 Harness.UiPost(() => Harness.Find<Button>(oDialog, "b_fource_close").PerformClick());
-                Assert.Equal(szMessage, AnswerMessageBox());
+                Assert.Equal(szMessage, Harness.AnswerMessageBox());
                 System.Threading.Thread.Sleep(1000);
                 Assert.False(Harness.Ui(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm" && f.Visible)), "a request went out");
                 Assert.Equal(szHeld, Harness.Ui(() => Cell(total, silver(), "qty")));
@@ -415,7 +415,7 @@ namespace MemberRiskClient.Tests
                 string szHeld = Harness.Ui(() => Cell(total, 0, "qty"));
                 Harness.Admin(Harness.SharedServerPort, "status", "{\"mtstatus\":6}");
                 Harness.UiPost(() => Harness.Find<Button>(oDialog, "b_fource_close").PerformClick());
-                Assert.Equal("强平失败!\r\n\r\n原因：非交易时间，不能强平 [-9206]", AnswerMessageBox());
+                Assert.Equal("强平失败!\r\n\r\n原因：非交易时间，不能强平 [-9206]", Harness.AnswerMessageBox());
                 Assert.True(Harness.WaitUntil(() => total.RowCount > 0 && Harness.Find<Button>(oDialog, "b_refresh").Enabled), "no refresh after the answer");
                 Assert.Equal(szHeld, Harness.Ui(() => Cell(total, 0, "qty")));
             }
@@ -600,26 +600,6 @@ namespace MemberRiskClient.Tests
                     if (a.GetPixel(x, y) != b.GetPixel(x, y))
                         return false;
             return true;
-        }
-
-        /// <summary>
-        /// Waits for a WinForms MessageBox, returns its text and answers OK.
-        /// </summary>
-        private static string AnswerMessageBox()
-        {
-            Form oBox = null;
-            Assert.True(Harness.WaitUntil(delegate
-            {
-                oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                return oBox != null;
-            }), "no message box appeared");
-            return Harness.Ui(delegate
-            {
-                FieldInfo text = oBox.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                string szText = text == null ? oBox.Text : (string)text.GetValue(oBox);
-                oBox.DialogResult = DialogResult.OK;
-                return szText;
-            });
         }
         #endregion
     }

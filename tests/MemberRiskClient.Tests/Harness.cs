@@ -171,7 +171,10 @@ namespace MemberRiskClient.Tests
             return iPort;
         }
 
-        private static string RepoRoot()
+        /// <summary>
+        /// The folder of MemberRiskClient.sln.
+        /// </summary>
+        public static string RepoRoot()
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !File.Exists(Path.Combine(dir.FullName, "MemberRiskClient.sln")))
@@ -241,23 +244,62 @@ namespace MemberRiskClient.Tests
         }
 
         /// <summary>
-        /// Waits for an HSMessageBox, returns its text and answers it.
+        /// Waits for a visible form of the program or its libraries by class name (the message
+        /// box forms are internal to their libraries).
         /// </summary>
-        public static string AnswerBox(DialogResult answer = DialogResult.OK, int iMilliseconds = 15000)
+        private static Form WaitForBox(string szTypeName, int iMilliseconds = 15000)
         {
             Form oBox = null;
             WaitUntil(delegate
             {
-                oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "HSMessageBoxForm" && f.Visible);
+                oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == szTypeName && f.Visible);
                 return oBox != null;
             }, iMilliseconds);
             Assert.True(oBox != null, "no message box appeared");
+            return oBox;
+        }
+
+        /// <summary>
+        /// Waits for an HSMessageBox, returns its text and answers it.
+        /// </summary>
+        public static string AnswerBox(DialogResult answer = DialogResult.OK, int iMilliseconds = 15000)
+        {
+            Form oBox = WaitForBox("HSMessageBoxForm", iMilliseconds);
             return Ui(delegate
             {
                 string szText = oBox.Controls.OfType<Label>().First().Text;
                 oBox.DialogResult = answer;
                 return szText;
             });
+        }
+
+        /// <summary>
+        /// Waits for a System.Windows.Forms.MessageBox (Mono's MessageBoxForm), returns its text
+        /// and answers OK.
+        /// </summary>
+        public static string AnswerMessageBox()
+        {
+            Form oBox = WaitForBox("MessageBoxForm");
+            return Ui(delegate
+            {
+                string szText = Field<string>(oBox, "msgbox_text");
+                oBox.DialogResult = DialogResult.OK;
+                return szText;
+            });
+        }
+
+        /// <summary>
+        /// Waits until a form of the program opens and returns it.
+        /// </summary>
+        public static T WaitForForm<T>() where T : Form
+        {
+            T oForm = null;
+            Assert.True(WaitUntil(delegate
+            {
+                oForm = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                return oForm != null;
+            }), typeof(T).Name + " did not open");
+            return oForm;
         }
 
         /// <summary>
@@ -303,17 +345,25 @@ namespace MemberRiskClient.Tests
         public static DialogResult Login(string szAccount, string szPassWord)
         {
             EnsureProgram();
-            LoginForm oForm = Ui(delegate
+            LoginForm oForm = OpenLoginForm(szAccount, szPassWord);
+            Ui(() => Find<Button>(oForm, "b_login").PerformClick());
+            Assert.True(WaitUntil(() => oForm.DialogResult != DialogResult.None || !oForm.Visible), "no answer to the login");
+            return Ui(delegate { DialogResult result = oForm.DialogResult; oForm.Close(); return result; });
+        }
+
+        /// <summary>
+        /// Shows the program's LoginForm with its account and password filled in.
+        /// </summary>
+        public static LoginForm OpenLoginForm(string szAccount, string szPassWord)
+        {
+            return Ui(delegate
             {
                 LoginForm form = new LoginForm();
                 form.Show();
                 Find<ComboBox>(form, "cb_account").Text = szAccount;
                 Find<TextBox>(form, "tb_password").Text = szPassWord;
-                Find<Button>(form, "b_login").PerformClick();
                 return form;
             });
-            Assert.True(WaitUntil(() => oForm.DialogResult != DialogResult.None || !oForm.Visible), "no answer to the login");
-            return Ui(delegate { DialogResult result = oForm.DialogResult; oForm.Close(); return result; });
         }
 
         private static MainForm m_frmMain = null;

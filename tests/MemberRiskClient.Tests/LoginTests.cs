@@ -48,7 +48,7 @@ namespace MemberRiskClient.Tests
             {
                 Harness.UseServer(iPort);
                 GlobalInfo.g_oLoginInfo = new LoginInfo();
-                LoginForm oForm = OpenLoginForm("risk02", "wrong");
+                LoginForm oForm = Harness.OpenLoginForm("risk02", "wrong");
                 Harness.UiPost(() => Harness.Find<Button>(oForm, "b_login").PerformClick());
 
                 Assert.StartsWith("登录失败!", Harness.AnswerBox());
@@ -68,7 +68,7 @@ namespace MemberRiskClient.Tests
         public void Login_WithAnEmptyField_SaysSoAndSendsNothing(string szAccount, string szPassWord, string szMessage)
         {
             Harness.UseServer(1);
-            LoginForm oForm = OpenLoginForm(szAccount, szPassWord);
+            LoginForm oForm = Harness.OpenLoginForm(szAccount, szPassWord);
             Harness.UiPost(() => Harness.Find<Button>(oForm, "b_login").PerformClick());
 
             Assert.Equal(szMessage, Harness.AnswerBox());
@@ -85,18 +85,6 @@ namespace MemberRiskClient.Tests
             DockForm.DockContent[] contents = Harness.Contents(oMain);
             Assert.IsType<QuoteListForm>(contents[0]);
             Assert.IsType<ChartContractForm>(contents[1]);
-        }
-
-        private static LoginForm OpenLoginForm(string szAccount, string szPassWord)
-        {
-            return Harness.Ui(delegate
-            {
-                LoginForm form = new LoginForm();
-                form.Show();
-                Harness.Find<ComboBox>(form, "cb_account").Text = szAccount;
-                Harness.Find<TextBox>(form, "tb_password").Text = szPassWord;
-                return form;
-            });
         }
     }
 }

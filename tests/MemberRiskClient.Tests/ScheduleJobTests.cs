@@ -153,7 +153,7 @@ namespace MemberRiskClient.Tests
                     ClickMenuItem(oForm, "menu_view", "menuitem_detail");
                 });
 
-                ScheduleDetailForm oDetail = WaitForForm<ScheduleDetailForm>();
+                ScheduleDetailForm oDetail = Harness.WaitForForm<ScheduleDetailForm>();
                 DataGridView oDetailGrid = Harness.Find<DataGridView>(oDetail, "view_main");
                 Assert.True(Harness.WaitUntil(() => oDetailGrid.RowCount == 3), "the detail did not fill");
                 string[] times = Column(oDetail, MyKeys.Schedule_detail_res_time);
@@ -353,7 +353,7 @@ namespace MemberRiskClient.Tests
                 using (ScheduleApplyForm form = new ScheduleApplyForm(oContract, 10, iStorageId))
                     form.ShowDialog();
             });
-            ScheduleApplyForm oApply = WaitForForm<ScheduleApplyForm>();
+            ScheduleApplyForm oApply = Harness.WaitForForm<ScheduleApplyForm>();
             Harness.UiPost(delegate
             {
                 Harness.Find<NumericUpDown>(oApply, "nud_qty").Value = iQty;
@@ -361,7 +361,7 @@ namespace MemberRiskClient.Tests
                 Harness.Find<Button>(oApply, "b_submit").PerformClick();
             });
 
-            Assert.Equal(szMessage, AnswerMessageBox());
+            Assert.Equal(szMessage, Harness.AnswerMessageBox());
             Assert.True(Harness.Ui(() => oApply.Visible && Harness.Find<Button>(oApply, "b_submit").Enabled));
             Harness.Ui(() => oApply.Close());
         }
@@ -503,7 +503,7 @@ namespace MemberRiskClient.Tests
                 oGrid.Rows[iRow].Selected = true;
                 ClickMenuItem(oForm, "menu_view", "menuitem_schedule");
             });
-            ScheduleApplyForm oApply = WaitForForm<ScheduleApplyForm>();
+            ScheduleApplyForm oApply = Harness.WaitForForm<ScheduleApplyForm>();
             string[] shown = Harness.Ui(() => new[] { Harness.Find<Label>(oApply, "l_qty_desc").Text, Harness.Find<ComboBox>(oApply, "cbb_contract").Text, null });
             Harness.UiPost(delegate
             {
@@ -511,41 +511,10 @@ namespace MemberRiskClient.Tests
                 Harness.Find<NumericUpDown>(oApply, "nud_price").Value = dbPrice;
                 Harness.Find<Button>(oApply, "b_submit").PerformClick();
             });
-            shown[2] = AnswerMessageBox();
+            shown[2] = Harness.AnswerMessageBox();
             // Released once closed: under Mono an undisposed one is laid out by the finalizer.
             Assert.True(Harness.WaitUntil(() => oApply.IsDisposed), "the dialog was not released");
             return shown;
-        }
-
-        private static T WaitForForm<T>() where T : Form
-        {
-            T oForm = null;
-            Assert.True(Harness.WaitUntil(delegate
-            {
-                oForm = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                return oForm != null;
-            }), typeof(T).Name + " did not open");
-            return oForm;
-        }
-
-        /// <summary>
-        /// Waits for a System.Windows.Forms.MessageBox (Mono's MessageBoxForm), returns its text
-        /// and answers it.
-        /// </summary>
-        private static string AnswerMessageBox()
-        {
-            Form oBox = null;
-            Assert.True(Harness.WaitUntil(delegate
-            {
-                oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                return oBox != null;
-            }), "no message box appeared");
-            return Harness.Ui(delegate
-            {
-                string szText = Harness.Field<string>(oBox, "msgbox_text");
-                oBox.DialogResult = DialogResult.OK;
-                return szText;
-            });
         }
         #endregion
     }

@@ -131,7 +131,7 @@ namespace MemberRiskClient.Tests
         {
             Harness.EnsureProgram();
             string szData = Path.Combine(Path.GetTempPath(), "settingsjob_" + Guid.NewGuid().ToString("N") + ".json");
-            string szText = File.ReadAllText(Path.Combine(RepoRoot(), "stubs", "server", "data.json"));
+            string szText = File.ReadAllText(Path.Combine(Harness.RepoRoot(), "stubs", "server", "data.json"));
             string szChanged = szText.Replace("\"uflag\": 2,", "\"uflag\": " + iFlag + ",").Replace("\"http://{host}/update\"", "\"http://{host}" + szUrlPath + "\"");
             Assert.NotEqual(szText, szChanged);
             File.WriteAllText(szData, szChanged);
@@ -147,7 +147,7 @@ namespace MemberRiskClient.Tests
             {
                 Harness.UseServer(iPort);
                 GlobalInfo.g_oLoginInfo = new LoginInfo();
-                LoginForm oForm = OpenLoginForm("risk02", "654321");
+                LoginForm oForm = Harness.OpenLoginForm("risk02", "654321");
                 Harness.UiPost(() => Harness.Find<Button>(oForm, "b_login").PerformClick());
                 szBox = Harness.AnswerBox(answer);
                 Assert.True(Harness.WaitUntil(() => oForm.DialogResult != DialogResult.None), "the login did not end");
@@ -191,7 +191,7 @@ namespace MemberRiskClient.Tests
                 {
                     Assert.Equal(new[] { "甲", "乙" }, Harness.Ui(() => Items(Harness.Find<ComboBox>(oLogin, "cb_service"))));
                     Harness.UiPost(() => Harness.Find<Button>(oLogin, "b_netset").PerformClick());
-                    ServiceSetForm oSet = WaitForm<ServiceSetForm>();
+                    ServiceSetForm oSet = Harness.WaitForForm<ServiceSetForm>();
                     DataGridView services = Harness.Find<DataGridView>(oSet, "dataGridView_service");
                     DataGridView links = Harness.Find<DataGridView>(oSet, "dataGridView_link");
 
@@ -203,7 +203,7 @@ namespace MemberRiskClient.Tests
                     Assert.Equal(new[] { "b1" }, Harness.Ui(() => Column(links, "col_link_name")));
 
                     Harness.UiPost(() => ClickRow(services, 1, "OnCellDoubleClick"));
-                    ServiceNameForm oName = WaitForm<ServiceNameForm>();
+                    ServiceNameForm oName = Harness.WaitForForm<ServiceNameForm>();
                     Assert.Equal("乙", Harness.Ui(() => Harness.Find<TextBox>(oName, "tb_name").Text));
                     Harness.Ui(delegate
                     {
@@ -376,7 +376,7 @@ namespace MemberRiskClient.Tests
                 Assert.Equal(DialogResult.OK, Harness.Login("risk02", "654321"));
 
                 Harness.ClickTool(oMain, "tsb_modify_pw");
-                ModifyPassWordForm oForm = WaitForm<ModifyPassWordForm>();
+                ModifyPassWordForm oForm = Harness.WaitForForm<ModifyPassWordForm>();
                 FillPassWords(oForm, "654321", "abc1234", "abc1234");
                 Harness.UiPost(() => Harness.Find<Button>(oForm, "b_submit").PerformClick());
 
@@ -582,37 +582,6 @@ namespace MemberRiskClient.Tests
         private static string[] Items(ComboBox box)
         {
             return box.Items.Cast<object>().Select(o => o.ToString()).ToArray();
-        }
-
-        private static T WaitForm<T>() where T : Form
-        {
-            T oForm = null;
-            Assert.True(Harness.WaitUntil(delegate
-            {
-                oForm = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                return oForm != null;
-            }), "no " + typeof(T).Name);
-            return oForm;
-        }
-
-        private static LoginForm OpenLoginForm(string szAccount, string szPassWord)
-        {
-            return Harness.Ui(delegate
-            {
-                LoginForm form = new LoginForm();
-                form.Show();
-                Harness.Find<ComboBox>(form, "cb_account").Text = szAccount;
-                Harness.Find<TextBox>(form, "tb_password").Text = szPassWord;
-                return form;
-            });
-        }
-
-        private static string RepoRoot()
-        {
-            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "MemberRiskClient.sln")))
-                dir = dir.Parent;
-            return dir.FullName;
         }
         #endregion
     }
