@@ -947,6 +947,8 @@ namespace MemberRiskClient
         /// </summary>
         private void b_fource_close_Click(object sender, EventArgs e)
         {
+            MyNumericUpDown.CommitText(this.nud_qty);
+            MyNumericUpDown.CommitText(this.nud_price);
             if (this.nud_qty.Value <= 0)
             {
                 MessageBox.Show(this, "请输入强平数量!", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Error);

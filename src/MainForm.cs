@@ -1369,7 +1369,6 @@ namespace MemberRiskClient
 			// 
 			// tsl_servicetime_value
 			// 
-			this.tsl_servicetime_value.AutoSize = false;
 			this.tsl_servicetime_value.ForeColor = System.Drawing.Color.DimGray;
 			this.tsl_servicetime_value.Margin = new System.Windows.Forms.Padding(0, 2, 0, 2);
 			this.tsl_servicetime_value.Name = "tsl_servicetime_value";

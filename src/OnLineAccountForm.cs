@@ -747,7 +747,7 @@ namespace MemberRiskClient
             this.b_reset.Location = new Point(810, 1);
             this.b_reset.Margin = new Padding(0);
             this.b_reset.Name = "b_reset";
-            this.b_reset.Size = new Size(56, 22);
+            this.b_reset.Size = new Size(56, 24);
             this.b_reset.TabIndex = 28;
             this.b_reset.Text = "重置";
             this.b_reset.UseVisualStyleBackColor = true;
@@ -842,7 +842,7 @@ namespace MemberRiskClient
             this.b_monitor.Location = new Point(724, 1);
             this.b_monitor.Margin = new Padding(0);
             this.b_monitor.Name = "b_monitor";
-            this.b_monitor.Size = new Size(65, 22);
+            this.b_monitor.Size = new Size(65, 24);
             this.b_monitor.TabIndex = 5;
             this.b_monitor.Text = "开启监控";
             this.b_monitor.UseVisualStyleBackColor = true;

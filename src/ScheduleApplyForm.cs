@@ -280,6 +280,8 @@ namespace MemberRiskClient
         {
             try
             {
+                MyNumericUpDown.CommitText(this.nud_qty);
+                MyNumericUpDown.CommitText(this.nud_price);
                 string errmsg;
                 if (VailidateForm(out errmsg))
                 {

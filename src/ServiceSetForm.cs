@@ -361,7 +361,8 @@ namespace MemberRiskClient
                         sf.Alignment = StringAlignment.Center;
                         sf.LineAlignment = StringAlignment.Center;
                         sf.FormatFlags = StringFormatFlags.NoWrap;
-                        e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font, new SolidBrush(Color.Black), new System.Drawing.Rectangle(e.RowBounds.X, e.RowBounds.Y, view.RowHeadersWidth, e.RowBounds.Height), sf);
+                        // Mono hands RowPostPaint an empty inherited style, so the grid's own font stands in.
+                        e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? view.Font, new SolidBrush(Color.Black), new System.Drawing.Rectangle(e.RowBounds.X, e.RowBounds.Y, view.RowHeadersWidth, e.RowBounds.Height), sf);
                     }
                 }
             }
@@ -384,7 +385,8 @@ namespace MemberRiskClient
                         sf.LineAlignment = StringAlignment.Center;
                         sf.FormatFlags = StringFormatFlags.NoWrap;
 
-                        e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font, new SolidBrush(Color.Black), new System.Drawing.Rectangle(e.RowBounds.X, e.RowBounds.Y, view.RowHeadersWidth, e.RowBounds.Height), sf);
+                        // Mono hands RowPostPaint an empty inherited style, so the grid's own font stands in.
+                        e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? view.Font, new SolidBrush(Color.Black), new System.Drawing.Rectangle(e.RowBounds.X, e.RowBounds.Y, view.RowHeadersWidth, e.RowBounds.Height), sf);
                     }
                 }
             }

@@ -189,7 +189,7 @@ namespace DockForm
             TabControl old = (page != null) ? page.Parent as TabControl : null;
             if (old != null)
             {
-                old.TabPages.Remove(page);
+                RemovePage(old, page);
             }
             RefreshAreas();
         }
@@ -212,7 +212,7 @@ namespace DockForm
                 TabControl old = page.Parent as TabControl;
                 if (old != null)
                 {
-                    old.TabPages.Remove(page);
+                    RemovePage(old, page);
                 }
             }
             content.DetachFromPanel(bDisposingPanel);
@@ -221,6 +221,20 @@ namespace DockForm
                 RefreshIcons();
                 RefreshAreas();
             }
+        }
+
+        /// <summary>
+        /// Takes a page out of its tab control. A selected page first hands the selection to its
+        /// neighbour: Mono would mark the next tab selected without showing its page.
+        /// </summary>
+        private static void RemovePage(TabControl tab, TabPage page)
+        {
+            int iIndex = tab.TabPages.IndexOf(page);
+            if (iIndex == tab.SelectedIndex && tab.TabCount > 1)
+            {
+                tab.SelectedIndex = (iIndex + 1 < tab.TabCount) ? iIndex + 1 : iIndex - 1;
+            }
+            tab.TabPages.Remove(page);
         }
 
         /// <summary>

@@ -347,7 +347,7 @@ namespace MemberRiskClient.Tests
                 Assert.True(Harness.Ui(() => Harness.Find<RadioButton>(oShown, "rb_close_buy").Checked && qty.Maximum == 40 && qty.Value == 40));
                 Assert.True(Harness.Ui(() => Harness.Find<NumericUpDown>(oShown, "nud_price").Value > 0));
 
-                Harness.Ui(() => qty.Value = 5);
+                Harness.Ui(() => Harness.Type(qty, "5"));
                 Harness.UiPost(() => Harness.Find<Button>(oShown, "b_fource_close").PerformClick());
                 Assert.Equal("强平成功!", Harness.AnswerMessageBox());
                 Assert.True(Harness.WaitUntil(() => total.RowCount > 0 && Harness.Find<Button>(oShown, "b_refresh").Enabled
@@ -388,7 +388,7 @@ namespace MemberRiskClient.Tests
                 Harness.Ui(delegate
                 {
                     Protected(total, "OnCellMouseDown", CellMouse(1, silver()));
-                    Harness.Find<NumericUpDown>(oDialog, "nud_qty").Value = iQty;
+                    Harness.Type(Harness.Find<NumericUpDown>(oDialog, "nud_qty"), iQty.ToString());
                     if (!bPrice)
                         Harness.Find<NumericUpDown>(oDialog, "nud_price").Value = 0;
                 });

@@ -330,6 +330,22 @@ namespace MemberRiskClient.Tests
         }
 
         /// <summary>
+        /// Types into a box as the keyboard does: its text is selected and each character reaches
+        /// its edit control as a WM_CHAR message.
+        /// </summary>
+        public static void Type(Control oBox, string szText)
+        {
+            TextBoxBase edit = All(oBox).OfType<TextBoxBase>().First();
+            edit.Focus();
+            edit.SelectAll();
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (char c in szText)
+            {
+                wndProc.Invoke(edit, new object[] { Message.Create(edit.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+            }
+        }
+
+        /// <summary>
         /// A control of a form by name, at any depth.
         /// </summary>
         public static T Find<T>(Control oParent, string szName) where T : Control

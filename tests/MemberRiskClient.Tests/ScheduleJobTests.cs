@@ -507,8 +507,8 @@ namespace MemberRiskClient.Tests
             string[] shown = Harness.Ui(() => new[] { Harness.Find<Label>(oApply, "l_qty_desc").Text, Harness.Find<ComboBox>(oApply, "cbb_contract").Text, null });
             Harness.UiPost(delegate
             {
-                Harness.Find<NumericUpDown>(oApply, "nud_qty").Value = dbQty;
-                Harness.Find<NumericUpDown>(oApply, "nud_price").Value = dbPrice;
+                Harness.Type(Harness.Find<NumericUpDown>(oApply, "nud_qty"), dbQty.ToString());
+                Harness.Type(Harness.Find<NumericUpDown>(oApply, "nud_price"), dbPrice.ToString());
                 Harness.Find<Button>(oApply, "b_submit").PerformClick();
             });
             shown[2] = Harness.AnswerMessageBox();

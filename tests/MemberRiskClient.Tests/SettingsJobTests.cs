@@ -227,6 +227,36 @@ namespace MemberRiskClient.Tests
         }
 
         [Fact]
+        public void NetworkSettings_ALinkPickedThenClosed_IsTheOneTheLoginUses()
+        {
+            using (new ServicesScope(TwoServices(Harness.FreePort(), Harness.SharedServerPort)))
+            {
+                GlobalInfo.g_oLoginInfo = new LoginInfo();
+                LoginForm oLogin = Harness.OpenLoginForm("risk02", "654321");
+                try
+                {
+                    bool bReturned = false;
+                    Harness.UiPost(delegate { Harness.Find<Button>(oLogin, "b_netset").PerformClick(); bReturned = true; });
+                    ServiceSetForm oSet = Harness.WaitForForm<ServiceSetForm>();
+                    Harness.Ui(() => ClickRow(Harness.Find<DataGridView>(oSet, "dataGridView_link"), 1, "OnCellClick"));
+                    Harness.Ui(() => Harness.Find<Button>(oSet, "b_cancle").PerformClick());
+                    Assert.True(Harness.WaitUntil(() => bReturned), "the dialog did not return");
+                    Harness.Ui(delegate
+                    {
+                        Harness.Find<ComboBox>(oLogin, "cb_account").Text = "risk02";
+                        Harness.Find<TextBox>(oLogin, "tb_password").Text = "654321";
+                        Harness.Find<Button>(oLogin, "b_login").PerformClick();
+                    });
+                    Assert.True(Harness.WaitUntil(() => oLogin.DialogResult == DialogResult.OK), "the login did not go to the picked link");
+                }
+                finally
+                {
+                    Harness.Ui(() => oLogin.Close());
+                }
+            }
+        }
+
+        [Fact]
         public void NetworkSettings_HiddenAddAndEditButtons_TheirDialogsStillWriteTheFile()
         {
             using (ServicesScope scope = new ServicesScope(TwoServices(8080, 8081)))
@@ -555,7 +585,7 @@ namespace MemberRiskClient.Tests
         private static string TwoServices(int iPort1, int iPort2)
         {
             return "<?xml version=\"1.0\" encoding=\"utf-8\"?><holysky><Services>"
-                + "<Service id=\"1\" name=\"甲\" runmode=\"0\" select=\"1\"><Links>"
+                + "<Service id=\"1\" name=\"甲\" runmode=\"0\" select=\"1\" tradehttpservlet=\"tradeweb/tradeHttpServlet\"><Links>"
                 + "<Link id=\"1\" name=\"a1\" url=\"127.0.0.1\" urlalias=\"a1\" port=\"" + iPort1 + "\" safeport=\"0\" select=\"1\" />"
                 + "<Link id=\"2\" name=\"a2\" url=\"127.0.0.1\" urlalias=\"a2\" port=\"" + iPort2 + "\" safeport=\"0\" select=\"0\" />"
                 + "</Links></Service>"
