@@ -184,18 +184,12 @@ namespace MemberRiskClient
         }
 
         /// <summary>
-        /// 网络设置: 确认后重新加载服务; 对话框里点选的链路即时保存, 所以用关闭离开后也重新加载
+        /// 网络设置: 对话框里点选的服务与链路即时保存, 所以无论确认还是关闭, 返回后都重新加载服务
         /// </summary>
         private void b_netset_Click(object sender, EventArgs e)
         {
             ServiceSetForm form = new ServiceSetForm();
-            form.m_AppEvent += new ServiceSetForm.ApplicationData(oServiceSetForm_m_AppEvent);
             form.ShowDialog(this);
-            oServiceSetForm_m_AppEvent();
-        }
-
-        void oServiceSetForm_m_AppEvent()
-        {
             MyServiceXml.Instance().LoadSeverce();
             InitServices();
         }

@@ -168,7 +168,7 @@ namespace DockForm
                 TabControl old = page.Parent as TabControl;
                 if (old != null)
                 {
-                    old.TabPages.Remove(page);
+                    RemovePage(old, page);
                 }
                 target.TabPages.Add(page);
             }
