@@ -190,7 +190,8 @@ namespace MemberRiskClient.Tests
                 try
                 {
                     Assert.Equal(new[] { "甲", "乙" }, Harness.Ui(() => Items(Harness.Find<ComboBox>(oLogin, "cb_service"))));
-                    Harness.UiPost(() => Harness.Find<Button>(oLogin, "b_netset").PerformClick());
+                    bool bReturned = false;
+                    Harness.UiPost(delegate { Harness.Find<Button>(oLogin, "b_netset").PerformClick(); bReturned = true; });
                     ServiceSetForm oSet = Harness.WaitForForm<ServiceSetForm>();
                     DataGridView services = Harness.Find<DataGridView>(oSet, "dataGridView_service");
                     DataGridView links = Harness.Find<DataGridView>(oSet, "dataGridView_link");
@@ -216,7 +217,7 @@ namespace MemberRiskClient.Tests
                     Assert.Equal(new[] { "普通模式", "安全模式" }, Harness.Ui(() => Column(services, "col_runmode")));
 
                     Harness.Ui(() => Harness.Find<Button>(oSet, "b_save").PerformClick());
-                    Assert.True(Harness.WaitUntil(() => !oSet.Visible));
+                    Assert.True(Harness.WaitUntil(() => bReturned), "the dialog did not return");
                     Assert.Equal(new[] { "乙二", "甲" }, Harness.Ui(() => Items(Harness.Find<ComboBox>(oLogin, "cb_service"))));
                 }
                 finally
