@@ -165,11 +165,7 @@ namespace DockForm
 
             if (page.Parent != target)
             {
-                TabControl old = page.Parent as TabControl;
-                if (old != null)
-                {
-                    RemovePage(old, page);
-                }
+                RemovePage(page);
                 target.TabPages.Add(page);
             }
             if (m_lstContents.Contains(content) == false)
@@ -185,12 +181,7 @@ namespace DockForm
         /// </summary>
         internal void HideContent(DockContent content)
         {
-            TabPage page = content.HostPage;
-            TabControl old = (page != null) ? page.Parent as TabControl : null;
-            if (old != null)
-            {
-                RemovePage(old, page);
-            }
+            RemovePage(content.HostPage);
             RefreshAreas();
         }
 
@@ -206,14 +197,9 @@ namespace DockForm
             // While the panel itself is being disposed it takes its children down; the pages are
             // left alone then.
             bool bDisposingPanel = this.Disposing || this.IsDisposed;
-            TabPage page = content.HostPage;
-            if (page != null && bDisposingPanel == false)
+            if (bDisposingPanel == false)
             {
-                TabControl old = page.Parent as TabControl;
-                if (old != null)
-                {
-                    RemovePage(old, page);
-                }
+                RemovePage(content.HostPage);
             }
             content.DetachFromPanel(bDisposingPanel);
             if (bDisposingPanel == false)
@@ -224,11 +210,16 @@ namespace DockForm
         }
 
         /// <summary>
-        /// Takes a page out of its tab control. A selected page first hands the selection to its
-        /// neighbour: Mono would mark the next tab selected without showing its page.
+        /// Takes a page out of its tab control, if it is in one. A selected page first hands the
+        /// selection to its neighbour: Mono would mark the next tab selected without showing its page.
         /// </summary>
-        private static void RemovePage(TabControl tab, TabPage page)
+        private static void RemovePage(TabPage page)
         {
+            TabControl tab = (page != null) ? page.Parent as TabControl : null;
+            if (tab == null)
+            {
+                return;
+            }
             int iIndex = tab.TabPages.IndexOf(page);
             if (iIndex == tab.SelectedIndex && tab.TabCount > 1)
             {

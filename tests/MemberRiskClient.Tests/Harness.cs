@@ -338,10 +338,9 @@ namespace MemberRiskClient.Tests
             TextBoxBase edit = All(oBox).OfType<TextBoxBase>().First();
             edit.Focus();
             edit.SelectAll();
-            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (char c in szText)
             {
-                wndProc.Invoke(edit, new object[] { Message.Create(edit.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                Call(edit, "WndProc", Message.Create(edit.Handle, 0x0102, (IntPtr)c, IntPtr.Zero));
             }
         }
 
@@ -439,7 +438,7 @@ namespace MemberRiskClient.Tests
                 if (Program.g_SocketConnect != null)
                 {
                     try { Program.g_SocketConnect.Dispose(); } catch (NullReferenceException) { }
-                    ((IDisposable)typeof(SocketConnect).GetField("m_oMessageClient", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Program.g_SocketConnect)).Dispose();
+                    Field<IDisposable>(Program.g_SocketConnect, "m_oMessageClient").Dispose();
                     Program.g_SocketConnect = null;
                 }
                 Program.g_bExceptionExit = true;
@@ -478,8 +477,7 @@ namespace MemberRiskClient.Tests
                 ToolStripItem item = ToolItem(oMain, szName);
                 item.PerformClick();
                 // A click raises the strip's ItemClicked too; Mono's PerformClick does not.
-                typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+                Call(item.Owner, "OnItemClicked", new ToolStripItemClickedEventArgs(item));
             });
         }
         #endregion
