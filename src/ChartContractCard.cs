@@ -259,13 +259,15 @@ namespace MemberRiskClient
         /// </summary>
         private void ContractInfo_Paint()
         {
+            // Checked before the try, so a call dropped here does not clear the flag of the draw
+            // in progress in the finally below.
+            if (m_IsPaint || m_oDrawChartContact == null)
+            {
+                return;
+            }
+
             try
             {
-                if (m_IsPaint || m_oDrawChartContact == null)
-                {
-                    return;
-                }
-
                 m_IsPaint = true;
 
                 Cursor = Cursors.Default;

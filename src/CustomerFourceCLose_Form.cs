@@ -867,8 +867,8 @@ namespace MemberRiskClient
                     {
                         this.rb_close_sell.Checked = true;
                     }
-                    // Switching the radio button only updates the price, so the quantity limits
-                    // are recomputed here.
+                    // The radio button recomputes the quantity limits only when the side
+                    // changes, so they are recomputed here, from the current holdings, too.
                     this.InitQty();
                 }
             }
@@ -1044,11 +1044,12 @@ namespace MemberRiskClient
 
         /// <summary>
         /// Only rb_close_buy is wired, but in a radio group it also changes when it is unchecked.
-        /// That covers switching to close-sell as well. The price follows the same bid/ask rule as
-        /// the contract selection.
+        /// That covers switching to close-sell as well. The quantity limits follow the new side,
+        /// and the price follows the same bid/ask rule as the contract selection.
         /// </summary>
         private void rb_close_buy_CheckedChanged(object sender, EventArgs e)
         {
+            this.InitQty();
             if (this.m_SelContract == null || this.m_SelContract.QuoteInfo == null || this.m_SelContract.QuotePVInfo == null)
             {
                 return;

@@ -63,12 +63,14 @@ namespace MemberRiskClient
         /// <summary>
         /// Drawing errors are swallowed so that a failed paint cannot break the control.
         /// m_oMousePosition must be set before drawing, because each row checks it for hover.
+        /// The level rectangles are emptied first, so a click maps only to a level drawn now.
         /// </summary>
         public void DrawQH(Graphics g, Rectangle rect, Point mouseposition)
         {
             try
             {
                 m_oMousePosition = mouseposition;
+                m_dirFilePriceRectangle.Clear();
                 DrawBorder(g, rect);
                 DrawContractInfo(g, rect);
             }
@@ -81,8 +83,8 @@ namespace MemberRiskClient
             // Only those two edges are drawn here; the top line is drawn separately.
             Rectangle oRectangle = new Rectangle(iInterval, iInterval, rect.Width - 2 * iInterval, rect.Height - 2 * iInterval);
             using (SolidBrush oBrush = new SolidBrush(this.m_colorTable.BorderColor))
+            using (Pen oPen = new Pen(oBrush, this.m_colorTable.BorderWidth))
             {
-                Pen oPen = new Pen(oBrush, this.m_colorTable.BorderWidth);
                 if (m_ChartContractCard.ShowBorder)
                 {
                     g.DrawLine(oPen, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
@@ -121,7 +123,8 @@ namespace MemberRiskClient
                             oFormat.Alignment = StringAlignment.Center;
                             oFormat.LineAlignment = StringAlignment.Center;
                             g.DrawString(this.m_oContractInfo.m_szName, this.m_colorTable.TitleFont, oBrush, oRectangle, oFormat);
-                            g.DrawLine(new Pen(new SolidBrush(this.m_colorTable.BorderColor), this.m_colorTable.BorderWidth), oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
+                            using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
+                                g.DrawLine(oPen, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
                             iHeightCount = iHeightCount + (int)(m_iRowHeight * 1.5);
                         }
                         if (m_ChartContractCard.IsShowOrderPrice)
@@ -135,7 +138,8 @@ namespace MemberRiskClient
                                 {
                                     iHeightCount = this.DrawOrderPrice(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, i);
                                 }
-                                g.DrawLine(new Pen(new SolidBrush(this.m_colorTable.BorderColor), this.m_colorTable.BorderWidth), rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
+                                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
+                                    g.DrawLine(oPen, rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
                             }
                             if (m_ChartContractCard.IsShowBuyPrice)
                             {
@@ -145,17 +149,18 @@ namespace MemberRiskClient
                                 {
                                     iHeightCount = this.DrawOrderPrice(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, i);
                                 }
-                                g.DrawLine(new Pen(new SolidBrush(this.m_colorTable.BorderColor), this.m_colorTable.BorderWidth), rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
+                                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
+                                    g.DrawLine(oPen, rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
                             }
                         }
                         if (m_ChartContractCard.IsShowContractPrice)
                         {
                             // Each call draws one row of two label and value pairs and returns the
-                            // next Y. Only the last row draws a bottom line. The row with the
-                            // change value is coloured by its sign.
+                            // next Y. Only the last row draws a bottom line. The rows with the
+                            // change value and the change percent are coloured by their sign.
                             iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "最新", m_oContractInfo.GetCurLastPrice_sz(), "昨收", m_oContractInfo.GetZuoShouPrice_sz(), false,false);
                             iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "涨跌", m_oContractInfo.GetChangeValue(), "昨结", m_oContractInfo.GetZuoJiePrice_sz(), false, true);
-                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "幅度", m_oContractInfo.GetChangePercent(), "开盘", m_oContractInfo.GetOpenPrice_sz(), false, false);
+                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "幅度", m_oContractInfo.GetChangePercent(), "开盘", m_oContractInfo.GetOpenPrice_sz(), false, true);
                             iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "最高", m_oContractInfo.GetCurHighPrice_sz(), "最低", m_oContractInfo.GetCurLowPrice_sz(), false, false);
                             iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "成交量", m_oContractInfo.GetVolume(), "持货量", m_oContractInfo.GetHoldVolume(), true, false);
                         }
@@ -171,7 +176,7 @@ namespace MemberRiskClient
         private int DrawOrderPrice(Graphics g, Rectangle rect, SolidBrush oBrush, StringFormat szFormat, Font oFont, int iHeightY, int filenumber)
         {
             // The rectangle of each row is stored by level so that a later click can be mapped
-            // back to a level. Entries for levels no longer drawn stay in the dictionary.
+            // back to a level. DrawQH empties the dictionary before each draw.
             Rectangle oRectangle = new Rectangle(new Point(rect.X, rect.Y + iHeightY), new Size(rect.Width, m_iRowHeight));
             if (m_dirFilePriceRectangle.ContainsKey(filenumber))
             {
@@ -213,7 +218,8 @@ namespace MemberRiskClient
             // cursor, which marks the price as clickable for orders.
             if (oPriceRect.Contains(m_oMousePosition))
             {
-                g.DrawString(sz_sellprice, new Font(oFont.FontFamily, oFont.Size + 1, FontStyle.Underline | FontStyle.Bold), oBrush, oPriceRect, szFormat);
+                using (Font oHoverFont = new Font(oFont.FontFamily, oFont.Size + 1, FontStyle.Underline | FontStyle.Bold))
+                    g.DrawString(sz_sellprice, oHoverFont, oBrush, oPriceRect, szFormat);
                 if (m_ChartContractCard != null)
                 {
                     m_ChartContractCard.Cursor = Cursors.Hand;
@@ -231,7 +237,8 @@ namespace MemberRiskClient
             Rectangle oLineRect = new Rectangle(oRectangle.X + 10, oRectangle.Y + 2, oRectangle.Width - 20, oRectangle.Height - 4);
             if (oLineRect.Contains(m_oMousePosition))
             {
-                g.DrawLine(new Pen(this.ColorTable.CommonColor), new Point(oRectangle.X + 1, oRectangle.Y + m_iRowHeight - 1), new Point(oRectangle.X + oRectangle.Width - 2, oRectangle.Y + m_iRowHeight - 1));
+                using (Pen oPen = new Pen(this.ColorTable.CommonColor))
+                    g.DrawLine(oPen, new Point(oRectangle.X + 1, oRectangle.Y + m_iRowHeight - 1), new Point(oRectangle.X + oRectangle.Width - 2, oRectangle.Y + m_iRowHeight - 1));
             }
             return iHeightY + m_iRowHeight;
         }
@@ -246,12 +253,14 @@ namespace MemberRiskClient
                 // The header line sits on the last row, measured from rect.Height rather than
                 // rect.Y, so this assumes rect.Y is 0.
                 Rectangle oRectangle = new Rectangle(new Point(rect.X, rect.Height-m_iRowHeight), new Size(rect.Width, m_iRowHeight));
-                g.DrawLine(new Pen(new SolidBrush(this.m_colorTable.BorderColor), this.m_colorTable.BorderWidth), oRectangle.X, oRectangle.Y, oRectangle.X + oRectangle.Width, oRectangle.Y);
+                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
+                    g.DrawLine(oPen, oRectangle.X, oRectangle.Y, oRectangle.X + oRectangle.Width, oRectangle.Y);
 
                 oBrush.Color = this.m_colorTable.BorderColor;
                 szFormat.Alignment = StringAlignment.Center;
                 g.DrawString("笔", oFont, oBrush, new Rectangle(oRectangle.X, oRectangle.Y, iWith, m_iRowHeight), szFormat);
-                g.DrawLine(new Pen(new SolidBrush(this.m_colorTable.BorderColor), this.m_colorTable.BorderWidth), oRectangle.X + iWith, oRectangle.Y, oRectangle.X + iWith, oRectangle.Y + m_iRowHeight);
+                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
+                    g.DrawLine(oPen, oRectangle.X + iWith, oRectangle.Y, oRectangle.X + iWith, oRectangle.Y + m_iRowHeight);
 
                 // The list is copied under its lock, so the paint does not hold the lock while it
                 // draws.
@@ -316,7 +325,8 @@ namespace MemberRiskClient
             g.DrawString(sz_type, oFont, oBrush, new Rectangle(oRectangle.X + iWith * 3, oRectangle.Y, iWith - 10, m_iRowHeight), szFormat);
             if (bLine)
             {
-                g.DrawLine(new Pen(new SolidBrush(this.m_colorTable.BorderColor), this.m_colorTable.BorderWidth), oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
+                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
+                    g.DrawLine(oPen, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
             }
             iHeightCount = iHeightCount + m_iRowHeight;
             return iHeightCount;
@@ -337,8 +347,8 @@ namespace MemberRiskClient
             decimal db = 0;
             if (decimal.TryParse(value2, out db) && this.m_oContractInfo.m_dbYesReckonPrice > 0)
             {
-                // The change row (isupdoweVlalue) counts as up when its value is zero or more. The
-                // other rows compare their value with the previous-day reckon price.
+                // The change rows (isupdoweVlalue) count as up when their value is zero or more.
+                // The other rows compare their value with the previous-day reckon price.
                 if (db >= this.m_oContractInfo.m_dbYesReckonPrice||(isupdoweVlalue&&db>=0))
                 {
                     oBrush.Color = this.ColorTable.UpColor;
@@ -369,7 +379,8 @@ namespace MemberRiskClient
             g.DrawString(value4, oFont, oBrush, new Rectangle(oRectangle.X + iWith * 4, oRectangle.Y, iWith * 2, m_iRowHeight), szFormat);
             if (bLine)
             {
-                g.DrawLine(new Pen(new SolidBrush(this.m_colorTable.BorderColor), this.m_colorTable.BorderWidth), oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
+                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
+                    g.DrawLine(oPen, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
             }
             iHeightCount = iHeightCount + m_iRowHeight;
             return iHeightCount;

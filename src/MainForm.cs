@@ -176,11 +176,14 @@ namespace MemberRiskClient
                 {
                     if (m_oMessageClient != null)
                     {
-                        // A failed setup leaves the form open but disconnected. The client is
-                        // disposed here and the error is only logged.
+                        // A failed setup cannot go on disconnected and unseen. The client is
+                        // disposed, the error logged, and the window closed as after an
+                        // exception exit, without the logout prompt.
                         m_oMessageClient.Dispose();
                     }
                     Program.g_HSLog.Write(ee);
+                    Program.g_bExceptionExit = true;
+                    this.Close();
                 }
             }
             else if (res_login == DialogResult.No || res_login == DialogResult.Cancel)

@@ -242,7 +242,7 @@ namespace MemberRiskClient
                         // dictionary are shown as the number itself.
                         int accountType = 1;
                         int.TryParse(r[MyKeys.OnLineAccount_accounttype].ToString(), out accountType);
-                        if (GlobalInfo.g_dirLoginAccountType.ContainsKey(accountType))
+                        if (GlobalInfo.g_dirLoginAccountType != null && GlobalInfo.g_dirLoginAccountType.ContainsKey(accountType))
                         {
                             tmpRow[MyKeys.OnLineAccount_accounttype] = GlobalInfo.g_dirLoginAccountType[accountType];
                         }
@@ -252,7 +252,7 @@ namespace MemberRiskClient
                         }
                         int sourceType = 1;
                         int.TryParse(r[MyKeys.OnLineAccount_sourcetype].ToString(), out sourceType);
-                        if (GlobalInfo.g_dirLoginSourceType.ContainsKey(sourceType))
+                        if (GlobalInfo.g_dirLoginSourceType != null && GlobalInfo.g_dirLoginSourceType.ContainsKey(sourceType))
                         {
                             tmpRow[MyKeys.OnLineAccount_sourcetype] = GlobalInfo.g_dirLoginSourceType[sourceType];
                         }

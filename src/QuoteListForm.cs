@@ -806,10 +806,13 @@ namespace MemberRiskClient
                             }
                             forecolor = Color.Gainsboro;
                             decimal num3 = 0M;
-                            // The last price is coloured by its own sign, not against the
-                            // settlement price as the other price cells are.
-                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_lastprice].Value.ToString(), out num3))
+                            decimal num7 = 0M;
+                            // The last price is coloured against yesterday's settlement, as the
+                            // other price cells are.
+                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_lastprice].Value.ToString(), out num3)
+                                && decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_yesterdayreckon].Value.ToString(), out num7))
                             {
+                                num3 -= num7;
                                 if (num3 < 0M)
                                 {
                                     forecolor = Color.Lime;
@@ -889,7 +892,7 @@ namespace MemberRiskClient
         {
             try
             {
-                this.view_main.Cursor = Cursors.Arrow;
+                this.Cursor = Cursors.Arrow;
                 if (e.Button == MouseButtons.Right)
                 {
                     DataGridView.HitTestInfo info = this.view_main.HitTest(e.X, e.Y);
@@ -941,7 +944,8 @@ namespace MemberRiskClient
                 // the right edge of the last column on screen. For example, 900 pixels of columns
                 // scrolled by 200 gives a 700-pixel line.
                 int columnsWidth = this.view_main.Columns.GetColumnsWidth(DataGridViewElementStates.Visible) - this.view_main.HorizontalScrollingOffset;
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(240, 0xf8, 0x8a)), new Point(e.RowBounds.Left, (e.RowBounds.Top + e.RowBounds.Height) - 2), new Point(e.RowBounds.Left + columnsWidth, (e.RowBounds.Top + e.RowBounds.Height) - 2));
+                using (Pen pen = new Pen(Color.FromArgb(240, 0xf8, 0x8a)))
+                    e.Graphics.DrawLine(pen, new Point(e.RowBounds.Left, (e.RowBounds.Top + e.RowBounds.Height) - 2), new Point(e.RowBounds.Left + columnsWidth, (e.RowBounds.Top + e.RowBounds.Height) - 2));
                 using (LinearGradientBrush brush = new LinearGradientBrush(rectangle2, e.InheritedRowStyle.BackColor, Color.FromArgb(240, 0xf8, 0x8a), LinearGradientMode.Vertical))
                 {
                 }

@@ -100,7 +100,7 @@ namespace MemberRiskClient
             // The price starts at zero, so VailidateForm rejects the form until the user enters a
             // positive price.
             this.nud_price.Value = decimal.Zero;
-            this.l_qty_desc.Text = string.Format("范围[{0}-{1}]", decimal.Zero, this.m_maxScheduleNo);
+            this.l_qty_desc.Text = string.Format("范围[{0}-{1}]", this.nud_qty.Minimum, this.m_maxScheduleNo);
         }
 
         private Dictionary<string, object> GetSubmitContent()

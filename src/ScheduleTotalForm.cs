@@ -480,7 +480,7 @@ namespace MemberRiskClient
                 //履约日间隔
                 if (!string.IsNullOrEmpty(this.t_dayinterval.Text.Trim()))
                 {
-                    content.Add(MyKeys.Schedule_total_res_intervaldays, int.Parse(this.t_dayinterval.Text.Trim()));
+                    content.Add(MyKeys.Schedule_total_req_daysinterval, int.Parse(this.t_dayinterval.Text.Trim()));
                 }
                 //数量
                 if (!string.IsNullOrEmpty(this.t_dayscount.Text.Trim()))
@@ -624,6 +624,7 @@ namespace MemberRiskClient
                     {
                         ScheduleDetailForm tmpform = new ScheduleDetailForm(id);
                         tmpform.ShowDialog();
+                        tmpform.Dispose();
                     }
 
                 }

@@ -140,6 +140,8 @@ namespace MemberRiskClient
         {
             base.OnClosing(e);
 
+            // Ends the quote thread's loop, so no thread is left invoking on the closed form.
+            this.m_bStopDealQuoteThread = false;
             if (this.m_oMessageClient != null)
             {
                 this.m_oMessageClient.Dispose();
@@ -576,8 +578,8 @@ namespace MemberRiskClient
                 this.m_oMessageClient.Notify(oRequest.Receiver, oRequest.oMessageDocument);
 
                 // This drops the old rows. Until the reply is loaded, the getter returns a fresh
-                // empty table with the source columns, and the quote thread finds nothing to
-                // price.
+                // empty table with the source columns, and the quote thread, which reads the
+                // field, finds nothing to price.
                 this.DataTable_Source = null;
             }
             catch (Exception ex)
@@ -820,8 +822,8 @@ namespace MemberRiskClient
         {
             try
             {
-                menuitem_schedule.Visible = false;
                 int i = this.view_main.SelectedRows.Count;
+                menuitem_schedule.Visible = i > 0;
             }
             catch (System.Exception ex)
             {
@@ -833,8 +835,9 @@ namespace MemberRiskClient
         #region 合约行情计算
         private void DealQuoteMenthd()
         {
-            // The loop keeps running while this flag is true, and the field starts as true. This
-            // is a background thread, so it does not keep the process alive on exit.
+            // The loop keeps running while this flag is true: the field starts as true and
+            // OnClosing clears it. This is a background thread, so it does not keep the process
+            // alive on exit.
             while (this.m_bStopDealQuoteThread)
             {
                 try
@@ -856,13 +859,14 @@ namespace MemberRiskClient
                     {
                         // This reads a copy of the source table, so InitViewData swapping
                         // DataTable_Source on the UI thread does not change the rows iterated
-                        // here. While a reload is pending, the getter returns an empty table, so
-                        // quotes match nothing.
-                        DataTable dt = this.DataTable_Source.Copy();
+                        // here. The field is read, not the getter: its empty table, made on this
+                        // thread, could replace the data the UI thread has just loaded. While a
+                        // reload is pending, or the table has no columns, quotes match nothing.
+                        DataTable dt = this.m_dtDataTable;
                         // The columns were added without a type, so they are string columns and
                         // this filter compares text. quote.id must render exactly as the stored
                         // contract id.
-                        DataRow[] rows = dt.Select(string.Format("{0}='{1}'", MyKeys.WaitInOutStorage_res_ctid, quote.id));
+                        DataRow[] rows = dt == null || dt.Columns.Count <= 0 ? new DataRow[0] : dt.Copy().Select(string.Format("{0}='{1}'", MyKeys.WaitInOutStorage_res_ctid, quote.id));
                         foreach (DataRow row in rows)
                         {
                             //合约id

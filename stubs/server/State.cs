@@ -717,7 +717,7 @@ class State
     JsonObject Schedules(JsonObject bd)
     {
         long rcid = J.Long(bd["rcid"]) ?? D.Did;
-        long? ctid = J.Long(bd["ctid"]), status = J.Long(bd["status"]), interval = J.Long(bd["intervaldays"]) ?? J.Long(bd["daysinterval"]), days = J.Long(bd["days"]);
+        long? ctid = J.Long(bd["ctid"]), status = J.Long(bd["status"]), interval = J.Long(bd["daysinterval"]), days = J.Long(bd["days"]);
         string stdate = J.Str(bd["stdate"]);
         var list = rcid != D.Did ? new List<Schedule>() : D.Schedules
             .Where(x => ctid is null or <= 0 || x.CtId == ctid)

@@ -345,6 +345,12 @@ namespace MemberRiskClient.Tests
                 Harness.Ui(() => Protected(total, "OnCellMouseDown", CellMouse(1, iLong)));
                 NumericUpDown qty = Harness.Ui(() => Harness.Find<NumericUpDown>(oShown, "nud_qty"));
                 Assert.True(Harness.Ui(() => Harness.Find<RadioButton>(oShown, "rb_close_buy").Checked && qty.Maximum == 40 && qty.Value == 40));
+                // the other side's radio takes its holding as the limit, and back
+                decimal dShort = Harness.Ui(() => decimal.Parse(Cell(total, Enumerable.Range(0, total.RowCount).First(i => Cell(total, i, "ctid") == "1001" && Cell(total, i, "bsflag") == "2"), "qty")));
+                Harness.Ui(() => Harness.Find<RadioButton>(oShown, "rb_close_sell").PerformClick());
+                Assert.True(Harness.Ui(() => qty.Maximum == dShort && qty.Value == dShort), "the limit stayed at the long holding");
+                Harness.Ui(() => Harness.Find<RadioButton>(oShown, "rb_close_buy").PerformClick());
+                Assert.True(Harness.Ui(() => qty.Maximum == 40 && qty.Value == 40));
                 Assert.True(Harness.Ui(() => Harness.Find<NumericUpDown>(oShown, "nud_price").Value > 0));
 
                 Harness.Ui(() => Harness.Type(qty, "5"));

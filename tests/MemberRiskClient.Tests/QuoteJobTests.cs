@@ -193,6 +193,33 @@ namespace MemberRiskClient.Tests
                 Assert.True(Harness.WaitUntil(() => Field<ContractInfo>(oCard, "m_oContractInfo").m_lId == lNext), "the wheel did not step to " + lNext);
             }
         }
+
+        /// <summary>
+        /// 涨跌 and 幅度 are coloured by their sign: a last price above yesterday's settlement
+        /// draws both values in the up colour.
+        /// </summary>
+        [Fact]
+        public void QuoteCard_ChangeAndChangePercent_AreColouredByTheirSign()
+        {
+            MainForm oMain = Harness.MainWindow();
+            ChartContractCard card = Harness.Find<ChartContractCard>(Harness.Contents(oMain).OfType<ChartContractForm>().First(), "ccc_contractinfo");
+            Bitmap[] values = Harness.Ui(delegate
+            {
+                ContractInfo info = Field<ContractInfo>(card, "m_oContractInfo");
+                Assert.True(info.QuoteInfo.n > info.m_dbYesReckonPrice, "the shown contract is not up");
+                Bitmap bmp = new Bitmap(180, 600);
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.FromArgb(20, 20, 20));
+                    Field<HSDrawChartContact>(card, "m_oDrawChartContact").DrawQH(g, new Rectangle(0, 0, bmp.Width, bmp.Height), new Point(-1, -1));
+                }
+                // below the title (1.5 rows) and both sides of the book, the second and third rows
+                int iRow = card.ColorTable.RowHeight;
+                int iTop = (int)(iRow * 1.5) + 2 * info.m_iPriceFileNumber * iRow;
+                return new[] { 1, 2 }.Select(r => bmp.Clone(new Rectangle(bmp.Width / 6, iTop + r * iRow, bmp.Width / 3, iRow), bmp.PixelFormat)).ToArray();
+            });
+            Assert.All(values, bmp => Assert.True(HasPixel(bmp, card.ColorTable.UpColor) && !HasPixel(bmp, card.ColorTable.DownColor)));
+        }
         #endregion
 
         #region J30 停靠视图

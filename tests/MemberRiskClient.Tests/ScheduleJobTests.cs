@@ -10,9 +10,9 @@ namespace MemberRiskClient.Tests
 {
     /// <summary>
     /// J14-J17: the schedule listing monitor and its detail dialog, the pending in/out-storage
-    /// monitor and its schedule application. Their toolbar buttons and menu item stay hidden, so
-    /// the forms are opened as MainForm.ShowGroupForm opens them (by class name) and the hidden
-    /// menu item's handler is called as its menu would call it.
+    /// monitor and its schedule application. Their toolbar buttons stay hidden, so the forms are
+    /// opened as MainForm.ShowGroupForm opens them (by class name), and a menu item's handler is
+    /// called as its menu would call it.
     /// </summary>
     public class ScheduleJobTests
     {
@@ -240,6 +240,16 @@ namespace MemberRiskClient.Tests
             }
         }
 
+        [Fact]
+        public void StorageMonitor_Closed_EndsItsQuoteThread()
+        {
+            WaitInOutStorageForm oForm = OpenGroupForm<WaitInOutStorageForm>(Harness.MainWindow());
+            System.Threading.Thread oThread = Harness.Ui(() => Harness.Field<System.Threading.Thread>(oForm, "m_DealQuoteThread"));
+            Assert.True(oThread.IsAlive);
+            Harness.Ui(() => oForm.Close());
+            Assert.True(oThread.Join(5000), "the quote thread still runs after the view closed");
+        }
+
         /// <summary>
         /// 履约数量 sends a filter only for a positive number: pasted letters or 0 list everything.
         /// </summary>
@@ -325,7 +335,7 @@ namespace MemberRiskClient.Tests
                 string szCan = Column(oForm, MyKeys.WaitInOutStorage_res_canqty)[iRow];
                 string[] shown = ApplyFromRow(oForm, iRow, 2, 2450);
 
-                Assert.Equal(new[] { "范围[0-" + szCan + "]", "玉米", "提交排期申请成功!" }, shown);
+                Assert.Equal(new[] { "范围[" + GlobalInfo.g_oContractList.GetLock(1004).m_cCParameterQty.m_dbMinQty + "-" + szCan + "]", "玉米", "提交排期申请成功!" }, shown);
                 string szLeft = (decimal.Parse(szCan) - 2).ToString();
                 Assert.True(Harness.WaitUntil(() => Column(oForm, MyKeys.WaitInOutStorage_res_canqty)[Array.IndexOf(Column(oForm, MyKeys.WaitInOutStorage_res_id), "5008")] == szLeft), "the order's frozen quantity did not grow");
             }
@@ -491,18 +501,21 @@ namespace MemberRiskClient.Tests
         }
 
         /// <summary>
-        /// Picks a row of the storage monitor, applies for a schedule from it through the hidden
-        /// 申请排期 item, and returns the dialog's range, goods and answer.
+        /// Picks a row of the storage monitor, opens its menu, applies for a schedule from it
+        /// through 申请排期, and returns the dialog's range, goods and answer.
         /// </summary>
         private static string[] ApplyFromRow(WaitInOutStorageForm oForm, int iRow, decimal dbQty, decimal dbPrice)
         {
-            Harness.UiPost(delegate
+            Assert.True(Harness.Ui(delegate
             {
                 DataGridView oGrid = Harness.Find<DataGridView>(oForm, "view_main");
                 oGrid.ClearSelection();
                 oGrid.Rows[iRow].Selected = true;
-                ClickMenuItem(oForm, "menu_view", "menuitem_schedule");
-            });
+                ContextMenuStrip oMenu = Harness.Field<ContextMenuStrip>(oForm, "menu_view");
+                Harness.Call(oForm, "menu_view_Opening", oMenu, new System.ComponentModel.CancelEventArgs());
+                return oMenu.Items["menuitem_schedule"].Available;
+            }), "the menu offers no 申请排期");
+            Harness.UiPost(() => ClickMenuItem(oForm, "menu_view", "menuitem_schedule"));
             ScheduleApplyForm oApply = Harness.WaitForForm<ScheduleApplyForm>();
             string[] shown = Harness.Ui(() => new[] { Harness.Find<Label>(oApply, "l_qty_desc").Text, Harness.Find<ComboBox>(oApply, "cbb_contract").Text, null });
             Harness.UiPost(delegate
