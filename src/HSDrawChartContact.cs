@@ -108,7 +108,11 @@ namespace MemberRiskClient
                     // 180, each column is 60.
                     this.m_iColWidth = rect.Width / 3;
                     iHeightCount = 0;
+                    // The colour table makes a new font on each read, so each is read once a draw
+                    // and released after it.
                     using (StringFormat oFormat = new StringFormat())
+                    using (Font oTitleFont = this.m_colorTable.TitleFont)
+                    using (Font oCommonFont = this.ColorTable.CommonFont)
                     {
                         // iHeightCount is the running Y offset from rect.Y. Each section adds its
                         // height to it, so the order of these blocks sets the vertical layout.
@@ -122,7 +126,7 @@ namespace MemberRiskClient
                             oBrush.Color = this.m_colorTable.TitleColor;
                             oFormat.Alignment = StringAlignment.Center;
                             oFormat.LineAlignment = StringAlignment.Center;
-                            g.DrawString(this.m_oContractInfo.m_szName, this.m_colorTable.TitleFont, oBrush, oRectangle, oFormat);
+                            g.DrawString(this.m_oContractInfo.m_szName, oTitleFont, oBrush, oRectangle, oFormat);
                             using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
                                 g.DrawLine(oPen, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
                             iHeightCount = iHeightCount + (int)(m_iRowHeight * 1.5);
@@ -136,7 +140,7 @@ namespace MemberRiskClient
                                 // two best prices meet at the divider line.
                                 for (int i = this.m_oContractInfo.m_iPriceFileNumber; i > 0; i--)
                                 {
-                                    iHeightCount = this.DrawOrderPrice(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, i);
+                                    iHeightCount = this.DrawOrderPrice(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, i);
                                 }
                                 using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
                                     g.DrawLine(oPen, rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
@@ -147,7 +151,7 @@ namespace MemberRiskClient
                                 // number is 0, neither loop draws any rows.
                                 for (int i = -1; Math.Abs(i) <= this.m_oContractInfo.m_iPriceFileNumber; i--)
                                 {
-                                    iHeightCount = this.DrawOrderPrice(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, i);
+                                    iHeightCount = this.DrawOrderPrice(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, i);
                                 }
                                 using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
                                     g.DrawLine(oPen, rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
@@ -158,15 +162,15 @@ namespace MemberRiskClient
                             // Each call draws one row of two label and value pairs and returns the
                             // next Y. Only the last row draws a bottom line. The rows with the
                             // change value and the change percent are coloured by their sign.
-                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "最新", m_oContractInfo.GetCurLastPrice_sz(), "昨收", m_oContractInfo.GetZuoShouPrice_sz(), false,false);
-                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "涨跌", m_oContractInfo.GetChangeValue(), "昨结", m_oContractInfo.GetZuoJiePrice_sz(), false, true);
-                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "幅度", m_oContractInfo.GetChangePercent(), "开盘", m_oContractInfo.GetOpenPrice_sz(), false, true);
-                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "最高", m_oContractInfo.GetCurHighPrice_sz(), "最低", m_oContractInfo.GetCurLowPrice_sz(), false, false);
-                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount, "成交量", m_oContractInfo.GetVolume(), "持货量", m_oContractInfo.GetHoldVolume(), true, false);
+                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, "最新", m_oContractInfo.GetCurLastPrice_sz(), "昨收", m_oContractInfo.GetZuoShouPrice_sz(), false,false);
+                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, "涨跌", m_oContractInfo.GetChangeValue(), "昨结", m_oContractInfo.GetZuoJiePrice_sz(), false, true);
+                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, "幅度", m_oContractInfo.GetChangePercent(), "开盘", m_oContractInfo.GetOpenPrice_sz(), false, true);
+                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, "最高", m_oContractInfo.GetCurHighPrice_sz(), "最低", m_oContractInfo.GetCurLowPrice_sz(), false, false);
+                            iHeightCount = this.DrawContractPrice_Other(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, "成交量", m_oContractInfo.GetVolume(), "持货量", m_oContractInfo.GetHoldVolume(), true, false);
                         }
                         if (m_ChartContractCard.IsShowPriceDetatil)
                         {
-                            DrawPriceDetail(g, rect, oBrush, oFormat, this.ColorTable.CommonFont, iHeightCount);
+                            DrawPriceDetail(g, rect, oBrush, oFormat, oCommonFont, iHeightCount);
                         }
                     }
                 }

@@ -902,6 +902,7 @@ namespace MemberRiskClient
 			{
 				ModifyPassWordForm modify_pw_dlg = new ModifyPassWordForm();
 				modify_pw_dlg.ShowDialog();
+				modify_pw_dlg.Dispose();
 			}
 			else if (e.ClickedItem.Name.Equals("tsb_login_out"))//退出系统
 			{
@@ -1086,6 +1087,7 @@ namespace MemberRiskClient
 		{
 			NoticeMsgHisForm notice_info_dlg = new NoticeMsgHisForm();
 			notice_info_dlg.ShowDialog(this);
+			notice_info_dlg.Dispose();
 		}
 		//---------------------------------------------------------------------
 		private void timer_servertime_Tick(object sender, EventArgs e)
