@@ -203,6 +203,8 @@ namespace MemberRiskClient
         {
             AccountInfo accountInfo = new AccountInfo();
             accountInfo.m_lUid = this.m_lUid;
+            accountInfo.m_lDid = this.m_lDid;
+            accountInfo.m_arrPassWord = (byte[])this.m_arrPassWord.Clone();
             accountInfo.m_iCategoryId = this.m_iCategoryId;
             accountInfo.m_iGroupId = this.m_iGroupId;
             accountInfo.m_iLevel = this.m_iLevel;
@@ -212,6 +214,7 @@ namespace MemberRiskClient
             accountInfo.m_szPhonePassWord = this.m_szPhonePassWord;
             accountInfo.m_szMoneyPassWord = this.m_szMoneyPassWord;
             accountInfo.m_enStatus = this.m_enStatus;
+            accountInfo.m_enAccountType = this.m_enAccountType;
             accountInfo.m_szName = this.m_szName;
             accountInfo.m_szGroupName = this.m_szGroupName;
             accountInfo.m_szCategoryName = this.m_szCategoryName;
@@ -339,20 +342,22 @@ namespace MemberRiskClient
             }
             set
             {
-                // Throws on a null value. A length of 10 or more encodes as two digits, but only
-                // one digit is read back, so such a value does not round-trip.
+                // Throws on a null value. The length is the password's own length, so its digit
+                // count follows from the value's length: one digit up to 9 characters, two for 10
+                // to 99 (for example "112abcdefghijkl").
                 if (value.Length > 0)
                 {
                     // Anything not starting with "1" is ignored, and the existing fields stay as
                     // they are.
                     if (value.Substring(0, 1).Equals("1"))
                     {
+                        int iDigits = (value.Length - 1 - (value.Length - 1).ToString().Length).ToString().Length;
                         // TryParse writes 0 to m_iPassWordLengh on failure, even though the other
                         // fields are left unchanged. A one-character value throws in Substring.
-                        if (int.TryParse(value.Substring(1, 1), out m_iPassWordLengh))
+                        if (int.TryParse(value.Substring(1, iDigits), out m_iPassWordLengh))
                         {
                             m_bIsSavePassWord = true;
-                            m_szPassWord = value.Substring(2, value.Length - 2);
+                            m_szPassWord = value.Substring(1 + iDigits);
                         }
                     }
                 }

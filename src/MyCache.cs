@@ -129,10 +129,11 @@ namespace MemberRiskClient
                                     oContractInfo.m_szName = dr[MyKeys.Contract_symbolname].ToString();
                                     Int32.TryParse(dr[MyKeys.Contract_scale].ToString(), out oContractInfo.m_iScale);
                                     Int32.TryParse(dr[MyKeys.Contract_agreeunit].ToString(), out oContractInfo.m_iAgreeUnit);
-                                    // Unlike the TryParse lines, this conversion throws on text
-                                    // that is not a number. The exception then ends the loop, and
-                                    // the contracts added so far remain in the list.
-                                    oContractInfo.m_dbStepUnit = (decimal)Convert.ToDouble(dr[MyKeys.Contract_stepunit].ToString());
+                                    // Like the TryParse lines, an empty or non-numeric step unit
+                                    // gives 0, and the contract is still listed.
+                                    double dbStepUnit = 0;
+                                    Double.TryParse(dr[MyKeys.Contract_stepunit].ToString(), out dbStepUnit);
+                                    oContractInfo.m_dbStepUnit = (decimal)dbStepUnit;
                                     Int32.TryParse(dr[MyKeys.Contract_tradestatus].ToString(), out oContractInfo.m_iTradeStatus);
                                     Int32.TryParse(dr[MyKeys.Contract_showorder].ToString(), out oContractInfo.m_iShowOrder);
                                     // The file number sets how many sell and buy levels the quote

@@ -234,21 +234,23 @@ namespace MemberRiskClient
                     {
                         MyDictionary<string, object> dir_row = GetDirByContent(item.ToString());
                         // Every column is added as a string column, so values come back as text;
-                        // numbers do not stay numbers.
-                        if (dt_result.Columns.Count <= 0)
+                        // numbers do not stay numbers. A key that no earlier row had gets its own
+                        // column, and each value goes into the column of its key, whatever the
+                        // order of the keys in the row.
+                        foreach (string key in dir_row.Keys)
                         {
-                            foreach (string key in dir_row.Keys)
+                            if (!dt_result.Columns.Contains(key))
                             {
                                 dt_result.Columns.Add(key);
                             }
                         }
 
-                        List<object> lst_row = new List<object>();
+                        DataRow dr_row = dt_result.NewRow();
                         foreach (string key in dir_row.Keys)
                         {
-                            lst_row.Add(dir_row[key]);
+                            dr_row[key] = dir_row[key] ?? DBNull.Value;
                         }
-                        dt_result.Rows.Add(lst_row.ToArray());
+                        dt_result.Rows.Add(dr_row);
                     }
                 }
             }
@@ -417,8 +419,16 @@ namespace MemberRiskClient
             try
             {
                 // Failure yields default(T), which is null for reference types, so GetObject
-                // callers must check for it.
-                t_result = (T)JsonConvert.DeserializeObject(content, typeof(T));
+                // callers must check for it. A string leaf arrives as its bare text, without
+                // JSON quotes, so it is taken as it is; a missing key still gives null.
+                if (typeof(T) == typeof(string) && content.Length > 0)
+                {
+                    t_result = (T)(object)content;
+                }
+                else
+                {
+                    t_result = (T)JsonConvert.DeserializeObject(content, typeof(T));
+                }
             }
             catch (Exception ex)
             {

@@ -369,7 +369,7 @@ namespace MemberRiskClient
         public static string WaitInOutStorage_req_did = "did";
         public static string WaitInOutStorage_req_rcid = "rcid";
         public static string WaitInOutStorage_req_stdate = "stdate";
-        public static string WaitInOutStorage_req_eddate = "stdate";
+        public static string WaitInOutStorage_req_eddate = "eddate";
         public static string WaitInOutStorage_req_bsflag = "bsflag";
         public static string WaitInOutStorage_req_qty = "qty";
         //响应

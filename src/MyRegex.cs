@@ -13,12 +13,12 @@ namespace MemberRiskClient
         /// <summary>
         /// 用户名称匹配：只能输入由数字、26个英文字母或者下划线组成的1-20字符
         /// </summary>
-        public static string Regex_string_2 = @"^[a-zA-Z0-9_]\w{0,20}$";
+        public static string Regex_string_2 = @"^[a-zA-Z0-9_]\w{0,19}$";
 
         /// <summary>
         ///  用户名称匹配：由数字、26个英文字母或者下划线组成的字符串6-20位
         /// </summary>
-        public static string Regex_string_3 = @"^[a-zA-Z0-9_]\w{5,20}$";
+        public static string Regex_string_3 = @"^[a-zA-Z0-9_]\w{5,19}$";
 
         /// <summary>
         /// 整数匹配
@@ -43,7 +43,7 @@ namespace MemberRiskClient
         /// <summary>
         /// 身份证循证匹配
         /// </summary>
-        public static string Regex_peoplecard = @"^\d{15}|\d{18}$";
+        public static string Regex_peoplecard = @"^(\d{15}|\d{18})$";
 
         /// <summary>
         /// 邮政编码
@@ -53,7 +53,7 @@ namespace MemberRiskClient
         /// <summary>
         /// 小数点后只能四位
         /// </summary>
-        public static string Regex_Decimal_4 = @"^(0|[1-9]\d*)$|^(0|[1-9]\d*)\.(\d{0})$";
+        public static string Regex_Decimal_4 = @"^(0|[1-9]\d*)$|^(0|[1-9]\d*)\.(\d{1,4})$";
 
         /// <summary>
         /// 小数匹配

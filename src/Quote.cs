@@ -218,8 +218,8 @@ namespace MemberRiskClient
         {
             QuotePV obj = new QuotePV();
             obj.ctid = ctid;
-            obj.b = b;
-            obj.s = s;
+            obj.b = b == null ? null : b.ConvertAll(pv => new PV() { p = pv.p, q = pv.q });
+            obj.s = s == null ? null : s.ConvertAll(pv => new PV() { p = pv.p, q = pv.q });
             return obj;
         }
     }

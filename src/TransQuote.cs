@@ -35,16 +35,15 @@ namespace MemberRiskClient
             {
                 if (!string.IsNullOrEmpty(m_szContent))
                 {
-                    // A trailing ';' yields an empty record with fewer than 5 fields, which is
+                    // A trailing ';' yields an empty record with fewer than 10 fields, which is
                     // skipped.
                     string[] arrTemp = m_szContent.Split(';');
                     foreach (string szTemp in arrTemp)
                     {
                         string[] arrContext = szTemp.Split('|');
-                        // Only 5 fields are required, but fields 5 to 9 are read too, so a record
-                        // of 5 to 9 fields throws IndexOutOfRange and the whole result becomes
-                        // null.
-                        if (arrContext.Length >= 5)
+                        // Fields 0 to 9 are all read, so a record of fewer than 10 fields is
+                        // skipped and the other records are still taken.
+                        if (arrContext.Length >= 10)
                         {
                             Quote quote = new Quote();
                             // Convert uses the current culture, so decimal separators depend on

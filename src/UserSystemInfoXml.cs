@@ -55,14 +55,14 @@ namespace MemberRiskClient
                             }
                         }
 
-                        // A new account takes its select flag from userinfo and does not force 1.
-                        // The other users were already cleared above.
+                        // A new account is the selected one too; the other users were already
+                        // cleared above.
                         if (!bFind)
                         {
                             XmlElement userElement = doc.CreateElement("user");
                             userElement.SetAttribute("id", userinfo.m_lId.ToString());
                             userElement.SetAttribute("name", userinfo.m_szAccount);
-                            userElement.SetAttribute("select", Convert.ToByte(userinfo.m_bSelect).ToString());
+                            userElement.SetAttribute("select", Convert.ToByte(true).ToString());
                             userElement.SetAttribute("lastbulletinid", userinfo.m_lLastBulletinId.ToString());
                             userElement.SetAttribute("logininfo", userinfo.LoginInfo);
                             usersNode.AppendChild(userElement);
@@ -83,7 +83,7 @@ namespace MemberRiskClient
                     XmlElement userElement = doc.CreateElement("user");
                     userElement.SetAttribute("id", userinfo.m_lId.ToString());
                     userElement.SetAttribute("name", userinfo.m_szAccount);
-                    userElement.SetAttribute("select", Convert.ToByte(userinfo.m_bSelect).ToString());
+                    userElement.SetAttribute("select", Convert.ToByte(true).ToString());
                     userElement.SetAttribute("lastbulletinid", userinfo.m_lLastBulletinId.ToString());
                     userElement.SetAttribute("logininfo", userinfo.LoginInfo);
                     XmlElement usersNode = doc.CreateElement("users");
