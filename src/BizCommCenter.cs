@@ -59,6 +59,8 @@ namespace MemberRiskClient
         /// </summary>
         public void Dispose()
         {
+            //停止业务响应处理线程
+            m_bDealBizQueryRespFlag = false;
             if(m_oMessageClient != null)
                 m_oMessageClient.Dispose();
         }

@@ -158,10 +158,18 @@ namespace MemberRiskClient
                     wc.DownloadFile(updateurl, downpath);
                     dx_return = true;
                 }
+                //关闭响应及其数据流, 释放连接
+                ws.Close();
             }
             catch (Exception exp)
             {
                 Program.g_HSLog.Write(exp);
+                //错误状态的响应也要关闭, 释放连接
+                WebException webexp = exp as WebException;
+                if (webexp != null && webexp.Response != null)
+                {
+                    webexp.Response.Close();
+                }
             }
             return dx_return;
         }

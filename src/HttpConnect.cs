@@ -106,6 +106,13 @@ namespace MemberRiskClient
                 ret = false;
                 strErrMessage = ex.Message;
                 Program.g_HSLog.Write(ex);
+                // An error status comes as a WebException that holds the server's response; it
+                // is closed, so its connection is freed for later requests.
+                WebException oWebEx = ex as WebException;
+                if (oWebEx != null && oWebEx.Response != null)
+                {
+                    oWebEx.Response.Close();
+                }
             }
             finally
             {
@@ -170,6 +177,13 @@ namespace MemberRiskClient
                 ret = false;
                 strErrMessage = ex.Message;
                 Program.g_HSLog.Write(ex);
+                // An error status comes as a WebException that holds the server's response; it
+                // is closed, so its connection is freed for later requests.
+                WebException oWebEx = ex as WebException;
+                if (oWebEx != null && oWebEx.Response != null)
+                {
+                    oWebEx.Response.Close();
+                }
             }
             finally
             {
@@ -194,8 +208,7 @@ namespace MemberRiskClient
         }
 
         /// <summary>
-        /// Returns the filled buffer stream itself, left positioned at its end. The rewound copy in
-        /// ms is built but not returned.
+        /// Returns the rewound copy in ms, so it reads from the first byte.
         /// </summary>
         private MemoryStream CopyStream(Stream source)
         {
@@ -210,7 +223,7 @@ namespace MemberRiskClient
             } while (len > 0);
             buffer_ms.WriteTo(ms);
             ms.Seek(0, SeekOrigin.Begin);
-            return buffer_ms;
+            return ms;
         }
 
         /// <summary>

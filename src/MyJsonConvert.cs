@@ -45,8 +45,8 @@ namespace MemberRiskClient
         /// <returns></returns>
         public string TransUiToJson(HSMessageStruct msg)
         {
-            // Stays empty when building or serializing throws, so callers get an empty string
-            // instead of an exception; the exception is only logged.
+            // Stays empty when building, encrypting or serializing fails, so callers get an empty
+            // string instead of an exception; the exception is only logged.
             string szResult = string.Empty;
 
             try
@@ -89,8 +89,11 @@ namespace MemberRiskClient
 
                 // Encryption runs before serialization because it swaps the body dictionary for a
                 // string; the head stays plain, so the server can read the session and protocol id
-                // before decrypting.
-                EncryptionJosn(msg, dir_content);
+                // before decrypting. A body that cannot be encrypted is not sent at all.
+                if (!EncryptionJosn(msg, dir_content))
+                {
+                    return szResult;
+                }
 
                 szResult = JsonConvert.SerializeObject(dir_content);
             }
@@ -295,15 +298,18 @@ namespace MemberRiskClient
         /// </summary>
         /// <param name="msg"></param>
         /// <param name="dir_content"></param>
-        private void EncryptionJosn(HSMessageStruct msg, Dictionary<string, object> dir_content)
+        /// <returns></returns>
+        private bool EncryptionJosn(HSMessageStruct msg, Dictionary<string, object> dir_content)
         {
+            bool bResult = true;
+
             try
             {
                 // Type 0 leaves the body as a nested object; any other type turns it into a
                 // string, and only type 1 adds AES on top.
                 if (GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_iEncryptionType == 0)//不加密
                 {
-                    return;
+                    return bResult;
                 }
 
                 switch (msg.MsgId)
@@ -332,10 +338,13 @@ namespace MemberRiskClient
             }
             catch (Exception ex)
             {
-                // A failure here is only logged, so the packet is still sent with the body
-                // unchanged.
+                // A failure is logged and reported as false, so the packet is not sent with its
+                // body in plain text.
                 Program.g_HSLog.Write(ex);
+                bResult = false;
             }
+
+            return bResult;
         }
 
         /// <summary>

@@ -30,7 +30,11 @@ namespace MemberRiskClient
             myService.m_szWebSocketServlet = this.m_szWebSocketServlet;
             myService.m_szHelpServlet = this.m_szHelpServlet;
             myService.m_enRunModeType = this.m_enRunModeType;
-            myService.m_dirLinks = this.m_dirLinks;
+            // 线路逐条复制, 副本改选线路不影响原服务
+            foreach (KeyValuePair<long, MyServiceLink> pair in this.m_dirLinks)
+            {
+                myService.m_dirLinks.Add(pair.Key, pair.Value.Copy());
+            }
 
             return myService;
         }
@@ -111,21 +115,11 @@ namespace MemberRiskClient
                 // update leaves the current selection as it was.
                 if (MyServiceXml.Instance().UpdateLinkCheck(this.m_lId.ToString(), value.ToString()))
                 {
-                    // A link that is already selected is only cleared, so setting the same id
-                    // again leaves no link selected.
+                    // Only the link with this id stays selected, also when it was selected
+                    // already.
                     foreach (long lKey in m_dirLinks.Keys)
                     {
-                        if (m_dirLinks[lKey].m_bSelect == true)
-                        {
-                            m_dirLinks[lKey].m_bSelect = false;
-                        }
-                        else
-                        {
-                            if (lKey == value)
-                            {
-                                m_dirLinks[lKey].m_bSelect = true;
-                            }
-                        }
+                        m_dirLinks[lKey].m_bSelect = (lKey == value);
                     }
                 }
             }
@@ -173,10 +167,16 @@ namespace MemberRiskClient
                 this.m_dirLinks.TryGetValue(CurSelLinkId, out link);
                 if (link != null)
                 {
-                    // Always plain http on m_iPort, whatever m_enRunModeType is; the servlet path
-                    // ends in "hs_sid_t=" so the caller appends the session id.
+                    // Plain http on m_iPort (the socket takes it as ws), and for Https https on
+                    // m_iSafePort (wss), as the trade URL; the servlet path ends in "hs_sid_t=" so
+                    // the caller appends the session id.
                     szUrr = string.Format("http://{0}:{1}/{2}",
                         link.m_szUrl, link.m_iPort, this.m_szWebSocketServlet);
+                    if (this.m_enRunModeType == enServiceRunMode.Https)
+                    {
+                        szUrr = string.Format("https://{0}:{1}/{2}",
+                            link.m_szUrl, link.m_iSafePort, this.m_szWebSocketServlet);
+                    }
                 }
                 return szUrr;
             }

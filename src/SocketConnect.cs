@@ -39,11 +39,6 @@ namespace MemberRiskClient
                 m_oMessageClient.ServiceSite = HSMessageServer.ServerSite;
                 m_oMessageClient.MessageReceived += Message_MessageReceived;
 
-                // The socket is opened before the response queue exists, so a reply arriving this
-                // early would hit a null queue; that exception is caught and logged in the handler
-                // and the message is lost.
-                CreatWebSocket();
-
                 m_arrSocketResp = new MessageArrayList();
                 m_thSocketResp = new Thread(QuoteRespThreadMethod);
                 m_thSocketResp.IsBackground = true;
@@ -53,26 +48,31 @@ namespace MemberRiskClient
                 // true, so it occupies that pool thread for the object's lifetime.
                 WaitCallback oCallback = new WaitCallback(ReqHeartBeatMethod);
                 ThreadPool.QueueUserWorkItem(oCallback, null);
+
+                // The socket is opened last, once the response queue and both loops exist: a reply
+                // that arrives at once has its queue, and a socket that cannot be created leaves
+                // the loops running for a later reconnect (-9, -10).
+                CreatWebSocket();
             }
             catch (Exception ex)
             {
-                // Any failure here leaves a partly built object: later steps such as the threads
-                // may never start, and no exception reaches the caller.
+                // A failure here is only logged, and no exception reaches the caller.
                 Program.g_HSLog.Write(ex);
             }
         }
 
         /// <summary>
         /// Stops both loops only at their next check; the heartbeat loop can still be inside its
-        /// 60-second sleep. Throws if the socket was never created.
+        /// 60-second sleep.
         /// </summary>
         public void Dispose()
         {
             m_bSocketResp = false;
             m_bReqHeartFlag = false;
 
-            // Only an open socket is closed here; a socket still connecting is left as it is.
-            if (m_oWebSocket.State == WebSocket4Net.WebSocketState.Open)
+            // Only an open socket is closed here; a socket still connecting is left as it is, and
+            // there is none when it could not be created.
+            if (m_oWebSocket != null && m_oWebSocket.State == WebSocket4Net.WebSocketState.Open)
             {
                 m_oWebSocket.Close();
             }        
@@ -165,11 +165,12 @@ namespace MemberRiskClient
 
                 switch (msg.MsgId)
                 {
-                    // Reconnects only from Closed; a socket that is still connecting or closing is
-                    // left alone, so repeated -9 requests do not stack sockets.
+                    // Reconnects only from Closed, or when no socket could be created; a socket
+                    // that is still connecting or closing is left alone, so repeated -9 requests
+                    // do not stack sockets.
                     case -9:
                         {
-                            if (m_oWebSocket.State == WebSocket4Net.WebSocketState.Closed)
+                            if (m_oWebSocket == null || m_oWebSocket.State == WebSocket4Net.WebSocketState.Closed)
                             {
                                 DisposeWebSocket();
                                 CreatWebSocket();
@@ -338,6 +339,9 @@ namespace MemberRiskClient
                     if (m_arrSocketResp.Count > 0)
                     {
                         HSMessageStruct oMessageStruct = (HSMessageStruct)m_arrSocketResp[0];
+                        // The entry is taken off the queue before it is handled, so a reply whose
+                        // handling throws is not handled again and does not hold up those behind it.
+                        m_arrSocketResp.RemoveLock(oMessageStruct.Sign);
                         switch (oMessageStruct.MsgId)
                         {
                             //合约行情返回
@@ -426,16 +430,15 @@ namespace MemberRiskClient
                                     MarketStatusInfo oMarketStatus = new MarketStatusInfo();
                                     if (dt != null && dt.Rows.Count > 0)
                                     {
-                                        // Without rows the status stays at its default and Content
-                                        // is left as the raw JSON; a broadcast then carries that
-                                        // string.
                                         int.TryParse(dt.Rows[0][MyKeys.MarketStatus_status].ToString(), out oMarketStatus.m_iStatus);
                                         oMarketStatus.m_szTradeDate = dt.Rows[0][MyKeys.MarketStatus_tradedate].ToString();
                                         oMessageStruct.Content = oMarketStatus;
                                     }
 
                                     //市场状态发生改变
-                                    if (GlobalInfo.g_iMarketStatus != oMarketStatus.m_iStatus)
+                                    // Without rows Content stays the raw JSON and nothing is
+                                    // broadcast.
+                                    if (oMessageStruct.Content is MarketStatusInfo && GlobalInfo.g_iMarketStatus != oMarketStatus.m_iStatus)
                                     {
                                         oMessageStruct.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, 
                                                                                 (int)enMessageId.NoticeMarketStatus, 
@@ -445,10 +448,6 @@ namespace MemberRiskClient
                                 }
                                 break;
                         }
-
-                        // The entry is removed by its Sign, not by position, so entries with
-                        // identical Signs may be removed together.
-                        m_arrSocketResp.RemoveLock(oMessageStruct.Sign);
                     }
 
                     // The sleep also runs when the queue is empty, so the loop cannot spin the
@@ -472,9 +471,9 @@ namespace MemberRiskClient
             {
                 try
                 {              
-                    // If the socket is null during a reconnect this throws; the exception is
-                    // logged and the loop retries at once with no sleep.
-                    if (m_oWebSocket.State == WebSocket4Net.WebSocketState.Open)
+                    // While a reconnect has no socket (or could not create one) the loop waits
+                    // a second, as for a socket that is not open.
+                    if (m_oWebSocket != null && m_oWebSocket.State == WebSocket4Net.WebSocketState.Open)
                     {
                         HSMessageStruct oMessageStruct = new HSMessageStruct();
 

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using HolyskyComm.library;
 using Xunit;
 
 namespace MemberRiskClient.Tests
@@ -36,6 +38,31 @@ namespace MemberRiskClient.Tests
             finally
             {
                 Harness.StopServer(oServer);
+            }
+        }
+
+        /// <summary>
+        /// With AES on, a request whose body cannot be encrypted (no client ticket) is not turned
+        /// into a packet at all, rather than one with its body in plain text.
+        /// </summary>
+        [Fact]
+        public void Request_WhoseBodyCannotBeEncrypted_IsNotSentInPlainText()
+        {
+            Harness.EnsureProgram();
+            LoginInfo oSaved = GlobalInfo.g_oLoginInfo;
+            try
+            {
+                GlobalInfo.g_oLoginInfo = new LoginInfo();
+                GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_iEncryptionType = 1;
+                HSMessageStruct msg = new HSMessageStruct();
+                msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 12203, (int)enMessageType.Request, 1);
+                msg.Content = new Dictionary<string, object>() { { "an", "risk01" } };
+
+                Assert.Equal(string.Empty, MyJsonConvert.Instance().TransUiToJson(msg));
+            }
+            finally
+            {
+                GlobalInfo.g_oLoginInfo = oSaved;
             }
         }
 

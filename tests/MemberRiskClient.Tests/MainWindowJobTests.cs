@@ -36,6 +36,10 @@ namespace MemberRiskClient.Tests
                 Assert.Same(oSocket, Socket());
                 Assert.Equal(1, GlobalInfo.g_oCurSelService.CurSelLinkId);
 
+                // The link in use, set as the current one again: it stays current.
+                Harness.Ui(() => GlobalInfo.g_oCurSelService.CurSelLinkId = 1);
+                Assert.Equal(1, GlobalInfo.g_oCurSelService.CurSelLinkId);
+
                 // Another link: it becomes the current one and the socket is rebuilt on it.
                 Harness.Ui(() => Click(oMenu, oMenu.Items[1]));
                 Assert.Equal(oDead.m_lId, GlobalInfo.g_oCurSelService.CurSelLinkId);
@@ -223,6 +227,63 @@ namespace MemberRiskClient.Tests
             {
                 GlobalInfo.g_iMarketStatus = 5;
             }
+        }
+
+        /// <summary>
+        /// A push whose handling fails (a depth push without a body) or that carries no status (a
+        /// notice without rows) neither holds up the pushes behind it nor raises a status event:
+        /// the next notice's status is the one broadcast.
+        /// </summary>
+        [Theory]
+        [InlineData("{\"hd\":{\"pi\":2,\"rid\":0}}")]
+        [InlineData("{\"hd\":{\"pi\":15257,\"rid\":0},\"bd\":{\"no\":[]}}")]
+        public void MarketStatus_ABadOrEmptyPush_NeitherBlocksTheNextNorIsBroadcast(string szPush)
+        {
+            Harness.MainWindow();
+            // A known status: one without rows would otherwise differ from it and be broadcast.
+            Assert.True(Harness.WaitUntil(() => GlobalInfo.g_iMarketStatus != -1));
+            System.Collections.Generic.List<object> lstContent = new System.Collections.Generic.List<object>();
+            HSMessageClient oClient = new HSMessageClient();
+            try
+            {
+                oClient.Identity = "MarketStatusPush";
+                oClient.MessageReceived += delegate (object sender, MessageEventArgs e)
+                {
+                    lock (lstContent)
+                        lstContent.Add(((HSMessageStruct)e.Message.Annex).Content);
+                };
+                oClient.Connect(HSMessageServer.ServerSite);
+                oClient.Subscibe(string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeMarketStatus, (int)enMessageType.Event));
+
+                // As the socket delivers them: the push, then a notice of a new status (42).
+                Push(szPush);
+                Push(Notice(42));
+                Assert.True(Harness.WaitUntil(delegate
+                {
+                    lock (lstContent)
+                        return lstContent.OfType<MarketStatusInfo>().Any(info => info.m_iStatus == 42);
+                }, 5000), "the notice behind the push was not broadcast");
+                lock (lstContent)
+                    Assert.All(lstContent, content => Assert.IsType<MarketStatusInfo>(content));
+            }
+            finally
+            {
+                oClient.Dispose();
+                // Trading (5) again, once the window has taken 42.
+                Harness.WaitUntil(() => GlobalInfo.g_iMarketStatus == 42, 2000);
+                Push(Notice(5));
+                Harness.WaitUntil(() => GlobalInfo.g_iMarketStatus == 5, 2000);
+            }
+        }
+
+        private static string Notice(int iStatus)
+        {
+            return "{\"hd\":{\"pi\":15257,\"rid\":0},\"bd\":{\"no\":[{\"mtstatus\":" + iStatus + ",\"tedate\":\"2024-01-02\"}]}}";
+        }
+
+        private static void Push(string szFrame)
+        {
+            Harness.Call(Program.g_SocketConnect, "oWebSocket_MessageReceived", null, new WebSocket4Net.MessageReceivedEventArgs(szFrame));
         }
 
         private static HSMessageStruct MarketStatusMessage(int iStatus)
