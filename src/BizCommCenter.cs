@@ -243,7 +243,7 @@ namespace MemberRiskClient
                     #endregion
 
                     #region 消息请求
-                    else if (hsmsgRecv.MsgType == enHSMessageType.Ask)
+                    else if (hsmsgRecv.MsgType == enHSMessageType.Request)
                     {
                         //会话失效不能请求
                         if (!GlobalInfo.m_bIsSessionFailure)
@@ -419,7 +419,7 @@ namespace MemberRiskClient
                             m_oResponseList.RemoveLock(msg.Sign);
 
                             #region 正常响应
-                            if (msg.MsgType == enHSMessageType.Ans)
+                            if (msg.MsgType == enHSMessageType.Response)
                             {
                                 //JSON格式转换Str数据
                                 if (!MyJsonConvert.Instance().TransJsonToUi(msg))
@@ -449,7 +449,7 @@ namespace MemberRiskClient
                             #endregion
 
                             #region 异常刷新
-                            if (msg.MsgType != enHSMessageType.Ans)
+                            if (msg.MsgType != enHSMessageType.Response)
                             {
                                 RefreshDataByDealErrMsg(msg);
                             }

@@ -297,7 +297,7 @@ namespace MemberRiskClient
                     // The history reply carries no data used here; InitTickQuotes reloads from the
                     // global history store.
                     case 10115: //历史价格数据
-                        if (msg.MsgType == enHSMessageType.Notify)
+                        if (msg.MsgType == enHSMessageType.Response)
                         {
                             this.ccc_contractinfo.InitTickQuotes();
                         }

@@ -473,7 +473,7 @@ namespace MemberRiskClient
                 {
                     case 1:
                         {
-                            if (msg.MsgType == enHSMessageType.Status)
+                            if (msg.MsgType == enHSMessageType.Push)
                             {
                                 Quote quote = msg.Content as Quote;
                                 if (quote != null && this.m_bIsAcceptQuote)
@@ -491,7 +491,7 @@ namespace MemberRiskClient
                         break;
                     case 2:
                         {
-                            if (msg.MsgType == enHSMessageType.Status)
+                            if (msg.MsgType == enHSMessageType.Push)
                             {
                                 QuotePV quotePV = msg.Content as QuotePV;
                                 if (quotePV != null && this.m_bIsAcceptQuote)
@@ -513,7 +513,7 @@ namespace MemberRiskClient
                             this.gb_order_sell.Enabled = true;
                             this.gb_holdorder.Enabled = true;
                             this.gb_order.Enabled = true;
-                            if (msg.MsgType == enHSMessageType.Post)
+                            if (msg.MsgType == enHSMessageType.Response)
                             {
                                 Dictionary<string, object> content = msg.Content as Dictionary<string, object>;
                                 if (content.ContainsKey(MyKeys.DataPacket_body_monitor))
@@ -525,7 +525,7 @@ namespace MemberRiskClient
                         break;
                     case 11007:
                         {
-                            if (msg.MsgType == enHSMessageType.Post)
+                            if (msg.MsgType == enHSMessageType.Response)
                             {
                                 DataTable dt = msg.Content as DataTable;
                                 // An empty or missing holdings table leaves the grid as
@@ -542,7 +542,7 @@ namespace MemberRiskClient
                             // Data is reloaded after the close result, whether it succeeded or
                             // failed.
                             this.RefreshData();
-                            if (msg.MsgType == enHSMessageType.Post)
+                            if (msg.MsgType == enHSMessageType.Response)
                             {
                                 MessageBox.Show(this,"强平成功!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }

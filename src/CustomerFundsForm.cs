@@ -564,7 +564,7 @@ namespace MemberRiskClient
                             // The panel is re-enabled on any 11007 reply, success or not, to undo
                             // the disabling done in b_holdorder_search_Click.
                             this.p_holdorder.Enabled = true;
-                            if (msg.MsgType == enHSMessageType.SuccessResponse)
+                            if (msg.MsgType == enHSMessageType.Response)
                             {
                                 DataTable table = msg.Content as DataTable;
                                 // An empty result does not rebind the grid, so it stays at the
@@ -583,7 +583,7 @@ namespace MemberRiskClient
                             // undo the disabling done by the search button.
                             this.p_funds.Enabled = true;
 
-                            if (msg.MsgType == enHSMessageType.SuccessResponse)
+                            if (msg.MsgType == enHSMessageType.Response)
                             {
                                 Dictionary<string, object> msgContent = msg.Content as Dictionary<string, object>;
                                 // Both the page info and the table must be present. Otherwise the

@@ -144,13 +144,13 @@ namespace MemberRiskClient
 
                     // Subscriptions -7 and -8 feed the connection-state and session-failure cases
                     // in MsgResponse.
-                    string szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, -7, (int)HolyskyComm.library.enHSMessageType.Instance);
+                    string szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, -7, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
-                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, -8, (int)HolyskyComm.library.enHSMessageType.Instance);
+                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, -8, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
-                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, 10, (int)HolyskyComm.library.enHSMessageType.Instance);
+                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, 10, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
                     //初始化服务连接菜单
@@ -213,14 +213,14 @@ namespace MemberRiskClient
                 if (this.m_bIsReckonComplete)
                 {
                     HSMessageStruct quit_msg_business = new HSMessageStruct();
-                    quit_msg_business.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+                    quit_msg_business.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                     quit_msg_business.Sender = m_szIdentity;
                     quit_msg_business.Receiver = Program.g_BizComm.ServiceIdentity;
                     m_oMessageClient.Notify(quit_msg_business.Receiver, quit_msg_business.oMessageDocument);
 
 
                     HSMessageStruct quit_msg_socket = new HSMessageStruct();
-                    quit_msg_socket.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+                    quit_msg_socket.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                     quit_msg_socket.Sender = m_szIdentity;
                     quit_msg_socket.Receiver = Program.g_SocketConnect.ServiceIdentity;
                     m_oMessageClient.Notify(quit_msg_socket.Receiver, quit_msg_socket.oMessageDocument);
@@ -235,14 +235,14 @@ namespace MemberRiskClient
                 else if (this.m_bIsOpeningComplete)
                 {
                     HSMessageStruct quit_msg_business = new HSMessageStruct();
-                    quit_msg_business.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+                    quit_msg_business.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                     quit_msg_business.Sender = m_szIdentity;
                     quit_msg_business.Receiver = Program.g_BizComm.ServiceIdentity;
                     m_oMessageClient.Notify(quit_msg_business.Receiver, quit_msg_business.oMessageDocument);
 
 
                     HSMessageStruct quit_msg_socket = new HSMessageStruct();
-                    quit_msg_socket.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+                    quit_msg_socket.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                     quit_msg_socket.Sender = m_szIdentity;
                     quit_msg_socket.Receiver = Program.g_SocketConnect.ServiceIdentity;
                     m_oMessageClient.Notify(quit_msg_socket.Receiver, quit_msg_socket.oMessageDocument);
@@ -267,7 +267,7 @@ namespace MemberRiskClient
                     if (r == DialogResult.OK)
                     {
                         HSMessageStruct quit_msg_business = new HSMessageStruct();
-                        quit_msg_business.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+                        quit_msg_business.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LogoutReq, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                         quit_msg_business.Sender = m_szIdentity;
                         quit_msg_business.Receiver = Program.g_BizComm.ServiceIdentity;
                         m_oMessageClient.Notify(quit_msg_business.Receiver, quit_msg_business.oMessageDocument);
@@ -306,7 +306,7 @@ namespace MemberRiskClient
 			#region 获取合约明细
 			//获取合约明细
 			HSMessageStruct quote_msg = new HSMessageStruct();
-			quote_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_BaseTradeInfoReq, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+			quote_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_BaseTradeInfoReq, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
 			quote_msg.Sender = m_szIdentity;
 			quote_msg.Receiver = Program.g_BizComm.ServiceIdentity;
 			m_oMessageClient.Notify(quote_msg.Receiver, quote_msg.oMessageDocument);
@@ -315,7 +315,7 @@ namespace MemberRiskClient
 			#region 获取合约组合代码
 			//获取合约组合代码
 			HSMessageStruct group_msg = new HSMessageStruct();
-			group_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_GroupQuoteSnapshotReq, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+			group_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_GroupQuoteSnapshotReq, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
 			group_msg.Sender = m_szIdentity;
 			group_msg.Receiver = Program.g_BizComm.ServiceIdentity;
 
@@ -331,7 +331,7 @@ namespace MemberRiskClient
 			#region 获取市场状态
 			//获取市场状态
 			HSMessageStruct status_msg = new HSMessageStruct();
-			status_msg.Sign = String.Format(GlobalInfo.g_MsgFormat,(int)MsgId.MsgId_MarketStatusReq, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+			status_msg.Sign = String.Format(GlobalInfo.g_MsgFormat,(int)MsgId.MsgId_MarketStatusReq, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
 			status_msg.Sender = m_szIdentity;
 			status_msg.Receiver = Program.g_BizComm.ServiceIdentity;
 			Dictionary<String, Object> status_dic = new Dictionary<String, Object>();
@@ -488,7 +488,7 @@ namespace MemberRiskClient
 						//尝试重连
 
 						HSMessageStruct reconnect_msg = new HSMessageStruct();
-						reconnect_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_Reconnect, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+						reconnect_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_Reconnect, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
 						reconnect_msg.Sender = m_szIdentity;
 						reconnect_msg.Receiver = Program.g_SocketConnect.ServiceIdentity;
 						m_oMessageClient.Notify(reconnect_msg.Receiver, reconnect_msg.oMessageDocument);
@@ -497,7 +497,7 @@ namespace MemberRiskClient
 				else
 				{
 					HSMessageStruct reconnect_msg = new HSMessageStruct();
-					reconnect_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_Reconnect, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+					reconnect_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_Reconnect, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
 					reconnect_msg.Sender = m_szIdentity;
 					reconnect_msg.Receiver = Program.g_SocketConnect.ServiceIdentity;
 					m_oMessageClient.Notify(reconnect_msg.Receiver, reconnect_msg.oMessageDocument);
@@ -670,7 +670,7 @@ namespace MemberRiskClient
 				switch (msg.MsgId)
 				{
 					case -7: //SocketConnect
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Instance)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
 						{
 							WebSocket4Net.ConnectStateChangeEventArgs args = msg.Content as WebSocket4Net.ConnectStateChangeEventArgs;
 
@@ -710,7 +710,7 @@ namespace MemberRiskClient
 						}
 						break;
 					case -8: //会话异常
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Instance)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
 						{
 							if (GlobalInfo.g_oLoginInfo.m_bIsLogin)
 							{
@@ -754,7 +754,7 @@ namespace MemberRiskClient
 						}
 						break;
 					case (int)MsgId.MsgId_MarketStatus: //市场状态
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Instance && msg.MsgType == HolyskyComm.library.enHSMessageType.Instance)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push && msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
 						{
 							MarketStatusInfo info = msg.Content as MarketStatusInfo;
 							if (info != null)
@@ -987,7 +987,7 @@ namespace MemberRiskClient
 							if (serviceLink.m_lId == GlobalInfo.g_oCurSelService.CurSelLinkId)
 							{
 								HSMessageStruct reconnect_msg = new HSMessageStruct();
-								reconnect_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_Reconnect, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+								reconnect_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_Reconnect, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
 								reconnect_msg.Sender = m_szIdentity;
 								reconnect_msg.Receiver = Program.g_SocketConnect.ServiceIdentity;
 								m_oMessageClient.Notify(reconnect_msg.Receiver, reconnect_msg.oMessageDocument);
@@ -997,7 +997,7 @@ namespace MemberRiskClient
 								GlobalInfo.g_oCurSelService.CurSelLinkId = serviceLink.m_lId;
 
 								HSMessageStruct switch_msg = new HSMessageStruct();
-								switch_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_SwitchLink, (int)HolyskyComm.library.enHSMessageType.Request_Async, GlobalInfo.g_iMsgQuantity);
+								switch_msg.Sign = String.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_SwitchLink, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
 								switch_msg.Sender = m_szIdentity;
 								switch_msg.Receiver = Program.g_SocketConnect.ServiceIdentity;
 								m_oMessageClient.Notify(switch_msg.Receiver, switch_msg.oMessageDocument);

@@ -67,7 +67,7 @@ namespace MemberRiskClient
                 {
                     b_submit.Enabled = true;
 
-                    if (msg.MsgType == enHSMessageType.Super)
+                    if (msg.MsgType == enHSMessageType.Response)
                     {
                         HSMessageBox.Instance().ShowDialog("修改成功!");
                         this.Close();

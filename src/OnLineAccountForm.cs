@@ -362,7 +362,7 @@ namespace MemberRiskClient
                         // Only a response fills the grid, but any message in this category re-arms
                         // the timer while monitoring. A reply with both keys but a null page or
                         // table empties the grid instead.
-                        if (msg.MsgType == enHSMessageType.C_2_S_Response)
+                        if (msg.MsgType == enHSMessageType.Response)
                         {
                             var dir = msg.Content as Dictionary<string, object>;
                             if (dir.ContainsKey(MyKeys.DataPacket_body_monitor) && dir.ContainsKey(MyKeys.DataPacket_body_page))

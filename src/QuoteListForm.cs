@@ -328,7 +328,7 @@ namespace MemberRiskClient
                 switch (msg.MsgId)
                 {
                     case 1:
-                        if ((msg.MsgType == HolyskyComm.library.enHSMessageType.Broadcast) && this.m_bIsAcceptQuote)
+                        if ((msg.MsgType == HolyskyComm.library.enHSMessageType.Push) && this.m_bIsAcceptQuote)
                         {
                             Quote content = msg.Content as Quote;
                             if (content != null)
@@ -339,7 +339,7 @@ namespace MemberRiskClient
                         break;
 
                     case 2:
-                        if ((msg.MsgType == HolyskyComm.library.enHSMessageType.Broadcast) && this.m_bIsAcceptQuote)
+                        if ((msg.MsgType == HolyskyComm.library.enHSMessageType.Push) && this.m_bIsAcceptQuote)
                         {
                             QuotePV pv = msg.Content as QuotePV;
                             if (pv != null)
@@ -352,14 +352,14 @@ namespace MemberRiskClient
                     // 10110 is the same message id RefreshContractData sends to the business
                     // service. Its broadcast rebuilds all rows and reopens quote updates.
                     case 10110:
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Broadcast)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
                         {
                             this.InitViewData();
                         }
                         break;
 
                     case 15261:
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Broadcast)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
                         {
                             this.InitViewData();
                         }
@@ -367,7 +367,7 @@ namespace MemberRiskClient
 
                     // This case reacts to a subscription confirmation, not to a broadcast.
                     case 11029:
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.SubscibeSucced)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Response)
                         {
                             this.InitViewData();
                         }

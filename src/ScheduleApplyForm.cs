@@ -243,7 +243,7 @@ namespace MemberRiskClient
                         this.l_errnotice.Text = "";
                         // Only ReplyEnd counts as success. Any other reply type is shown as a
                         // failure, with the reason only when Content is an ErrMsg.
-                        if (msg.MsgType == enHSMessageType.ReplyEnd)
+                        if (msg.MsgType == enHSMessageType.Response)
                         {
                             this.l_errnotice.Text = "提交排期申请成功!";
                             MessageBox.Show(this, this.l_errnotice.Text, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -411,7 +411,7 @@ namespace MemberRiskClient
                 // Replies with any other id are ignored.
                 if (19006 == msg.MsgId) //排期单明细查询
                 {
-                    if (msg.MsgType == enHSMessageType.MessageSociation)  //关联消息
+                    if (msg.MsgType == enHSMessageType.Response)
                     {
                         DataTable dtSource = msg.Content as DataTable;
                         if (dtSource != null)

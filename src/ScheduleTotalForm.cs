@@ -461,7 +461,7 @@ namespace MemberRiskClient
             {
                 //构建报文
                 HolyskyComm.library.HSMessageStruct reqMessage = new HolyskyComm.library.HSMessageStruct();
-                reqMessage.Sign = String.Format(GlobalInfo.g_MsgFormat, 19004, ((int)enHSMessageType.enQuery), GlobalInfo.g_iMsgQuantity);
+                reqMessage.Sign = String.Format(GlobalInfo.g_MsgFormat, 19004, ((int)enHSMessageType.Request), GlobalInfo.g_iMsgQuantity);
                 reqMessage.Sender = m_szIdentity;
                 reqMessage.Receiver = Program.g_BizComm.ServiceIdentity;
                 System.Collections.Generic.Dictionary<string, object> content = new System.Collections.Generic.Dictionary<string, object>();
@@ -574,7 +574,7 @@ namespace MemberRiskClient
                     //查询排期挂牌单
                     case 19004:
                         {
-                            if (msg.MsgType == enHSMessageType.enQueryResponse)
+                            if (msg.MsgType == enHSMessageType.Response)
                             {
                                 dicvalue = msg.Content as Dictionary<string, object>;
                                 if (dicvalue.ContainsKey(MyKeys.Schedule_total_res_body) && dicvalue.ContainsKey(MyKeys.DataPacket_body_page))
@@ -801,7 +801,7 @@ namespace MemberRiskClient
                 {
                     //构建报文
                     HolyskyComm.library.HSMessageStruct reqMessage = new HolyskyComm.library.HSMessageStruct();
-                    reqMessage.Sign = String.Format(GlobalInfo.g_MsgFormat, 19004, ((int)enHSMessageType.enQuery), GlobalInfo.g_iMsgQuantity);
+                    reqMessage.Sign = String.Format(GlobalInfo.g_MsgFormat, 19004, ((int)enHSMessageType.Request), GlobalInfo.g_iMsgQuantity);
                     reqMessage.Sender = m_szIdentity;
                     reqMessage.Receiver = Program.g_BizComm.ServiceIdentity;
                     // This edits the stored conditions in place, so later timer polls stay on this
@@ -832,7 +832,7 @@ namespace MemberRiskClient
                 {
                     //构建报文
                     HolyskyComm.library.HSMessageStruct reqMessage = new HolyskyComm.library.HSMessageStruct();
-                    reqMessage.Sign = String.Format(GlobalInfo.g_MsgFormat, 19004, ((int)enHSMessageType.enQuery), GlobalInfo.g_iMsgQuantity);
+                    reqMessage.Sign = String.Format(GlobalInfo.g_MsgFormat, 19004, ((int)enHSMessageType.Request), GlobalInfo.g_iMsgQuantity);
                     reqMessage.Sender = m_szIdentity;
                     reqMessage.Receiver = Program.g_BizComm.ServiceIdentity;
                     // This reuses the dictionary that paging edits, so a poll asks for whatever

@@ -660,7 +660,7 @@ namespace MemberRiskClient
                     case 1:
                         // Only timed quote pushes are queued, and none while the grid is being
                         // rebuilt.
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.PostByTime && !this.m_bIsRefresh)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push && !this.m_bIsRefresh)
                         {
                             Quote oQuote = msg.Content as Quote;
                             if (oQuote != null)
@@ -674,7 +674,7 @@ namespace MemberRiskClient
                         break;
 
                     case 19002:
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.ResponseSuccessed)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Response)
                         {
                             Dictionary<string, object> dir = msg.Content as Dictionary<string, object>;
                             // The grid is left as is unless both the table and the page info are

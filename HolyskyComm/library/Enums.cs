@@ -1,44 +1,26 @@
 namespace HolyskyComm.library
 {
     /// <summary>
-    /// 消息类型。请求 = 1, 正常应答 = 2, 取消 = 3, 推送 = 7。
-    /// 同一数值的多个名字是各窗体各自的叫法。
+    /// 消息类型
     /// </summary>
     public enum enHSMessageType
     {
-        #region 请求 (1)
+        /// <summary>
+        /// 请求
+        /// </summary>
         Request = 1,
-        Request_Async = 1,
-        Ask = 1,
-        enQuery = 1,
-        #endregion
-
-        #region 正常应答 (2)
+        /// <summary>
+        /// 正常应答
+        /// </summary>
         Response = 2,
-        Ans = 2,
-        Notify = 2,
-        Post = 2,
-        SuccessResponse = 2,
-        Super = 2,
-        C_2_S_Response = 2,
-        ReplyEnd = 2,
-        MessageSociation = 2,
-        enQueryResponse = 2,
-        ResponseSuccessed = 2,
-        SubscibeSucced = 2,
-        #endregion
-
-        #region 取消 (3)
+        /// <summary>
+        /// 取消
+        /// </summary>
         Cancel = 3,
-        #endregion
-
-        #region 推送 (7)
-        Instance = 7,
+        /// <summary>
+        /// 推送
+        /// </summary>
         Push = 7,
-        Status = 7,
-        Broadcast = 7,
-        PostByTime = 7,
-        #endregion
     }
 
     /// <summary>

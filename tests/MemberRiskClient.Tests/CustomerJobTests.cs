@@ -146,7 +146,7 @@ namespace MemberRiskClient.Tests
             {
                 DataTable data = FundsRow("R0001", szRisk, szStep1, szStep2);
                 DataGridView view = Harness.Ui(() => Harness.Find<DataGridView>(oForm, "dgv_funds"));
-                Harness.Ui(() => oForm.MsgResponse(Reply(11032, enHSMessageType.SuccessResponse, data)));
+                Harness.Ui(() => oForm.MsgResponse(Reply(11032, enHSMessageType.Response, data)));
                 Color cell = Harness.Ui(delegate
                 {
                     int iColumn = view.Columns["risk"].Index;
@@ -163,7 +163,7 @@ namespace MemberRiskClient.Tests
 
                 oDialog = Harness.Ui(delegate { CustomerFourceCLose_Form f = new CustomerFourceCLose_Form("R0001"); f.Show(); return f; });
                 CustomerFourceCLose_Form oShown = oDialog;
-                Harness.Ui(() => oShown.MsgResponse(Reply(11032, enHSMessageType.Post, data)));
+                Harness.Ui(() => oShown.MsgResponse(Reply(11032, enHSMessageType.Response, data)));
                 Assert.Equal(szColour, Harness.Ui(() => Harness.Find<Panel>(oShown, "p_risk").BackColor.Name));
             }
             finally
