@@ -57,7 +57,6 @@ namespace MemberRiskClient
     /// </summary>
     public enum enServiceRunMode
     {
-        Normal = 0,
         Http = 0,
         Https = 1
     }

@@ -109,9 +109,9 @@ namespace MemberRiskClient
                 foreach (long lServiceId in GlobalInfo.g_dirServices.Keys)
                 {
                     MyService service = GlobalInfo.g_dirServices[lServiceId];
-                    // The mode column shows text only, and there are two labels: one for Normal
+                    // The mode column shows text only, and there are two labels: one for Http
                     // and one for every other mode.
-                    if (service.m_enRunModeType == enServiceRunMode.Normal)
+                    if (service.m_enRunModeType == enServiceRunMode.Http)
                         dataGridView_service.Rows.Add(service.m_bSelect, service.m_szName, lServiceId, "普通模式");
                     else
                         dataGridView_service.Rows.Add(service.m_bSelect, service.m_szName, lServiceId, "安全模式");
@@ -607,7 +607,7 @@ namespace MemberRiskClient
                 // lead to a reported average.
                 for (int i = 0; i < m_iTestSpeedcount; i++)
                 {
-                    if (runmode == enServiceRunMode.Normal)
+                    if (runmode == enServiceRunMode.Http)
                     {
                         System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient();
                         DateTime start = DateTime.Now;
