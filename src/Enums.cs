@@ -75,9 +75,7 @@ namespace MemberRiskClient
         Rsp_FrontQry1MinK = 10115,
         MsgId_MarketStatusReq = 11008,
         MsgId_BaseTradeInfoReq = 11029,
-        Rsp_QuerySet = 11029,
-        MsgId_GroupQuoteSnapshotReq = 15261,
-        Rsp_ForntQryPosiMixQuot = 15261
+        MsgId_GroupQuoteSnapshotReq = 15261
     }
 
     /// <summary>

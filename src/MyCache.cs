@@ -111,7 +111,7 @@ namespace MemberRiskClient
                             }
                         }
                         break;
-                    case (int)MsgId.Rsp_QuerySet:
+                    case (int)MsgId.MsgId_BaseTradeInfoReq:
                         {
                             DataTable dt = msg.Content as DataTable;
                             // An empty or missing table leaves the old contract list as it is.
@@ -178,7 +178,7 @@ namespace MemberRiskClient
                             }
                         }
                         break;
-                    case (int)MsgId.Rsp_ForntQryPosiMixQuot:
+                    case (int)MsgId.MsgId_GroupQuoteSnapshotReq:
                         {
                             List<QuotePV> lstQuotePv = msg.Content as List<QuotePV>;
                             if (lstQuotePv != null)
