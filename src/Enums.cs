@@ -69,7 +69,7 @@ namespace MemberRiskClient
         MsgId_SwitchLink = -10,
         MsgId_Reconnect = -9,
         MsgId_MarketStatus = 10,
-        Rsp_LoginLogOut = 10001,
+        MsgId_LoginReq = 10001,
         MsgId_LogoutReq = 10002,
         Rsp_FrontQryLastPrice = 10110,
         Rsp_FrontQry1MinK = 10115,

@@ -223,7 +223,7 @@ namespace MemberRiskClient
             GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientPassWord = HSMD5.Instance().GetMD5(string.Format("{0}_{1}", szAccount, szPassWord), 3);
 
             HSMessageStruct newMessage = new HSMessageStruct();
-            newMessage.Sign = string.Format(GlobalInfo.g_MsgFormat, (int)MsgId.Rsp_LoginLogOut, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
+            newMessage.Sign = string.Format(GlobalInfo.g_MsgFormat, (int)MsgId.MsgId_LoginReq, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
             newMessage.Sender = m_szIdentity;
             newMessage.Receiver = Program.g_BizComm.ServiceIdentity;
 
@@ -296,7 +296,7 @@ namespace MemberRiskClient
         {
             try
             {
-                if (msg.MsgId != (int)MsgId.Rsp_LoginLogOut)
+                if (msg.MsgId != (int)MsgId.MsgId_LoginReq)
                     return;
 
                 b_login.Enabled = true;

@@ -32,7 +32,7 @@ namespace MemberRiskClient
             {
                 switch (msg.MsgId)
                 {
-                    case (int)MsgId.Rsp_LoginLogOut:
+                    case (int)MsgId.MsgId_LoginReq:
                         {
                             // The login time is stamped on arrival of this response, even when the
                             // content is not a dictionary.
