@@ -18,8 +18,7 @@ namespace MemberRiskClient
         public bool ContainLock(long id)
         {
             bool bResult = false;
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 for (int i = 0; i < Count; i++)
@@ -34,7 +33,7 @@ namespace MemberRiskClient
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
             return bResult;
         }
@@ -67,8 +66,7 @@ namespace MemberRiskClient
         public Quote GetLock(long id)
         {
             Quote quoteInfo = null;
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 for (int i = 0; i < Count; i++)
@@ -83,7 +81,7 @@ namespace MemberRiskClient
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
             return quoteInfo;
         }
@@ -95,8 +93,7 @@ namespace MemberRiskClient
         /// <returns></returns>
         public void RemoveLock(long id)
         {
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 for (int i = 0; i < Count; i++)
@@ -111,7 +108,7 @@ namespace MemberRiskClient
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
         }
 
@@ -122,8 +119,7 @@ namespace MemberRiskClient
         /// <returns></returns>
         public void AddLock(Quote obj)
         {
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 // The check and the insert share one lock, so two threads cannot add the same id
@@ -147,7 +143,7 @@ namespace MemberRiskClient
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
         }
 
@@ -156,15 +152,14 @@ namespace MemberRiskClient
         /// </summary>
         public void ClearLock()
         {
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);   
+            System.Threading.Monitor.Enter(this.SyncRoot);   
             try
             {
                 this.Clear();
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
         }
 
@@ -178,8 +173,7 @@ namespace MemberRiskClient
             try
             {
                 Quote[] arrTemp;       
-                object objTemp;
-                System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+                System.Threading.Monitor.Enter(this.SyncRoot);
                 try
                 {
                     arrTemp = new Quote[Count];
@@ -197,7 +191,7 @@ namespace MemberRiskClient
                 }
                 finally
                 {
-                    System.Threading.Monitor.Exit(objTemp);            
+                    System.Threading.Monitor.Exit(this.SyncRoot);            
                 }
             }
             catch

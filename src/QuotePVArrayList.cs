@@ -18,8 +18,7 @@ namespace MemberRiskClient
         public bool ContainLock(long id)
         {
             bool bResult = false;
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 for (int i = 0; i < Count; i++)
@@ -34,7 +33,7 @@ namespace MemberRiskClient
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
             return bResult;
         }
@@ -67,8 +66,7 @@ namespace MemberRiskClient
         public QuotePV GetLock(long id)
         {
             QuotePV quoteInfo = null;
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 for (int i = 0; i < Count; i++)
@@ -83,7 +81,7 @@ namespace MemberRiskClient
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
             return quoteInfo;
         }
@@ -95,8 +93,7 @@ namespace MemberRiskClient
         /// <returns></returns>
         public void RemoveLock(long id)
         {
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 for (int i = 0; i < Count; i++)
@@ -111,7 +108,7 @@ namespace MemberRiskClient
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
         }
 
@@ -122,8 +119,7 @@ namespace MemberRiskClient
         /// <returns></returns>
         public void AddLock(QuotePV obj)
         {
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 // Check and insert happen under one lock, so ctids stay unique.
@@ -146,7 +142,7 @@ namespace MemberRiskClient
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
         }
 
@@ -155,15 +151,14 @@ namespace MemberRiskClient
         /// </summary>
         public void ClearLock()
         {
-            object objTemp;
-            System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+            System.Threading.Monitor.Enter(this.SyncRoot);
             try
             {
                 this.Clear();
             }
             finally
             {
-                System.Threading.Monitor.Exit(objTemp);
+                System.Threading.Monitor.Exit(this.SyncRoot);
             }
         }
 
@@ -177,8 +172,7 @@ namespace MemberRiskClient
             try
             {
                 QuotePV[] arrTemp;
-                object objTemp;
-                System.Threading.Monitor.Enter(objTemp = this.SyncRoot);
+                System.Threading.Monitor.Enter(this.SyncRoot);
                 try
                 {
                     arrTemp = new QuotePV[Count];
@@ -196,7 +190,7 @@ namespace MemberRiskClient
                 }
                 finally
                 {
-                    System.Threading.Monitor.Exit(objTemp);
+                    System.Threading.Monitor.Exit(this.SyncRoot);
                 }
             }
             catch
