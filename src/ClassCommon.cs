@@ -170,8 +170,7 @@ namespace MemberRiskClient
             // order with level 1 first.
             if (m_oQuotePVInfo != null && m_oQuotePVInfo.s != null && m_oQuotePVInfo.s.Count > 0)
             {
-                PV pvInfo = m_oQuotePVInfo.s[0];
-                dbPrice = pvInfo.p;
+                dbPrice = m_oQuotePVInfo.s[0].p;
             }
 
             // A zero or negative price is treated as no quote and shown with the blank flag.
@@ -193,8 +192,7 @@ namespace MemberRiskClient
             decimal dbPrice = 0;
             if (m_oQuotePVInfo != null && m_oQuotePVInfo.b != null && m_oQuotePVInfo.b.Count > 0)
             {
-                PV pvInfo = m_oQuotePVInfo.b[0];
-                dbPrice = pvInfo.p;
+                dbPrice = m_oQuotePVInfo.b[0].p;
             }
 
             if (dbPrice > 0)
@@ -405,8 +403,7 @@ namespace MemberRiskClient
                     //取卖档数据
                     if (filenumber > 0 && m_oQuotePVInfo.s.Count >= iFileNumber)
                     {
-                        decimal dbPrice = 0;
-                        dbPrice = m_oQuotePVInfo.s[iFileNumber - 1].p;
+                        decimal dbPrice = m_oQuotePVInfo.s[iFileNumber - 1].p;
                         if (dbPrice > 0)
                         {
                             ret = dbPrice.ToString(PrcieFormat);
@@ -414,8 +411,7 @@ namespace MemberRiskClient
                     }
                     else if (filenumber < 0 && m_oQuotePVInfo.b.Count >= iFileNumber)//取买档数据
                     {
-                        decimal dbPrice = 0;
-                        dbPrice = m_oQuotePVInfo.b[iFileNumber - 1].p;
+                        decimal dbPrice = m_oQuotePVInfo.b[iFileNumber - 1].p;
                         if (dbPrice > 0)
                         {
                             ret = dbPrice.ToString(PrcieFormat);
@@ -444,20 +440,18 @@ namespace MemberRiskClient
                     //取卖档数据
                     if (filenumber > 0 && m_oQuotePVInfo.s.Count >= iFileNumber)
                     {
-                        decimal dbPrice = 0;
-                        dbPrice = m_oQuotePVInfo.s[iFileNumber - 1].q;
-                        if (dbPrice > 0)
+                        decimal dbQty = m_oQuotePVInfo.s[iFileNumber - 1].q;
+                        if (dbQty > 0)
                         {
-                            ret = FormatQty(dbPrice);
+                            ret = FormatQty(dbQty);
                         }
                     }
                     else if (filenumber < 0 && m_oQuotePVInfo.b.Count >= iFileNumber)//取买档数据
                     {
-                        decimal dbPrice = 0;
-                        dbPrice = m_oQuotePVInfo.b[iFileNumber - 1].q;
-                        if (dbPrice > 0)
+                        decimal dbQty = m_oQuotePVInfo.b[iFileNumber - 1].q;
+                        if (dbQty > 0)
                         {
-                            ret = FormatQty(dbPrice);
+                            ret = FormatQty(dbQty);
                         }
 
                     }
@@ -498,12 +492,10 @@ namespace MemberRiskClient
         /// <returns></returns>
         public decimal SubLimitPrice(decimal price)
         {
-            decimal dbTmp = price;
-            dbTmp = price;
             // A negative limit price is clamped to 0; any other value is returned unchanged.
-            if (dbTmp >= 0)
+            if (price >= 0)
             {
-                return dbTmp;
+                return price;
             }
             return 0;
         }
@@ -515,11 +507,9 @@ namespace MemberRiskClient
         /// <returns></returns>
         public decimal AddLimitPrice(decimal price)
         {
-            decimal dbTmp = price;
-            dbTmp = price;
-            if (dbTmp >= 0)
+            if (price >= 0)
             {
-                return dbTmp;
+                return price;
             }
             return 0;
         }
@@ -540,11 +530,9 @@ namespace MemberRiskClient
         /// <returns></returns>
         public decimal GetFactor_Narrow()
         {
-            decimal dbFactor = 1;
             // Math.Pow works in double, so the result can carry binary rounding error before it is
             // converted, e.g. scale 2 gives about 0.01 rather than an exact decimal 0.01.
-            dbFactor = Convert.ToDecimal(Math.Pow(0.1, m_iScale));
-            return dbFactor;
+            return Convert.ToDecimal(Math.Pow(0.1, m_iScale));
         }
 
         /// <summary>
@@ -553,11 +541,9 @@ namespace MemberRiskClient
         /// <returns></returns>
         public int GetFactor_Amplificate()
         {
-            int iFactor = 1;
             // For scale 2 this gives 100; with a scale of 10 or more the value passes int's range
             // and Convert.ToInt32 throws OverflowException.
-            iFactor = Convert.ToInt32(Math.Pow(10, m_iScale));
-            return iFactor;
+            return Convert.ToInt32(Math.Pow(10, m_iScale));
         }
 
         /// <summary>
