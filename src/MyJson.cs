@@ -182,7 +182,7 @@ namespace MemberRiskClient
                 else if (xpPath.Length == 1)
                 {
                     string szBody = GetDirValueByKey(content, xpPath[0]);//获取子项字符串
-                    jArray_result = GetJarrayByContent(szBody);
+                    jArray_result = GetJArrayByContent(szBody);
                 }
             }
             catch (Exception ex)
@@ -194,11 +194,11 @@ namespace MemberRiskClient
         }
 
         /// <summary>
-        /// 根据内容获取Jarray
+        /// 根据内容获取JArray
         /// </summary>
         /// <param name="content"></param>
         /// <returns></returns>
-        private JArray GetJarrayByContent(string content)
+        private JArray GetJArrayByContent(string content)
         {
             JArray jArray_result = new JArray();
 
