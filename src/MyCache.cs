@@ -245,10 +245,7 @@ namespace MemberRiskClient
         /// </summary>
         private void SaveNoticeMsgToXml(string title, string descript, string time)
         {
-            string szFileName = "";
-            DateTime dt = DateTime.Now;
-            string szNowDate = dt.ToString("yyyyMMdd");
-            szFileName = string.Format("{0}\\userconfig\\{1}_{2}\\{3}\\servicemsg\\{4}.xml",
+            string szFileName = string.Format("{0}\\userconfig\\{1}_{2}\\{3}\\servicemsg\\{4}.xml",
                                                     GlobalInfo.g_szDomainPath,
                                                     GlobalInfo.g_oCurSelService.m_szName,
                                                     GlobalInfo.g_oCurSelService.m_lId,

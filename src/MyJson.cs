@@ -270,13 +270,8 @@ namespace MemberRiskClient
         /// <returns></returns>
         public MyDictionary<string, object> GetDictionary(string xpath)
         {
-            MyDictionary<string, object> dir_result = new MyDictionary<string, object>();
-
-            // The empty dictionary made above is always replaced; a missing path can return null
-            // instead.
-            dir_result = GetDirByPath(m_szContent, xpath);
-
-            return dir_result;
+            // A missing path can return null.
+            return GetDirByPath(m_szContent, xpath);
         }
 
         /// <summary>
@@ -286,11 +281,7 @@ namespace MemberRiskClient
         /// <returns></returns>
         public List<T> GetList<T>(string xpath)
         {
-            List<T> lst_result = new List<T>();
-
-            lst_result = GetListByPath<T>(m_szContent, xpath);
-
-            return lst_result;
+            return GetListByPath<T>(m_szContent, xpath);
         }
 
         /// <summary>

@@ -37,8 +37,7 @@ namespace MemberRiskClient
                 {
                     // A trailing ';' yields an empty record with fewer than 10 fields, which is
                     // skipped.
-                    string[] arrTemp = m_szContent.Split(';');
-                    foreach (string szTemp in arrTemp)
+                    foreach (string szTemp in m_szContent.Split(';'))
                     {
                         string[] arrContext = szTemp.Split('|');
                         // Fields 0 to 9 are all read, so a record of fewer than 10 fields is

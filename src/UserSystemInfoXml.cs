@@ -13,8 +13,7 @@ namespace MemberRiskClient
     {
         public static UserSystemInfoXml Instance()
         {
-            UserSystemInfoXml ret = new UserSystemInfoXml();
-            return ret;
+            return new UserSystemInfoXml();
         }
 
         /// <summary>
