@@ -195,8 +195,8 @@ namespace MemberRiskClient
                         // request body key and a MyPage under the page key.
                         Dictionary<string, object> dir11 = new Dictionary<string, object>();
                         MyJson objJsonw1 = new MyJson(msg.Content as string);
-                        DataTable dt11 = objJsonw1.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.WaitInOutStorage_req_body));
-                        dir11.Add(MyKeys.WaitInOutStorage_req_body, dt11);
+                        DataTable dt11 = objJsonw1.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.WaitInOutStorage_res_body));
+                        dir11.Add(MyKeys.WaitInOutStorage_res_body, dt11);
 
                         MyPage page11 = new MyPage();
                         MyDictionary<string, object> dirpage11 = objJsonw1.GetDictionary(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_page));

@@ -373,7 +373,7 @@ namespace MemberRiskClient
         public static string WaitInOutStorage_req_bsflag = "bsflag";
         public static string WaitInOutStorage_req_qty = "qty";
         //响应
-        public static string WaitInOutStorage_req_body = "lst";
+        public static string WaitInOutStorage_res_body = "lst";
         public static string WaitInOutStorage_res_did = "did";
         public static string WaitInOutStorage_res_rcid = "rcid";
         public static string WaitInOutStorage_res_id = "id";

@@ -679,9 +679,9 @@ namespace MemberRiskClient
                             Dictionary<string, object> dir = msg.Content as Dictionary<string, object>;
                             // The grid is left as is unless both the table and the page info are
                             // present.
-                            if (dir.ContainsKey(MyKeys.WaitInOutStorage_req_body) && dir.ContainsKey(MyKeys.DataPacket_body_page))
+                            if (dir.ContainsKey(MyKeys.WaitInOutStorage_res_body) && dir.ContainsKey(MyKeys.DataPacket_body_page))
                             {
-								InitViewData(dir[MyKeys.DataPacket_body_page] as MyPage, dir[MyKeys.WaitInOutStorage_req_body] as DataTable);
+								InitViewData(dir[MyKeys.DataPacket_body_page] as MyPage, dir[MyKeys.WaitInOutStorage_res_body] as DataTable);
                             }
 
                             // This restarts the one-shot timer after every successful reply,
