@@ -57,7 +57,6 @@ namespace MemberRiskClient
     /// </summary>
     public enum enServiceRunMode
     {
-        Normal = 0,
         Http = 0,
         Https = 1
     }
@@ -70,15 +69,13 @@ namespace MemberRiskClient
         MsgId_SwitchLink = -10,
         MsgId_Reconnect = -9,
         MsgId_MarketStatus = 10,
-        Rsp_LoginLogOut = 10001,
+        MsgId_LoginReq = 10001,
         MsgId_LogoutReq = 10002,
         Rsp_FrontQryLastPrice = 10110,
         Rsp_FrontQry1MinK = 10115,
         MsgId_MarketStatusReq = 11008,
         MsgId_BaseTradeInfoReq = 11029,
-        Rsp_QuerySet = 11029,
-        MsgId_GroupQuoteSnapshotReq = 15261,
-        Rsp_ForntQryPosiMixQuot = 15261
+        MsgId_GroupQuoteSnapshotReq = 15261
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ namespace MemberRiskClient
             {
                 switch (msg.MsgId)
                 {
-                    case (int)MsgId.Rsp_LoginLogOut:
+                    case (int)MsgId.MsgId_LoginReq:
                         {
                             // The login time is stamped on arrival of this response, even when the
                             // content is not a dictionary.
@@ -111,7 +111,7 @@ namespace MemberRiskClient
                             }
                         }
                         break;
-                    case (int)MsgId.Rsp_QuerySet:
+                    case (int)MsgId.MsgId_BaseTradeInfoReq:
                         {
                             DataTable dt = msg.Content as DataTable;
                             // An empty or missing table leaves the old contract list as it is.
@@ -178,7 +178,7 @@ namespace MemberRiskClient
                             }
                         }
                         break;
-                    case (int)MsgId.Rsp_ForntQryPosiMixQuot:
+                    case (int)MsgId.MsgId_GroupQuoteSnapshotReq:
                         {
                             List<QuotePV> lstQuotePv = msg.Content as List<QuotePV>;
                             if (lstQuotePv != null)
@@ -245,10 +245,7 @@ namespace MemberRiskClient
         /// </summary>
         private void SaveNoticeMsgToXml(string title, string descript, string time)
         {
-            string szFileName = "";
-            DateTime dt = DateTime.Now;
-            string szNowDate = dt.ToString("yyyyMMdd");
-            szFileName = string.Format("{0}\\userconfig\\{1}_{2}\\{3}\\servicemsg\\{4}.xml",
+            string szFileName = string.Format("{0}\\userconfig\\{1}_{2}\\{3}\\servicemsg\\{4}.xml",
                                                     GlobalInfo.g_szDomainPath,
                                                     GlobalInfo.g_oCurSelService.m_szName,
                                                     GlobalInfo.g_oCurSelService.m_lId,

@@ -182,7 +182,7 @@ namespace MemberRiskClient
                 else if (xpPath.Length == 1)
                 {
                     string szBody = GetDirValueByKey(content, xpPath[0]);//获取子项字符串
-                    jArray_result = GetJarrayByContent(szBody);
+                    jArray_result = GetJArrayByContent(szBody);
                 }
             }
             catch (Exception ex)
@@ -194,11 +194,11 @@ namespace MemberRiskClient
         }
 
         /// <summary>
-        /// 根据内容获取Jarray
+        /// 根据内容获取JArray
         /// </summary>
         /// <param name="content"></param>
         /// <returns></returns>
-        private JArray GetJarrayByContent(string content)
+        private JArray GetJArrayByContent(string content)
         {
             JArray jArray_result = new JArray();
 
@@ -270,13 +270,8 @@ namespace MemberRiskClient
         /// <returns></returns>
         public MyDictionary<string, object> GetDictionary(string xpath)
         {
-            MyDictionary<string, object> dir_result = new MyDictionary<string, object>();
-
-            // The empty dictionary made above is always replaced; a missing path can return null
-            // instead.
-            dir_result = GetDirByPath(m_szContent, xpath);
-
-            return dir_result;
+            // A missing path can return null.
+            return GetDirByPath(m_szContent, xpath);
         }
 
         /// <summary>
@@ -286,11 +281,7 @@ namespace MemberRiskClient
         /// <returns></returns>
         public List<T> GetList<T>(string xpath)
         {
-            List<T> lst_result = new List<T>();
-
-            lst_result = GetListByPath<T>(m_szContent, xpath);
-
-            return lst_result;
+            return GetListByPath<T>(m_szContent, xpath);
         }
 
         /// <summary>
