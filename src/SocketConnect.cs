@@ -40,14 +40,13 @@ namespace MemberRiskClient
                 m_oMessageClient.MessageReceived += Message_MessageReceived;
 
                 m_arrSocketResp = new MessageArrayList();
-                m_thSocketResp = new Thread(QuoteRespThreadMethod);
+                m_thSocketResp = new Thread(SocketRespThreadMethod);
                 m_thSocketResp.IsBackground = true;
                 m_thSocketResp.Start();
 
                 // The heartbeat loop runs on a pool thread and never returns while the flag stays
                 // true, so it occupies that pool thread for the object's lifetime.
-                WaitCallback oCallback = new WaitCallback(ReqHeartBeatMethod);
-                ThreadPool.QueueUserWorkItem(oCallback, null);
+                ThreadPool.QueueUserWorkItem(new WaitCallback(ReqHeartBeatMethod), null);
 
                 // The socket is opened last, once the response queue and both loops exist: a reply
                 // that arrives at once has its queue, and a socket that cannot be created leaves
@@ -168,7 +167,7 @@ namespace MemberRiskClient
                     // Reconnects only from Closed, or when no socket could be created; a socket
                     // that is still connecting or closing is left alone, so repeated -9 requests
                     // do not stack sockets.
-                    case -9:
+                    case (int)MsgId.MsgId_Reconnect:
                         {
                             if (m_oWebSocket == null || m_oWebSocket.State == WebSocket4Net.WebSocketState.Closed)
                             {
@@ -179,7 +178,7 @@ namespace MemberRiskClient
                         break;
 
                     //wbSocket 主动重连
-                    case -10:
+                    case (int)MsgId.MsgId_SwitchLink:
                         {
                             // Forced reconnect: the old socket is torn down even if it is open,
                             // then a fresh one is created with the current URL and session.
@@ -189,7 +188,7 @@ namespace MemberRiskClient
                         break;
 
                     //关闭websocket  下线
-                    case 10002:
+                    case (int)MsgId.MsgId_LogoutReq:
                         {                          
                            Dispose();  
                         }
@@ -218,7 +217,7 @@ namespace MemberRiskClient
 
         /// <summary>
         /// Heartbeat replies (pi 3101) are handled inline on the socket's thread; all other replies
-        /// go onto the queue for QuoteRespThreadMethod.
+        /// go onto the queue for SocketRespThreadMethod.
         /// </summary>
         private void oWebSocket_MessageReceived(object sender, MessageReceivedEventArgs e)
         {
@@ -330,7 +329,7 @@ namespace MemberRiskClient
 
         #region SocketConnect函数
         //行情socket响应
-        private void QuoteRespThreadMethod()
+        private void SocketRespThreadMethod()
         {
             while (m_bSocketResp)
             {
@@ -392,7 +391,7 @@ namespace MemberRiskClient
                                         HSMessageStruct req = new HSMessageStruct();
                                         // Sent point-to-point to the business service, not
                                         // broadcast, so only that service receives the request.
-                                        req.Sign = string.Format(GlobalInfo.g_MsgFormat, 10110, (int)enMessageType.Request, 
+                                        req.Sign = string.Format(GlobalInfo.g_MsgFormat, (int)MsgId.Rsp_FrontQryLastPrice, (int)enMessageType.Request, 
                                                                                         GlobalInfo.g_iMsgQuantity);
                                         req.Sender = ServiceIdentity;
                                         req.Receiver = Program.g_BizComm.ServiceIdentity;
@@ -480,8 +479,7 @@ namespace MemberRiskClient
                         oMessageStruct.Sign = string.Format(GlobalInfo.g_MsgFormat, 3101,
                                                                     (int)enMessageType.Request, GlobalInfo.g_iMsgQuantity);
 
-                        string szUser = MyJsonConvert.Instance().TransUiToJson(oMessageStruct);
-                        m_oWebSocket.Send(szUser);
+                        m_oWebSocket.Send(MyJsonConvert.Instance().TransUiToJson(oMessageStruct));
 
                         Thread.Sleep(60000);
                     }
