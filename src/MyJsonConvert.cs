@@ -90,7 +90,7 @@ namespace MemberRiskClient
                 // Encryption runs before serialization because it swaps the body dictionary for a
                 // string; the head stays plain, so the server can read the session and protocol id
                 // before decrypting. A body that cannot be encrypted is not sent at all.
-                if (!EncryptionJosn(msg, dir_content))
+                if (!EncryptionJson(msg, dir_content))
                 {
                     return szResult;
                 }
@@ -135,7 +135,7 @@ namespace MemberRiskClient
             {
                 // Decryption has to come first, because every case below reads the body as plain
                 // JSON from msg.Content.
-                if (!EecryptionJosn(msg))
+                if (!DecryptionJson(msg))
                 {
                     bResult = false;
                     return bResult;
@@ -270,8 +270,8 @@ namespace MemberRiskClient
                         break;
 
                     case 15261://查最低保障金记录表
-                        MyJson objjasonLPQPV = new MyJson(msg.Content as string);
-                        List<QuotePV> lstQuotePV = objjasonLPQPV.GetList<QuotePV>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_lpq));
+                        MyJson objJsonLPQPV = new MyJson(msg.Content as string);
+                        List<QuotePV> lstQuotePV = objJsonLPQPV.GetList<QuotePV>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_lpq));
                         msg.Content = lstQuotePV;
                         break;
 
@@ -299,7 +299,7 @@ namespace MemberRiskClient
         /// <param name="msg"></param>
         /// <param name="dir_content"></param>
         /// <returns></returns>
-        private bool EncryptionJosn(HSMessageStruct msg, Dictionary<string, object> dir_content)
+        private bool EncryptionJson(HSMessageStruct msg, Dictionary<string, object> dir_content)
         {
             bool bResult = true;
 
@@ -352,7 +352,7 @@ namespace MemberRiskClient
         /// </summary>
         /// <param name="msg"></param>
         /// <returns></returns>
-        private bool EecryptionJosn(HSMessageStruct msg)
+        private bool DecryptionJson(HSMessageStruct msg)
         {
             bool bResult = true;
 
@@ -373,21 +373,21 @@ namespace MemberRiskClient
                     default:
                         // Content has to be the JSON text of an object here; anything else throws,
                         // and the method returns false.
-                        Dictionary<string, object> dir_jason = JsonConvert.DeserializeObject<Dictionary<string, object>>(msg.Content as string);
-                        if (dir_jason.ContainsKey(MyKeys.DataPacket_body))
+                        Dictionary<string, object> dir_json = JsonConvert.DeserializeObject<Dictionary<string, object>>(msg.Content as string);
+                        if (dir_json.ContainsKey(MyKeys.DataPacket_body))
                         {
                             // With a non-AES type other than 0 the body string stays as it is, and
                             // the MyJson path lookups later read it as nested JSON text.
-                            string szBodyEncryption = dir_jason[MyKeys.DataPacket_body] as string;
+                            string szBodyEncryption = dir_json[MyKeys.DataPacket_body] as string;
                             if (GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_iEncryptionType == 1)//aes
                             {
-                                dir_jason[MyKeys.DataPacket_body] = HSAESCrypto.Instance().DecryptAsString(szBodyEncryption, HSMD5.Instance().StringToHexbyte(GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientTicket));
+                                dir_json[MyKeys.DataPacket_body] = HSAESCrypto.Instance().DecryptAsString(szBodyEncryption, HSMD5.Instance().StringToHexbyte(GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientTicket));
                             }
 
                             // Re-serializing stores the decrypted body as a JSON string value;
                             // MyJson lookups take values through ToString and parse them again, so
                             // a string body and an object body read the same way.
-                            msg.Content = JsonConvert.SerializeObject(dir_jason);
+                            msg.Content = JsonConvert.SerializeObject(dir_json);
                         }
                         break;
                 }
