@@ -69,7 +69,7 @@ namespace MemberRiskClient
                 // other id expects Content to already be the body dictionary.
                 switch (msg.MsgId)
                 {
-                    case 10110://单条记录的不含子项的json转换
+                    case (int)MsgId.Rsp_FrontQryLastPrice://单条记录的不含子项的json转换
                         Dictionary<string, object> dir_body = new Dictionary<string, object>()
                         {
                             {MyKeys.DataPacket_body_id,msg.Content}
@@ -146,14 +146,13 @@ namespace MemberRiskClient
                 // dictionary.
                 switch (msg.MsgId)
                 {
-                    case 10110://返回查询行情结果
-                    case 10115:
+                    case (int)MsgId.Rsp_FrontQryLastPrice://返回查询行情结果
+                    case (int)MsgId.Rsp_FrontQry1MinK:
                         MyJson objJsonq = new MyJson(msg.Content as string);
-                        List<Quote> quotelist = objJsonq.GetList<Quote>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_quotion));
-                        msg.Content = quotelist;
+                        msg.Content = objJsonq.GetList<Quote>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_quotion));
                         break;
 
-                    case 11008://市场状态
+                    case (int)MsgId.MsgId_MarketStatusReq://市场状态
                         MyJson objJsonm = new MyJson(msg.Content as string);
                         MyDictionary<string, object> dirBodym = objJsonm.GetDictionary(MyKeys.DataPacket_body);
                         // If the body is missing or empty, Content is left as the raw JSON string
@@ -179,14 +178,12 @@ namespace MemberRiskClient
 
                     case 11007://查询持仓成交记录
                         MyJson objJsonh = new MyJson(msg.Content as string);
-                        DataTable dt = objJsonh.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_holdorder));
-                        msg.Content = dt;
+                        msg.Content = objJsonh.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_holdorder));
                         break;
 
-                    case 11029:
+                    case (int)MsgId.Rsp_QuerySet:
                         MyJson objJsonc = new MyJson(msg.Content as string);
-                        DataTable dtc = objJsonc.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_contract));
-                        msg.Content = dtc;
+                        msg.Content = objJsonc.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_contract));
                         break;
 
                     case 19002://查询待出入金
@@ -225,8 +222,7 @@ namespace MemberRiskClient
                         break;
                     case 19006:
                         MyJson jsonSd = new MyJson(msg.Content as string);
-                        DataTable dtSd = jsonSd.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.Schedule_detail_res_body));
-                        msg.Content = dtSd;
+                        msg.Content = jsonSd.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.Schedule_detail_res_body));
                         break;
                     //含字典的子项时调用
                     case 11032:
@@ -265,20 +261,17 @@ namespace MemberRiskClient
                     // paging wrapper.
                     case 11031:
                         MyJson objJsonMs = new MyJson(msg.Content as string);
-                        DataTable dtMs = objJsonMs.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_monitor));
-                        msg.Content = dtMs;
+                        msg.Content = objJsonMs.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_monitor));
                         break;
 
-                    case 15261://查最低保障金记录表
+                    case (int)MsgId.Rsp_ForntQryPosiMixQuot://查最低保障金记录表
                         MyJson objJsonLPQPV = new MyJson(msg.Content as string);
-                        List<QuotePV> lstQuotePV = objJsonLPQPV.GetList<QuotePV>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_lpq));
-                        msg.Content = lstQuotePV;
+                        msg.Content = objJsonLPQPV.GetList<QuotePV>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_lpq));
                         break;
 
                     default:
                         MyJson objJsond = new MyJson(msg.Content as string);
-                        MyDictionary<string, object> dirBodyd = objJsond.GetDictionary(MyKeys.DataPacket_body);
-                        msg.Content = dirBodyd;
+                        msg.Content = objJsond.GetDictionary(MyKeys.DataPacket_body);
                         break;
                 }
             }
@@ -314,8 +307,8 @@ namespace MemberRiskClient
 
                 switch (msg.MsgId)
                 {
-                    case 10001:
-                    case 10002:
+                    case (int)MsgId.Rsp_LoginLogOut:
+                    case (int)MsgId.MsgId_LogoutReq:
                     case 10003:
                         break;
 
@@ -365,8 +358,8 @@ namespace MemberRiskClient
 
                 switch (msg.MsgId)
                 {
-                    case 10001:
-                    case 10002:
+                    case (int)MsgId.Rsp_LoginLogOut:
+                    case (int)MsgId.MsgId_LogoutReq:
                     case 10003:
                         break;
 
