@@ -49,9 +49,8 @@ namespace MemberRiskClient
             //
             InitData();
             //
-            WaitCallback obj = new WaitCallback(DealBizQuery_Response);
             //请求任务到线程池
-            ThreadPool.QueueUserWorkItem(obj, null);
+            ThreadPool.QueueUserWorkItem(new WaitCallback(DealBizQuery_Response), null);
         }
 
         /// <summary>
@@ -283,13 +282,13 @@ namespace MemberRiskClient
                     {
                         #region 交易服务请求
                         case enFunctionType.TradeInfo:
-                            string httpmemberurl_Str = MyJsonConvert.Instance().TransUiToJson(msg);
-                            Console.WriteLine(string.Format("【{0}】 {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), httpmemberurl_Str));
-                            if (!string.IsNullOrEmpty(httpmemberurl_Str) && httpmemberurl_Str.Length > 0)
+                            string szReqJson = MyJsonConvert.Instance().TransUiToJson(msg);
+                            Console.WriteLine(string.Format("【{0}】 {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), szReqJson));
+                            if (!string.IsNullOrEmpty(szReqJson) && szReqJson.Length > 0)
                             {
                                 string errinfo = string.Empty;
                                 object obj_MemberMarketResult = null;
-                                if (HttpConnect.Instance().HttpWebResponse_Post_Object(GlobalInfo.g_oCurSelService.CurSelLink_FullUrl_TradeHttp, httpmemberurl_Str, GlobalInfo.g_oCurSelService.m_oEncoding, out obj_MemberMarketResult, out errinfo))
+                                if (HttpConnect.Instance().HttpWebResponse_Post_Object(GlobalInfo.g_oCurSelService.CurSelLink_FullUrl_TradeHttp, szReqJson, GlobalInfo.g_oCurSelService.m_oEncoding, out obj_MemberMarketResult, out errinfo))
                                 {
                                     Console.WriteLine(string.Format("【{0}】 {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), obj_MemberMarketResult.ToString()));
                                     bool isSearchData = false;
@@ -342,8 +341,7 @@ namespace MemberRiskClient
                     }
 
                     //消息处理完成
-                    HSMessageStruct tempmsg = m_oQueryList.GetLock(msg.Sign);
-                    if (tempmsg != null)
+                    if (m_oQueryList.GetLock(msg.Sign) != null)
                     {
                         //请求队列中寻找相同签名的记录并移除
                         m_oQueryList.RemoveLock(msg.Sign);
@@ -478,7 +476,7 @@ namespace MemberRiskClient
                 switch (msg.MsgId)
                 {
                     #region 市场时间推送
-                    case 10110:
+                    case (int)MsgId.Rsp_FrontQryLastPrice:
                         HSMessageStruct obj_MsgPost = new HSMessageStruct();
                         obj_MsgPost.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, msg.MsgId, (int)enHSMessagePostType.BroadPost);
                         obj_MsgPost.Sender = this.ServiceIdentity;
@@ -487,7 +485,7 @@ namespace MemberRiskClient
                         break;
                     #endregion
                     #region 修改用户资料
-                    case 15261:
+                    case (int)MsgId.Rsp_ForntQryPosiMixQuot:
                         HSMessageStruct obj_MsgPost2 = new HSMessageStruct();
                         obj_MsgPost2.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, msg.MsgId, (int)enHSMessagePostType.BroadPost);
                         obj_MsgPost2.Sender = this.ServiceIdentity;
