@@ -16,8 +16,8 @@ namespace MemberRiskClient
             {
                 for (int i = 0; i < this.Count; i++)
                 {
-                    HSMessageStruct obj = this[i] as HSMessageStruct;
-                    if (obj.Sign.Equals(key))
+                    HSMessageStruct msg = this[i] as HSMessageStruct;
+                    if (msg.Sign.Equals(key))
                     {
                         ret = true;
                         break;
@@ -35,8 +35,8 @@ namespace MemberRiskClient
             bool ret = false;
             for (int i = 0; i < this.Count; i++)
             {
-                HSMessageStruct obj = this[i] as HSMessageStruct;
-                if (obj.Sign.Equals(key))
+                HSMessageStruct msg = this[i] as HSMessageStruct;
+                if (msg.Sign.Equals(key))
                 {
                     ret = true;
                     break;
@@ -48,22 +48,22 @@ namespace MemberRiskClient
 
         public HSMessageStruct GetLock(string key)
         {
-            HSMessageStruct obj = null;
+            HSMessageStruct ret = null;
             lock (SyncRoot)
             {
                 for (int i = 0; i < this.Count; i++)
                 {
-                    HSMessageStruct o = this[i] as HSMessageStruct;
-                    if (o.Sign.Equals(key))
+                    HSMessageStruct msg = this[i] as HSMessageStruct;
+                    if (msg.Sign.Equals(key))
                     {
                         // A copy is returned, so a caller's changes do not reach the stored
                         // message.
-                        obj = o.Copy();
+                        ret = msg.Copy();
                         break;
                     }
                 }
             }
-            return obj;
+            return ret;
         }
 
         public void RemoveLock(string key)
@@ -72,8 +72,8 @@ namespace MemberRiskClient
             {
                 for (int i = 0; i < this.Count; i++)
                 {
-                    HSMessageStruct o = this[i] as HSMessageStruct;
-                    if (o.Sign.Equals(key))
+                    HSMessageStruct msg = this[i] as HSMessageStruct;
+                    if (msg.Sign.Equals(key))
                     {
                         // Only the first match is removed. AddLock keeps each Sign unique, so
                         // there is at most one match.
@@ -84,15 +84,15 @@ namespace MemberRiskClient
             }
         }
 
-        public void AddLock(HSMessageStruct obj)
+        public void AddLock(HSMessageStruct msg)
         {
             lock (SyncRoot)
             {
                 // The check and the add run under one lock, so two threads cannot both add the
                 // same Sign.
-                if (!ContainNoLock(obj.Sign))
+                if (!ContainNoLock(msg.Sign))
                 {
-                    this.Add(obj);
+                    this.Add(msg);
                 }
             }
         }
