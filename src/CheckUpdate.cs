@@ -148,8 +148,7 @@ namespace MemberRiskClient
                 WebRequest wr = WebRequest.Create(updateurl);
                 wr.Timeout = 180000;
                 WebResponse ws = wr.GetResponse();
-                Stream s2 = ws.GetResponseStream();
-                StreamReader sr = new StreamReader(s2, Encoding.Default);
+                StreamReader sr = new StreamReader(ws.GetResponseStream(), Encoding.Default);
                 string source = sr.ReadToEnd().Trim();
                 if (ws.ContentLength > 0 && source.Length > 0)
                 {

@@ -19,8 +19,7 @@ namespace MemberRiskClient
         /// </summary>
         public static HttpConnect Instance()
         {
-            HttpConnect ret = new HttpConnect();
-            return ret;
+            return new HttpConnect();
         }
 
         /// <summary>
@@ -163,7 +162,7 @@ namespace MemberRiskClient
                 requset.ServicePoint.Expect100Continue = false;
 
                 requestStream = requset.GetRequestStream();
-                requestStream.Write(indata, 0, Convert.ToInt32(indata.Length));
+                requestStream.Write(indata, 0, indata.Length);
                 requestStream.Close();
 
                 response = (HttpWebResponse)requset.GetResponse();
