@@ -50,10 +50,10 @@ namespace MemberRiskClient
         /// </summary>
         public ErrMsg Copy()
         {
-            ErrMsg tmpW = new ErrMsg();
-            tmpW.ErrCode = this.ErrCode;
-            tmpW.ErrMessage = this.ErrMessage;
-            return tmpW;
+            ErrMsg oErrMsg = new ErrMsg();
+            oErrMsg.ErrCode = this.ErrCode;
+            oErrMsg.ErrMessage = this.ErrMessage;
+            return oErrMsg;
         }
     }
     #endregion
