@@ -73,17 +73,13 @@ namespace MemberRiskClient
                                         MyService oService = new MyService();
                                         oService.m_lId = lId;
 
-                                        string szName = element.GetAttribute("name");
-                                        oService.m_szName = szName;
+                                        oService.m_szName = element.GetAttribute("name");
 
-                                        string szTradeHttp = element.GetAttribute("tradehttpservlet");
-                                        oService.m_szTradeHttpServlet = szTradeHttp;
+                                        oService.m_szTradeHttpServlet = element.GetAttribute("tradehttpservlet");
 
-                                        string szWebSocket = element.GetAttribute("websocketservlet");
-                                        oService.m_szWebSocketServlet = szWebSocket;
+                                        oService.m_szWebSocketServlet = element.GetAttribute("websocketservlet");
 
-                                        string szHelp = element.GetAttribute("helpservlet");
-                                        oService.m_szHelpServlet = szHelp;
+                                        oService.m_szHelpServlet = element.GetAttribute("helpservlet");
 
                                         bool bSelect = false;
                                         string szSelect = element.GetAttribute("select");
@@ -161,14 +157,11 @@ namespace MemberRiskClient
                                     if (!long.TryParse(element.GetAttribute("id"), out lId)) { lId = -1; }
                                     oLink.m_lId = lId;
 
-                                    string szName = element.GetAttribute("name");
-                                    oLink.m_szName = szName;
+                                    oLink.m_szName = element.GetAttribute("name");
 
-                                    string szUrl = element.GetAttribute("url");
-                                    oLink.m_szUrl = szUrl;
+                                    oLink.m_szUrl = element.GetAttribute("url");
 
-                                    string szUrlAlia = element.GetAttribute("urlalias");
-                                    oLink.m_szUrlAlia = szUrlAlia;
+                                    oLink.m_szUrlAlia = element.GetAttribute("urlalias");
 
                                     int iPort = -1;
                                     if (!int.TryParse(element.GetAttribute("port"), out iPort)) { iPort = -1; }
