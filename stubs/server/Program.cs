@@ -1,6 +1,6 @@
 // Stand-in for the trading server that MemberRiskClient talks to (the real one cannot be had).
 // HTTP servlet, WebSocket servlet, market movement, operator endpoints and update files, all on
-// one Kestrel port bound to 127.0.0.1. Wire protocol: shared/docs/protocol.md; crypto: DESIGN.md.
+// one Kestrel port bound to 127.0.0.1.
 //
 //   dotnet run --project stubs/server -- --urls http://127.0.0.1:8080 [--em 0|1] [--tick N] [--data path]
 using System.Net.WebSockets;

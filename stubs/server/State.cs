@@ -558,7 +558,7 @@ class State
     Customer CustomerOf(string an) =>
         D.Customers.FirstOrDefault(c => c.An == an) ?? throw new BizError(-9201, $"客户账号不存在: {an}");
 
-    // ---- 11032 funds: figures from holdings and last prices (protocol.md §4.3) ----
+    // ---- 11032 funds: figures from holdings and last prices ----
 
     record Fig(Customer C, decimal Fpl, decimal PlTotal, decimal Umg, decimal Balance, decimal Albe, decimal Fmg, decimal Risk);
 
