@@ -82,7 +82,7 @@ namespace MemberRiskClient
                         // all, and the packet goes out with only its head.
                         if (msg.Content is Dictionary<string, object>)
                         {
-                            dir_content.Add(MyKeys.DataPacket_body, msg.Content as Dictionary<string, object>);
+                            dir_content.Add(MyKeys.DataPacket_body, msg.Content);
                         }
                         break;
                 }
