@@ -69,7 +69,7 @@ namespace MemberRiskClient
                 // other id expects Content to already be the body dictionary.
                 switch (msg.MsgId)
                 {
-                    case 10110://单条记录的不含子项的json转换
+                    case (int)MsgId.Rsp_FrontQryLastPrice://单条记录的不含子项的json转换
                         Dictionary<string, object> dir_body = new Dictionary<string, object>()
                         {
                             {MyKeys.DataPacket_body_id,msg.Content}
@@ -82,7 +82,7 @@ namespace MemberRiskClient
                         // all, and the packet goes out with only its head.
                         if (msg.Content is Dictionary<string, object>)
                         {
-                            dir_content.Add(MyKeys.DataPacket_body, msg.Content as Dictionary<string, object>);
+                            dir_content.Add(MyKeys.DataPacket_body, msg.Content);
                         }
                         break;
                 }
@@ -90,7 +90,7 @@ namespace MemberRiskClient
                 // Encryption runs before serialization because it swaps the body dictionary for a
                 // string; the head stays plain, so the server can read the session and protocol id
                 // before decrypting. A body that cannot be encrypted is not sent at all.
-                if (!EncryptionJosn(msg, dir_content))
+                if (!EncryptionJson(msg, dir_content))
                 {
                     return szResult;
                 }
@@ -135,7 +135,7 @@ namespace MemberRiskClient
             {
                 // Decryption has to come first, because every case below reads the body as plain
                 // JSON from msg.Content.
-                if (!EecryptionJosn(msg))
+                if (!DecryptionJson(msg))
                 {
                     bResult = false;
                     return bResult;
@@ -146,14 +146,13 @@ namespace MemberRiskClient
                 // dictionary.
                 switch (msg.MsgId)
                 {
-                    case 10110://返回查询行情结果
-                    case 10115:
+                    case (int)MsgId.Rsp_FrontQryLastPrice://返回查询行情结果
+                    case (int)MsgId.Rsp_FrontQry1MinK:
                         MyJson objJsonq = new MyJson(msg.Content as string);
-                        List<Quote> quotelist = objJsonq.GetList<Quote>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_quotion));
-                        msg.Content = quotelist;
+                        msg.Content = objJsonq.GetList<Quote>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_quotion));
                         break;
 
-                    case 11008://市场状态
+                    case (int)MsgId.MsgId_MarketStatusReq://市场状态
                         MyJson objJsonm = new MyJson(msg.Content as string);
                         MyDictionary<string, object> dirBodym = objJsonm.GetDictionary(MyKeys.DataPacket_body);
                         // If the body is missing or empty, Content is left as the raw JSON string
@@ -179,14 +178,12 @@ namespace MemberRiskClient
 
                     case 11007://查询持仓成交记录
                         MyJson objJsonh = new MyJson(msg.Content as string);
-                        DataTable dt = objJsonh.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_holdorder));
-                        msg.Content = dt;
+                        msg.Content = objJsonh.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_holdorder));
                         break;
 
-                    case 11029:
+                    case (int)MsgId.MsgId_BaseTradeInfoReq:
                         MyJson objJsonc = new MyJson(msg.Content as string);
-                        DataTable dtc = objJsonc.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_contract));
-                        msg.Content = dtc;
+                        msg.Content = objJsonc.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_contract));
                         break;
 
                     case 19002://查询待出入金
@@ -225,8 +222,7 @@ namespace MemberRiskClient
                         break;
                     case 19006:
                         MyJson jsonSd = new MyJson(msg.Content as string);
-                        DataTable dtSd = jsonSd.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.Schedule_detail_res_body));
-                        msg.Content = dtSd;
+                        msg.Content = jsonSd.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.Schedule_detail_res_body));
                         break;
                     //含字典的子项时调用
                     case 11032:
@@ -265,20 +261,17 @@ namespace MemberRiskClient
                     // paging wrapper.
                     case 11031:
                         MyJson objJsonMs = new MyJson(msg.Content as string);
-                        DataTable dtMs = objJsonMs.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_monitor));
-                        msg.Content = dtMs;
+                        msg.Content = objJsonMs.GetTable(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_monitor));
                         break;
 
-                    case 15261://查最低保障金记录表
-                        MyJson objjasonLPQPV = new MyJson(msg.Content as string);
-                        List<QuotePV> lstQuotePV = objjasonLPQPV.GetList<QuotePV>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_lpq));
-                        msg.Content = lstQuotePV;
+                    case (int)MsgId.MsgId_GroupQuoteSnapshotReq://查最低保障金记录表
+                        MyJson objJsonLPQPV = new MyJson(msg.Content as string);
+                        msg.Content = objJsonLPQPV.GetList<QuotePV>(string.Format("{0}/{1}", MyKeys.DataPacket_body, MyKeys.DataPacket_body_lpq));
                         break;
 
                     default:
                         MyJson objJsond = new MyJson(msg.Content as string);
-                        MyDictionary<string, object> dirBodyd = objJsond.GetDictionary(MyKeys.DataPacket_body);
-                        msg.Content = dirBodyd;
+                        msg.Content = objJsond.GetDictionary(MyKeys.DataPacket_body);
                         break;
                 }
             }
@@ -299,7 +292,7 @@ namespace MemberRiskClient
         /// <param name="msg"></param>
         /// <param name="dir_content"></param>
         /// <returns></returns>
-        private bool EncryptionJosn(HSMessageStruct msg, Dictionary<string, object> dir_content)
+        private bool EncryptionJson(HSMessageStruct msg, Dictionary<string, object> dir_content)
         {
             bool bResult = true;
 
@@ -314,8 +307,8 @@ namespace MemberRiskClient
 
                 switch (msg.MsgId)
                 {
-                    case 10001:
-                    case 10002:
+                    case (int)MsgId.MsgId_LoginReq:
+                    case (int)MsgId.MsgId_LogoutReq:
                     case 10003:
                         break;
 
@@ -352,7 +345,7 @@ namespace MemberRiskClient
         /// </summary>
         /// <param name="msg"></param>
         /// <returns></returns>
-        private bool EecryptionJosn(HSMessageStruct msg)
+        private bool DecryptionJson(HSMessageStruct msg)
         {
             bool bResult = true;
 
@@ -365,29 +358,29 @@ namespace MemberRiskClient
 
                 switch (msg.MsgId)
                 {
-                    case 10001:
-                    case 10002:
+                    case (int)MsgId.MsgId_LoginReq:
+                    case (int)MsgId.MsgId_LogoutReq:
                     case 10003:
                         break;
 
                     default:
                         // Content has to be the JSON text of an object here; anything else throws,
                         // and the method returns false.
-                        Dictionary<string, object> dir_jason = JsonConvert.DeserializeObject<Dictionary<string, object>>(msg.Content as string);
-                        if (dir_jason.ContainsKey(MyKeys.DataPacket_body))
+                        Dictionary<string, object> dir_json = JsonConvert.DeserializeObject<Dictionary<string, object>>(msg.Content as string);
+                        if (dir_json.ContainsKey(MyKeys.DataPacket_body))
                         {
                             // With a non-AES type other than 0 the body string stays as it is, and
                             // the MyJson path lookups later read it as nested JSON text.
-                            string szBodyEncryption = dir_jason[MyKeys.DataPacket_body] as string;
+                            string szBodyEncryption = dir_json[MyKeys.DataPacket_body] as string;
                             if (GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_iEncryptionType == 1)//aes
                             {
-                                dir_jason[MyKeys.DataPacket_body] = HSAESCrypto.Instance().DecryptAsString(szBodyEncryption, HSMD5.Instance().StringToHexbyte(GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientTicket));
+                                dir_json[MyKeys.DataPacket_body] = HSAESCrypto.Instance().DecryptAsString(szBodyEncryption, HSMD5.Instance().StringToHexbyte(GlobalInfo.g_oLoginInfo.m_oTraderInfo.m_szClientTicket));
                             }
 
                             // Re-serializing stores the decrypted body as a JSON string value;
                             // MyJson lookups take values through ToString and parse them again, so
                             // a string body and an object body read the same way.
-                            msg.Content = JsonConvert.SerializeObject(dir_jason);
+                            msg.Content = JsonConvert.SerializeObject(dir_json);
                         }
                         break;
                 }
