@@ -102,19 +102,19 @@ namespace MemberRiskClient
 
                 // Subscriptions are made before the first contract is loaded, so pushes that
                 // follow the history request can be received.
-                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)1, (int)7);
+                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeGoodsChange, (int)enHSMessageType.Push);
                 m_oMessageClient.Subscibe(szMsgContent); //实时行情
 
-                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)15261, (int)7);
+                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)MsgId.Rsp_ForntQryPosiMixQuot, (int)enHSMessageType.Push);
                 m_oMessageClient.Subscibe(szMsgContent); //实时行情盘口
 
-                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)2, (int)7);
+                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeQuotePV, (int)enHSMessageType.Push);
                 m_oMessageClient.Subscibe(szMsgContent); //实时行情盘口变化
 
-                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)21, (int)7);
+                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, 21, (int)enHSMessageType.Push);
                 m_oMessageClient.Subscibe(szMsgContent); //合约修改
 
-                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)10110, (int)7);
+                szMsgContent = string.Format(GlobalInfo.g_MsgFormat_Post, (int)MsgId.Rsp_FrontQryLastPrice, (int)enHSMessageType.Push);
                 m_oMessageClient.Subscibe(szMsgContent); //查询合约
 
                 //取得第一条商品信息
@@ -250,7 +250,7 @@ namespace MemberRiskClient
                 if (m_oContractInfo == null) InitFirstContract();
                 switch (msg.MsgId)
                 {
-                    case 1://实时行情消息
+                    case (int)enMessageId.NoticeGoodsChange://实时行情消息
                         if (msg.MsgType == enHSMessageType.Push)
                         {
                             Quote oQuote = msg.Content as Quote;
@@ -261,7 +261,7 @@ namespace MemberRiskClient
                             }
                         }
                         break;
-                    case 2://实时行情推送的盘口变化消息
+                    case (int)enMessageId.NoticeQuotePV://实时行情推送的盘口变化消息
                         if (msg.MsgType == enHSMessageType.Push)
                         {
                             QuotePV oQuotePV = msg.Content as QuotePV;
@@ -285,7 +285,7 @@ namespace MemberRiskClient
                             }
                         }
                         break;
-                    case 15261://实时行情推送的盘口变化消息（盘口数据）
+                    case (int)MsgId.Rsp_ForntQryPosiMixQuot://实时行情推送的盘口变化消息（盘口数据）
                         if (msg.MsgType == enHSMessageType.Push)
                         {
                             // Re-creates the drawer through InitContractInfo so the new depth data
@@ -296,13 +296,13 @@ namespace MemberRiskClient
                         break;
                     // The history reply carries no data used here; InitTickQuotes reloads from the
                     // global history store.
-                    case 10115: //历史价格数据
+                    case (int)MsgId.Rsp_FrontQry1MinK: //历史价格数据
                         if (msg.MsgType == enHSMessageType.Response)
                         {
                             this.ccc_contractinfo.InitTickQuotes();
                         }
                         break;
-                    case 10110:
+                    case (int)MsgId.Rsp_FrontQryLastPrice:
                         if (msg.MsgType == enHSMessageType.Push)
                         {
                             List<Quote> oQuoteList = msg.Content as List<Quote>;
@@ -349,7 +349,7 @@ namespace MemberRiskClient
                 HSMessageStruct oMessageStruct = new HSMessageStruct();
                 // Request for the most recent 50 ticks of one contract; the reply arrives as
                 // message 10115.
-                oMessageStruct.Sign = string.Format(GlobalInfo.g_MsgFormat, 10115, 1, GlobalInfo.g_iMsgQuantity);
+                oMessageStruct.Sign = string.Format(GlobalInfo.g_MsgFormat, (int)MsgId.Rsp_FrontQry1MinK, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                 oMessageStruct.Sender = m_szIdentity;
                 oMessageStruct.Receiver = Program.g_BizComm.ServiceIdentity;
 

@@ -144,13 +144,13 @@ namespace MemberRiskClient
 
                     // Subscriptions -7 and -8 feed the connection-state and session-failure cases
                     // in MsgResponse.
-                    string szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, -7, (int)HolyskyComm.library.enHSMessageType.Push);
+                    string szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.WebSocketState, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
-                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, -8, (int)HolyskyComm.library.enHSMessageType.Push);
+                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeNotLogin, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
-                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, 10, (int)HolyskyComm.library.enHSMessageType.Push);
+                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeMarketStatus, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
                     //初始化服务连接菜单
@@ -669,7 +669,7 @@ namespace MemberRiskClient
 			{
 				switch (msg.MsgId)
 				{
-					case -7: //SocketConnect
+					case (int)enMessageId.WebSocketState: //SocketConnect
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
 						{
 							WebSocket4Net.ConnectStateChangeEventArgs args = msg.Content as WebSocket4Net.ConnectStateChangeEventArgs;
@@ -709,7 +709,7 @@ namespace MemberRiskClient
 							}
 						}
 						break;
-					case -8: //会话异常
+					case (int)enMessageId.NoticeNotLogin: //会话异常
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
 						{
 							if (GlobalInfo.g_oLoginInfo.m_bIsLogin)

@@ -142,7 +142,7 @@ namespace MemberRiskClient
             //新建消息结构
             HSMessageStruct newMessage = new HSMessageStruct();
 
-            newMessage.Sign = String.Format(GlobalInfo.g_MsgFormat, 12203, 1, GlobalInfo.g_iMsgQuantity);
+            newMessage.Sign = String.Format(GlobalInfo.g_MsgFormat, 12203, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
             newMessage.Sender = m_szIdentity;
             // 指定发送者
             newMessage.Receiver = Program.g_BizComm.ServiceIdentity;

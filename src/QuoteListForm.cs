@@ -327,7 +327,7 @@ namespace MemberRiskClient
             {
                 switch (msg.MsgId)
                 {
-                    case 1:
+                    case (int)enMessageId.NoticeGoodsChange:
                         if ((msg.MsgType == HolyskyComm.library.enHSMessageType.Push) && this.m_bIsAcceptQuote)
                         {
                             Quote content = msg.Content as Quote;
@@ -338,7 +338,7 @@ namespace MemberRiskClient
                         }
                         break;
 
-                    case 2:
+                    case (int)enMessageId.NoticeQuotePV:
                         if ((msg.MsgType == HolyskyComm.library.enHSMessageType.Push) && this.m_bIsAcceptQuote)
                         {
                             QuotePV pv = msg.Content as QuotePV;
@@ -351,14 +351,14 @@ namespace MemberRiskClient
 
                     // 10110 is the same message id RefreshContractData sends to the business
                     // service. Its broadcast rebuilds all rows and reopens quote updates.
-                    case 10110:
+                    case (int)MsgId.Rsp_FrontQryLastPrice:
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
                         {
                             this.InitViewData();
                         }
                         break;
 
-                    case 15261:
+                    case (int)MsgId.Rsp_ForntQryPosiMixQuot:
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
                         {
                             this.InitViewData();
@@ -366,7 +366,7 @@ namespace MemberRiskClient
                         break;
 
                     // This case reacts to a subscription confirmation, not to a broadcast.
-                    case 11029:
+                    case (int)MsgId.Rsp_QuerySet:
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Response)
                         {
                             this.InitViewData();
@@ -499,13 +499,13 @@ namespace MemberRiskClient
                 // Subscriptions are made before the rows exist. Quotes that arrive before
                 // InitViewData finishes are dropped because the gate starts out false.
                 this.m_oMessageClient.Connect(HSMessageServer.ServerSite);
-                string cmd = string.Format(GlobalInfo.g_MsgFormat_Post, 1, 7);
+                string cmd = string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeGoodsChange, (int)HolyskyComm.library.enHSMessageType.Push);
                 this.m_oMessageClient.Subscibe(new object[] { cmd });
-                cmd = string.Format(GlobalInfo.g_MsgFormat_Post, 10110, 7);
+                cmd = string.Format(GlobalInfo.g_MsgFormat_Post, (int)MsgId.Rsp_FrontQryLastPrice, (int)HolyskyComm.library.enHSMessageType.Push);
                 this.m_oMessageClient.Subscibe(new object[] { cmd });
-                cmd = string.Format(GlobalInfo.g_MsgFormat_Post, 15261, 7);
+                cmd = string.Format(GlobalInfo.g_MsgFormat_Post, (int)MsgId.Rsp_ForntQryPosiMixQuot, (int)HolyskyComm.library.enHSMessageType.Push);
                 this.m_oMessageClient.Subscibe(new object[] { cmd });
-                cmd = string.Format(GlobalInfo.g_MsgFormat_Post, 2, 7);
+                cmd = string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeQuotePV, (int)HolyskyComm.library.enHSMessageType.Push);
                 this.m_oMessageClient.Subscibe(new object[] { cmd });
                 // InitView must come first: it binds the table that creates the grid columns, and
                 // InitViewData copies that table's schema.
@@ -531,7 +531,7 @@ namespace MemberRiskClient
                 HolyskyComm.library.HSMessageStruct struct2 = new HolyskyComm.library.HSMessageStruct();
                 // This uses the message format with the configured quantity, not the post format
                 // used for the subscriptions.
-                struct2.Sign = string.Format(GlobalInfo.g_MsgFormat, 10110, 1, GlobalInfo.g_iMsgQuantity);
+                struct2.Sign = string.Format(GlobalInfo.g_MsgFormat, (int)MsgId.Rsp_FrontQryLastPrice, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                 struct2.Sender = this.m_szIdentity;
                 struct2.Receiver = Program.g_BizComm.ServiceIdentity;
                 // Sent only to the business service identity, not broadcast.
@@ -697,7 +697,7 @@ namespace MemberRiskClient
                         if (oContract != null)
                         {
                             HolyskyComm.library.HSMessageStruct struct2 = new HolyskyComm.library.HSMessageStruct();
-                            struct2.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, 0x15, 7);
+                            struct2.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, 0x15, (int)HolyskyComm.library.enHSMessageType.Push);
                             struct2.Content = oContract;
                             // Sent as a broadcast with the contract as content; the other windows
                             // follow the selection from it.
