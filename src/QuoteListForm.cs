@@ -392,8 +392,8 @@ namespace MemberRiskClient
         private void InitializeComponent()
         {
             this.components = new Container();
-            DataGridViewCellStyle style = new DataGridViewCellStyle();
-            DataGridViewCellStyle style2 = new DataGridViewCellStyle();
+            DataGridViewCellStyle headerCellStyle = new DataGridViewCellStyle();
+            DataGridViewCellStyle defaultCellStyle = new DataGridViewCellStyle();
             this.menu_view = new ContextMenuStrip(this.components);
             this.menuitem_refresh = new ToolStripMenuItem();
             this.view_main = new DataGridView();
@@ -417,24 +417,24 @@ namespace MemberRiskClient
             this.view_main.BorderStyle = BorderStyle.None;
             this.view_main.CellBorderStyle = DataGridViewCellBorderStyle.RaisedHorizontal;
             this.view_main.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
-            style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            style.BackColor = SystemColors.Control;
-            style.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
-            style.ForeColor = SystemColors.WindowText;
-            style.SelectionBackColor = SystemColors.Highlight;
-            style.SelectionForeColor = SystemColors.HighlightText;
-            style.WrapMode = DataGridViewTriState.True;
-            this.view_main.ColumnHeadersDefaultCellStyle = style;
+            headerCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            headerCellStyle.BackColor = SystemColors.Control;
+            headerCellStyle.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            headerCellStyle.ForeColor = SystemColors.WindowText;
+            headerCellStyle.SelectionBackColor = SystemColors.Highlight;
+            headerCellStyle.SelectionForeColor = SystemColors.HighlightText;
+            headerCellStyle.WrapMode = DataGridViewTriState.True;
+            this.view_main.ColumnHeadersDefaultCellStyle = headerCellStyle;
             this.view_main.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.view_main.Columns.AddRange(new DataGridViewColumn[] { this.fluctuat });
-            style2.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            style2.BackColor = Color.Black;
-            style2.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
-            style2.ForeColor = Color.Black;
-            style2.SelectionBackColor = Color.Transparent;
-            style2.SelectionForeColor = Color.Transparent;
-            style2.WrapMode = DataGridViewTriState.False;
-            this.view_main.DefaultCellStyle = style2;
+            defaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            defaultCellStyle.BackColor = Color.Black;
+            defaultCellStyle.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            defaultCellStyle.ForeColor = Color.Black;
+            defaultCellStyle.SelectionBackColor = Color.Transparent;
+            defaultCellStyle.SelectionForeColor = Color.Transparent;
+            defaultCellStyle.WrapMode = DataGridViewTriState.False;
+            this.view_main.DefaultCellStyle = defaultCellStyle;
             this.view_main.Dock = DockStyle.Fill;
             this.view_main.EditMode = DataGridViewEditMode.EditProgrammatically;
             this.view_main.Location = new Point(0, 0);
@@ -528,14 +528,14 @@ namespace MemberRiskClient
         {
             try
             {
-                HolyskyComm.library.HSMessageStruct struct2 = new HolyskyComm.library.HSMessageStruct();
+                HolyskyComm.library.HSMessageStruct request = new HolyskyComm.library.HSMessageStruct();
                 // This uses the message format with the configured quantity, not the post format
                 // used for the subscriptions.
-                struct2.Sign = string.Format(GlobalInfo.g_MsgFormat, (int)MsgId.Rsp_FrontQryLastPrice, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
-                struct2.Sender = this.m_szIdentity;
-                struct2.Receiver = Program.g_BizComm.ServiceIdentity;
+                request.Sign = string.Format(GlobalInfo.g_MsgFormat, (int)MsgId.Rsp_FrontQryLastPrice, (int)HolyskyComm.library.enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
+                request.Sender = this.m_szIdentity;
+                request.Receiver = Program.g_BizComm.ServiceIdentity;
                 // Sent only to the business service identity, not broadcast.
-                this.m_oMessageClient.Notify(struct2.Receiver, struct2.oMessageDocument);
+                this.m_oMessageClient.Notify(request.Receiver, request.oMessageDocument);
                 // This is set only after Notify returns, so if sending throws, quote updates carry
                 // on. Updates stay off until a 10110 or 15261 broadcast, or a 11029 subscribe
                 // confirmation, runs InitViewData again.
@@ -596,13 +596,13 @@ namespace MemberRiskClient
                     // taken and the flag keeps its previous value.
                     if ((row.Cells[MyKeys.Contract_quote_lastprice].Value != null) && !row.Cells[MyKeys.Contract_quote_lastprice].Value.Equals(GlobalInfo.g_szPriceBlankFlag))
                     {
-                        decimal num = 0M;
-                        decimal.TryParse(row.Cells[MyKeys.Contract_quote_lastprice].Value.ToString(), out num);
+                        decimal shownPrice = 0M;
+                        decimal.TryParse(row.Cells[MyKeys.Contract_quote_lastprice].Value.ToString(), out shownPrice);
                         // The flag is the incoming last price minus the price still shown in the
                         // cell, so it must be read before the last-price cell is overwritten
                         // below. For example, shown 3520 and new 3525 give 5 (up arrow), and a new
                         // 3518 gives -2 (down arrow).
-                        row.Cells[MyKeys.Contract_quote_flag].Value = info.QuoteInfo.n - num;
+                        row.Cells[MyKeys.Contract_quote_flag].Value = info.QuoteInfo.n - shownPrice;
                     }
                     row.Cells[MyKeys.Contract_quote_lastprice].Value = info.GetCurLastPrice_sz();
                     row.Cells[MyKeys.Contract_quote_curvolume].Value = info.GetCurVolume();
@@ -696,12 +696,12 @@ namespace MemberRiskClient
                         ContractInfo oContract = GlobalInfo.g_oContractList.GetLock(result);
                         if (oContract != null)
                         {
-                            HolyskyComm.library.HSMessageStruct struct2 = new HolyskyComm.library.HSMessageStruct();
-                            struct2.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, 0x15, (int)HolyskyComm.library.enHSMessageType.Push);
-                            struct2.Content = oContract;
+                            HolyskyComm.library.HSMessageStruct selectMsg = new HolyskyComm.library.HSMessageStruct();
+                            selectMsg.Sign = string.Format(GlobalInfo.g_MsgFormat_Post, 0x15, (int)HolyskyComm.library.enHSMessageType.Push);
+                            selectMsg.Content = oContract;
                             // Sent as a broadcast with the contract as content; the other windows
                             // follow the selection from it.
-                            this.m_oMessageClient.Broadcast(struct2.oMessageDocument);
+                            this.m_oMessageClient.Broadcast(selectMsg.oMessageDocument);
                         }
                         // Recorded even when the contract is missing from the global list, so
                         // clicking the same row again does not retry.
@@ -754,14 +754,14 @@ namespace MemberRiskClient
                         if (this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_changevalue) || this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_changepercent))
                         {
                             forecolor = Color.Gainsboro;
-                            decimal num = 0M;
-                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out num))
+                            decimal change = 0M;
+                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out change))
                             {
-                                if (num < 0M)
+                                if (change < 0M)
                                 {
                                     forecolor = Color.Lime;
                                 }
-                                else if (num > 0M)
+                                else if (change > 0M)
                                 {
                                     forecolor = Color.FromArgb(0xff, 0x32, 50);
                                 }
@@ -781,21 +781,21 @@ namespace MemberRiskClient
                         }
                         else if (this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_lastprice))
                         {
-                            decimal num2 = 0M;
+                            decimal priceFlag = 0M;
                             // The arrow image is set while the last-price cell paints, from the
                             // sign of the flag: negative is down, positive is up, zero is level. A
                             // flag that does not parse leaves the arrow as it was. The arrow cell
                             // keeps the flag it was set from, so it is set once per flag: under
                             // Mono each paint of the grid runs this for every cell, and setting the
                             // arrow asks for another paint, which would never end.
-                            if (!this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.Equals(this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Tag) && decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.ToString(), out num2))
+                            if (!this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.Equals(this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Tag) && decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value.ToString(), out priceFlag))
                             {
                                 this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Tag = this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_flag].Value;
-                                if (num2 < 0M)
+                                if (priceFlag < 0M)
                                 {
                                     this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Value = Program.g_Picture.GetPNG("quote_down");
                                 }
-                                else if (num2 > 0M)
+                                else if (priceFlag > 0M)
                                 {
                                     this.view_main[MyKeys.Contract_fluctuat, e.RowIndex].Value = Program.g_Picture.GetPNG("quote_up");
                                 }
@@ -805,19 +805,19 @@ namespace MemberRiskClient
                                 }
                             }
                             forecolor = Color.Gainsboro;
-                            decimal num3 = 0M;
-                            decimal num7 = 0M;
+                            decimal lastPrice = 0M;
+                            decimal yesterdayReckon = 0M;
                             // The last price is coloured against yesterday's settlement, as the
                             // other price cells are.
-                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_lastprice].Value.ToString(), out num3)
-                                && decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_yesterdayreckon].Value.ToString(), out num7))
+                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_lastprice].Value.ToString(), out lastPrice)
+                                && decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_yesterdayreckon].Value.ToString(), out yesterdayReckon))
                             {
-                                num3 -= num7;
-                                if (num3 < 0M)
+                                lastPrice -= yesterdayReckon;
+                                if (lastPrice < 0M)
                                 {
                                     forecolor = Color.Lime;
                                 }
-                                else if (num3 > 0M)
+                                else if (lastPrice > 0M)
                                 {
                                     forecolor = Color.FromArgb(0xff, 0x32, 50);
                                 }
@@ -834,22 +834,22 @@ namespace MemberRiskClient
                         else if ((this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_sellprice) || this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_buyprice)) || ((this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_highprice) || this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_lowprice)) || this.view_main.Columns[e.ColumnIndex].Name.Equals(MyKeys.Contract_quote_open)))
                         {
                             forecolor = Color.Gainsboro;
-                            decimal num4 = 0M;
-                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out num4))
+                            decimal price = 0M;
+                            if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out price))
                             {
                                 // Price cells are compared with yesterday's settlement. For
                                 // example, open 3510 against a settlement of 3500 gives +10 (red),
                                 // 3490 gives -10 (lime), and equal gives silver. If either value
                                 // fails to parse, the text stays Gainsboro.
-                                decimal num5 = 0M;
-                                if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_yesterdayreckon].Value.ToString(), out num5))
+                                decimal yesterdayReckon = 0M;
+                                if (decimal.TryParse(this.view_main.Rows[e.RowIndex].Cells[MyKeys.Contract_quote_yesterdayreckon].Value.ToString(), out yesterdayReckon))
                                 {
-                                    decimal num6 = num4 - num5;
-                                    if (num6 < 0M)
+                                    decimal difference = price - yesterdayReckon;
+                                    if (difference < 0M)
                                     {
                                         forecolor = Color.Lime;
                                     }
-                                    else if (num6 > 0M)
+                                    else if (difference > 0M)
                                     {
                                         forecolor = Color.FromArgb(0xff, 0x32, 50);
                                     }
@@ -938,15 +938,14 @@ namespace MemberRiskClient
             e.PaintParts &= ~DataGridViewPaintParts.Focus;
             if ((e.State & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected)
             {
-                Rectangle rect = e.RowBounds;
-                Rectangle rectangle2 = new Rectangle(rect.Left, e.RowBounds.Top, (this.view_main.Columns.GetColumnsWidth(DataGridViewElementStates.Visible) - this.view_main.HorizontalScrollingOffset) + 1, e.RowBounds.Height);
+                Rectangle gradientRect = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, (this.view_main.Columns.GetColumnsWidth(DataGridViewElementStates.Visible) - this.view_main.HorizontalScrollingOffset) + 1, e.RowBounds.Height);
                 // Width of the visible columns minus the horizontal scroll, so the line ends at
                 // the right edge of the last column on screen. For example, 900 pixels of columns
                 // scrolled by 200 gives a 700-pixel line.
                 int columnsWidth = this.view_main.Columns.GetColumnsWidth(DataGridViewElementStates.Visible) - this.view_main.HorizontalScrollingOffset;
                 using (Pen pen = new Pen(Color.FromArgb(240, 0xf8, 0x8a)))
                     e.Graphics.DrawLine(pen, new Point(e.RowBounds.Left, (e.RowBounds.Top + e.RowBounds.Height) - 2), new Point(e.RowBounds.Left + columnsWidth, (e.RowBounds.Top + e.RowBounds.Height) - 2));
-                using (LinearGradientBrush brush = new LinearGradientBrush(rectangle2, e.InheritedRowStyle.BackColor, Color.FromArgb(240, 0xf8, 0x8a), LinearGradientMode.Vertical))
+                using (LinearGradientBrush brush = new LinearGradientBrush(gradientRect, e.InheritedRowStyle.BackColor, Color.FromArgb(240, 0xf8, 0x8a), LinearGradientMode.Vertical))
                 {
                 }
             }
