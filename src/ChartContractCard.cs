@@ -167,9 +167,9 @@ namespace MemberRiskClient
         /// Builds a fresh drawer on every call, so any state the drawer holds is reset on each
         /// contract switch. The drawer shares this same ContractInfo object with the card.
         /// </summary>
-        public void InitContractInfo(ContractInfo obj)
+        public void InitContractInfo(ContractInfo oContractInfo)
         {
-            m_oContractInfo = obj;
+            m_oContractInfo = oContractInfo;
 
             m_oDrawChartContact = new HSDrawChartContact(this);
 

@@ -38,9 +38,9 @@ namespace MemberRiskClient
         {
             try
             {
-                ContractArrayList m_oCurrent2ContractList = GlobalInfo.g_oContractList.CopyLock();
+                ContractArrayList oContractList = GlobalInfo.g_oContractList.CopyLock();
 
-                if (m_oCurrent2ContractList != null)
+                if (oContractList != null)
                 {
                     ContractInfo oContractInfo = null;
 
@@ -48,7 +48,7 @@ namespace MemberRiskClient
 
                     //当前显示的商品
                     int iIndex = 0;
-                    foreach (ContractInfo eachValue in m_oCurrent2ContractList)
+                    foreach (ContractInfo eachValue in oContractList)
                     {
                         if (iIndex == 0)
                         {
@@ -151,12 +151,12 @@ namespace MemberRiskClient
         /// <summary>
         /// 切换商品
         /// </summary>
-        /// <param name="obj"></param>
-        private void SwitchChartContractInfo(ContractInfo obj)
+        /// <param name="oContractInfo"></param>
+        private void SwitchChartContractInfo(ContractInfo oContractInfo)
         {
             // The latest cached quote and depth are attached before the card is initialised, so
             // the first repaint shows them.
-            m_oContractInfo = obj;
+            m_oContractInfo = oContractInfo;
             m_oContractInfo.QuoteInfo = GlobalInfo.g_oQuoteList.GetLock(m_oContractInfo.m_lId);
             m_oContractInfo.QuotePVInfo = GlobalInfo.g_oQuotePVList.GetLock(m_oContractInfo.m_lId);
             ccc_contractinfo.InitContractInfo(m_oContractInfo);
@@ -189,11 +189,11 @@ namespace MemberRiskClient
             {
                 if (m_oContractInfo == null)
                 {
-                    ContractArrayList m_oCurrent2ContractList = GlobalInfo.g_oContractList.CopyLock();
+                    ContractArrayList oContractList = GlobalInfo.g_oContractList.CopyLock();
 
-                    if (m_oCurrent2ContractList.Count > 0)
+                    if (oContractList.Count > 0)
                     {
-                        foreach (ContractInfo eachValue in m_oCurrent2ContractList)
+                        foreach (ContractInfo eachValue in oContractList)
                         {
                             SwitchChartContractInfo(eachValue.Copy());
                             break;

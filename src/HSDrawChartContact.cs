@@ -201,13 +201,13 @@ namespace MemberRiskClient
             g.DrawString(sz_PriceName, oFont, oBrush, new Rectangle(oRectangle.X + 10, oRectangle.Y, m_iColWidth - 10, m_iRowHeight), szFormat);
             oBrush.Color = this.ColorTable.UpColor;
             string sz_sellprice = this.m_oContractInfo.GetCurSellBuyBuyFile_Price(filenumber);
-            decimal db = 0;
+            decimal dbPrice = 0;
             // The price is coloured up when it is at or above the previous-day reckon price. When
             // the price does not parse, or the reference price is not positive, the up colour
             // stays.
-            if (decimal.TryParse(sz_sellprice, out db) && this.m_oContractInfo.m_dbYesReckonPrice > 0)
+            if (decimal.TryParse(sz_sellprice, out dbPrice) && this.m_oContractInfo.m_dbYesReckonPrice > 0)
             {
-                if (db >= this.m_oContractInfo.m_dbYesReckonPrice)
+                if (dbPrice >= this.m_oContractInfo.m_dbYesReckonPrice)
                 {
                     oBrush.Color = this.ColorTable.UpColor;
                 }
@@ -336,7 +336,7 @@ namespace MemberRiskClient
             return iHeightCount;
         }
 
-        private int DrawContractPrice_Other(Graphics g, Rectangle rect, SolidBrush oBrush, StringFormat szFormat, Font oFont, int iHeightCount, string value1, string value2, string value3, string value4, bool bLine,bool isupdoweVlalue)
+        private int DrawContractPrice_Other(Graphics g, Rectangle rect, SolidBrush oBrush, StringFormat szFormat, Font oFont, int iHeightCount, string szLeftLabel, string szLeftValue, string szRightLabel, string szRightValue, bool bLine,bool isupdoweVlalue)
         {
             // The width is split into sixths: a label, then a value two sixths wide, then the same
             // again.
@@ -344,16 +344,16 @@ namespace MemberRiskClient
             Rectangle oRectangle = new Rectangle(new Point(rect.X, rect.Y + iHeightCount), new Size(rect.Width, m_iRowHeight));
             oBrush.Color = this.ColorTable.CommonColor;
             szFormat.Alignment = StringAlignment.Near;
-            g.DrawString(value1, oFont, oBrush, new Rectangle(oRectangle.X + 10, oRectangle.Y, iWith, m_iRowHeight), szFormat);
+            g.DrawString(szLeftLabel, oFont, oBrush, new Rectangle(oRectangle.X + 10, oRectangle.Y, iWith, m_iRowHeight), szFormat);
             // The left value defaults to the down colour; the right value defaults to the up
             // colour.
             oBrush.Color = this.ColorTable.DownColor;
-            decimal db = 0;
-            if (decimal.TryParse(value2, out db) && this.m_oContractInfo.m_dbYesReckonPrice > 0)
+            decimal dbValue = 0;
+            if (decimal.TryParse(szLeftValue, out dbValue) && this.m_oContractInfo.m_dbYesReckonPrice > 0)
             {
                 // The change rows (isupdoweVlalue) count as up when their value is zero or more.
                 // The other rows compare their value with the previous-day reckon price.
-                if (db >= this.m_oContractInfo.m_dbYesReckonPrice||(isupdoweVlalue&&db>=0))
+                if (dbValue >= this.m_oContractInfo.m_dbYesReckonPrice||(isupdoweVlalue&&dbValue>=0))
                 {
                     oBrush.Color = this.ColorTable.UpColor;
                 }
@@ -363,14 +363,14 @@ namespace MemberRiskClient
                 }
             }
             szFormat.Alignment = StringAlignment.Far;
-            g.DrawString(value2, oFont, oBrush, new Rectangle(oRectangle.X + iWith, oRectangle.Y, iWith * 2, m_iRowHeight), szFormat);
+            g.DrawString(szLeftValue, oFont, oBrush, new Rectangle(oRectangle.X + iWith, oRectangle.Y, iWith * 2, m_iRowHeight), szFormat);
             oBrush.Color = this.ColorTable.CommonColor;
             szFormat.Alignment = StringAlignment.Near;
-            g.DrawString(value3, oFont, oBrush, new Rectangle(oRectangle.X + iWith * 3 + 10, oRectangle.Y, iWith, m_iRowHeight), szFormat);
+            g.DrawString(szRightLabel, oFont, oBrush, new Rectangle(oRectangle.X + iWith * 3 + 10, oRectangle.Y, iWith, m_iRowHeight), szFormat);
             oBrush.Color = this.ColorTable.UpColor;
-            if (decimal.TryParse(value4, out db) && this.m_oContractInfo.m_dbYesReckonPrice > 0)
+            if (decimal.TryParse(szRightValue, out dbValue) && this.m_oContractInfo.m_dbYesReckonPrice > 0)
             {
-                if (db >= this.m_oContractInfo.m_dbYesReckonPrice)
+                if (dbValue >= this.m_oContractInfo.m_dbYesReckonPrice)
                 {
                     oBrush.Color = this.ColorTable.UpColor;
                 }
@@ -380,7 +380,7 @@ namespace MemberRiskClient
                 }
             }
             szFormat.Alignment = StringAlignment.Far;
-            g.DrawString(value4, oFont, oBrush, new Rectangle(oRectangle.X + iWith * 4, oRectangle.Y, iWith * 2, m_iRowHeight), szFormat);
+            g.DrawString(szRightValue, oFont, oBrush, new Rectangle(oRectangle.X + iWith * 4, oRectangle.Y, iWith * 2, m_iRowHeight), szFormat);
             if (bLine)
             {
                 using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))

@@ -388,7 +388,7 @@ namespace MemberRiskClient
 				{
 					if (this.dockPanel_main.Contents[0] is DockContent)
 					{
-						DockContent dock = (DockContent)this.dockPanel_main.Contents[0];
+						DockContent dock = this.dockPanel_main.Contents[0];
 						dock.Close();
 					}
 				}
@@ -958,8 +958,7 @@ namespace MemberRiskClient
 					}
 				}
 				{
-					Point loc = Cursor.Position;
-					this.cms_service.Show(loc, ToolStripDropDownDirection.AboveRight);
+					this.cms_service.Show(Cursor.Position, ToolStripDropDownDirection.AboveRight);
 				}
 			}
 			catch (Exception ee)
@@ -1058,11 +1057,11 @@ namespace MemberRiskClient
 					if (type != null)
 					{
 
-						object obj = System.Activator.CreateInstance(type);
+						object instance = System.Activator.CreateInstance(type);
 
-						if (obj != null)
+						if (instance != null)
 						{
-							DockContent dock_content = (DockContent)obj;
+							DockContent dock_content = (DockContent)instance;
 
 							dock_content.Show(this.dockPanel_main, DockState.Document);
 						}

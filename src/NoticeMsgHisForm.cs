@@ -34,7 +34,7 @@ namespace MemberRiskClient
         private void NoticeMsgHisForm_KeyPress(object sender, KeyPressEventArgs e)
         {
             // 27 is Esc. KeyPreview lets the form see it while the grid has focus.
-            if ((int)e.KeyChar == 27)
+            if (e.KeyChar == 27)
             {
                 this.Close();
             }

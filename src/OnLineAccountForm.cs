@@ -169,7 +169,7 @@ namespace MemberRiskClient
                 view_main.Columns[MyKeys.OnLineAccount_ip].HeaderText = "登录IP";
                 view_main.Columns[MyKeys.OnLineAccount_time].HeaderText = "登录时间";
                 //alias
-                view_main.Columns[MyKeys.OnLineAccount_account].Tag = (int)0;
+                view_main.Columns[MyKeys.OnLineAccount_account].Tag = 0;
                 //style
                 view_main.Columns[MyKeys.OnLineAccount_account].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                 view_main.Columns[MyKeys.OnLineAccount_account].Width = 140;
@@ -350,13 +350,13 @@ namespace MemberRiskClient
         {
             try
             {
-                var new_msgtype = DataPacket_cate.DataPacket_cate_ERROR;
+                var msgCate = DataPacket_cate.DataPacket_cate_ERROR;
                 // Ids that are not in the enum are mapped to the error category and ignored.
                 if (Enum.IsDefined(typeof(DataPacket_cate), msg.MsgId))
                 {
-                    new_msgtype = (DataPacket_cate)msg.MsgId;
+                    msgCate = (DataPacket_cate)msg.MsgId;
                 }
-                switch (new_msgtype)
+                switch (msgCate)
                 {
                     case DataPacket_cate.OnLineAccount_cate:
                         // Only a response fills the grid, but any message in this category re-arms
@@ -553,9 +553,8 @@ namespace MemberRiskClient
 
                     index = page * ntViewTool.PageRecordCount + e.RowIndex + 1;
 
-                    string indexText = index.ToString();
                     // Mono hands RowPostPaint an empty inherited style, so the rows' own font stands in.
-                    e.Graphics.DrawString(indexText, e.InheritedRowStyle.Font ?? view_main.RowsDefaultCellStyle.Font, drawBrush, e.RowBounds.Location.X + 10, e.RowBounds.Location.Y + 5);
+                    e.Graphics.DrawString(index.ToString(), e.InheritedRowStyle.Font ?? view_main.RowsDefaultCellStyle.Font, drawBrush, e.RowBounds.Location.X + 10, e.RowBounds.Location.Y + 5);
                 }
             }
             catch (Exception ex)
