@@ -642,13 +642,13 @@ namespace MemberRiskClient
 			try
 			{
 				HSMessageStruct msg = (HSMessageStruct)e.Message.Annex;
-				MainForm.Del_MessageReceived Del_MessageReceived = new MainForm.Del_MessageReceived(this.MsgResponse);
+				MainForm.Del_MessageReceived del = new MainForm.Del_MessageReceived(this.MsgResponse);
 				// MsgResponse touches controls, so the message is marshalled onto the UI thread
 				// with BeginInvoke. Messages that arrive before the window handle exists are
 				// dropped, because BeginInvoke needs a handle.
 				if (this.IsHandleCreated)
 				{
-					this.BeginInvoke(Del_MessageReceived, new Object[] { msg });
+					this.BeginInvoke(del, new Object[] { msg });
 				}
 			}
 			catch (Exception ee)
