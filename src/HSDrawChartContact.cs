@@ -268,18 +268,18 @@ namespace MemberRiskClient
 
                 // The list is copied under its lock, so the paint does not hold the lock while it
                 // draws.
-                TickQuoteArrayList dirList = m_oContractInfo.TickPriceList.CopyLock();
+                TickQuoteArrayList oTickList = m_oContractInfo.TickPriceList.CopyLock();
                 // The number of rows that fit, with one row kept for the header. For a height of
                 // 300, a row height of 23 and a Y of 200, (300-23-200)/23 gives 3.
                 int icount = (rect.Height - m_iRowHeight - iHeightY)/m_iRowHeight;
-                if (dirList != null && dirList.Count > 0)
+                if (oTickList != null && oTickList.Count > 0)
                 {
                     // Only the newest trades that fit are shown, starting from the end of the
                     // list. Ticks for other contracts are skipped, so fewer rows than fit may be
                     // drawn.
-                    for (int i = Math.Max(0, dirList.Count - icount); i < dirList.Count; i++)
+                    for (int i = Math.Max(0, oTickList.Count - icount); i < oTickList.Count; i++)
                     {
-                        TickQuote oTick = (TickQuote)dirList[i];
+                        TickQuote oTick = (TickQuote)oTickList[i];
                         if (oTick.id == m_oContractInfo.m_lId)
                         {
                             iHeightY = DrawPriceDetail_PriceVolume(g, rect, oBrush, szFormat, oFont, iHeightY, oTick,false);

@@ -246,12 +246,12 @@ namespace MemberRiskClient
                         // The flag starts at "0", so the arrow shows the level image until a price
                         // change arrives.
                         row[MyKeys.Contract_quote_flag] = "0";
-                        DateTime result = DateTime.Now;
+                        DateTime quoteTime = DateTime.Now;
                         // A parseable quote time is cut to hours, minutes and seconds. Any other
                         // text is shown as received.
-                        if (DateTime.TryParse(info.QuoteInfo.qt, out result))
+                        if (DateTime.TryParse(info.QuoteInfo.qt, out quoteTime))
                         {
-                            row[MyKeys.Contract_quote_time] = result.ToString("HH:mm:ss");
+                            row[MyKeys.Contract_quote_time] = quoteTime.ToString("HH:mm:ss");
                         }
                         else
                         {
@@ -617,10 +617,10 @@ namespace MemberRiskClient
                     row.Cells[MyKeys.Contract_quote_amplitude].Value = info.GetAmplitude();
                     row.Cells[MyKeys.Contract_quote_yesterdayclose].Value = info.GetZuoShouPrice_sz();
                     row.Cells[MyKeys.Contract_quote_yesterdayreckon].Value = info.GetZuoJiePrice_sz();
-                    DateTime result = DateTime.Now;
-                    if (DateTime.TryParse(info.QuoteInfo.qt, out result))
+                    DateTime quoteTime = DateTime.Now;
+                    if (DateTime.TryParse(info.QuoteInfo.qt, out quoteTime))
                     {
-                        row.Cells[MyKeys.Contract_quote_time].Value = result.ToString("HH:mm:ss");
+                        row.Cells[MyKeys.Contract_quote_time].Value = quoteTime.ToString("HH:mm:ss");
                     }
                     else
                     {
@@ -687,13 +687,13 @@ namespace MemberRiskClient
                 // Any mouse button on a data cell counts here, not only the left one.
                 if ((e.RowIndex >= 0) && (e.ColumnIndex >= 0))
                 {
-                    long result = -1L;
+                    long contractId = -1L;
                     // A broadcast goes out only when the clicked contract differs from the last
                     // one announced, so repeated clicks on the same row send nothing. The field
                     // starts at -1, so the first click always announces.
-                    if (long.TryParse(this.view_main[MyKeys.Contract_id, e.RowIndex].Value.ToString(), out result) && (this.m_lSelContract != result))
+                    if (long.TryParse(this.view_main[MyKeys.Contract_id, e.RowIndex].Value.ToString(), out contractId) && (this.m_lSelContract != contractId))
                     {
-                        ContractInfo oContract = GlobalInfo.g_oContractList.GetLock(result);
+                        ContractInfo oContract = GlobalInfo.g_oContractList.GetLock(contractId);
                         if (oContract != null)
                         {
                             HolyskyComm.library.HSMessageStruct selectMsg = new HolyskyComm.library.HSMessageStruct();
@@ -705,7 +705,7 @@ namespace MemberRiskClient
                         }
                         // Recorded even when the contract is missing from the global list, so
                         // clicking the same row again does not retry.
-                        this.m_lSelContract = result;
+                        this.m_lSelContract = contractId;
                     }
                 }
             }
