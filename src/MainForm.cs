@@ -144,13 +144,13 @@ namespace MemberRiskClient
 
                     // Subscriptions -7 and -8 feed the connection-state and session-failure cases
                     // in MsgResponse.
-                    string szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, -7, (int)HolyskyComm.library.enHSMessageType.Push);
+                    string szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.WebSocketState, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
-                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, -8, (int)HolyskyComm.library.enHSMessageType.Push);
+                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeNotLogin, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
-                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, 10, (int)HolyskyComm.library.enHSMessageType.Push);
+                    szSubMsg = String.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeMarketStatus, (int)HolyskyComm.library.enHSMessageType.Push);
                     m_oMessageClient.Subscibe(szSubMsg);
 
                     //初始化服务连接菜单
@@ -388,7 +388,7 @@ namespace MemberRiskClient
 				{
 					if (this.dockPanel_main.Contents[0] is DockContent)
 					{
-						DockContent dock = (DockContent)this.dockPanel_main.Contents[0];
+						DockContent dock = this.dockPanel_main.Contents[0];
 						dock.Close();
 					}
 				}
@@ -642,13 +642,13 @@ namespace MemberRiskClient
 			try
 			{
 				HSMessageStruct msg = (HSMessageStruct)e.Message.Annex;
-				MainForm.Del_MessageReceived Del_MessageReceived = new MainForm.Del_MessageReceived(this.MsgResponse);
+				MainForm.Del_MessageReceived del = new MainForm.Del_MessageReceived(this.MsgResponse);
 				// MsgResponse touches controls, so the message is marshalled onto the UI thread
 				// with BeginInvoke. Messages that arrive before the window handle exists are
 				// dropped, because BeginInvoke needs a handle.
 				if (this.IsHandleCreated)
 				{
-					this.BeginInvoke(Del_MessageReceived, new Object[] { msg });
+					this.BeginInvoke(del, new Object[] { msg });
 				}
 			}
 			catch (Exception ee)
@@ -669,7 +669,7 @@ namespace MemberRiskClient
 			{
 				switch (msg.MsgId)
 				{
-					case -7: //SocketConnect
+					case (int)enMessageId.WebSocketState: //SocketConnect
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
 						{
 							WebSocket4Net.ConnectStateChangeEventArgs args = msg.Content as WebSocket4Net.ConnectStateChangeEventArgs;
@@ -709,7 +709,7 @@ namespace MemberRiskClient
 							}
 						}
 						break;
-					case -8: //会话异常
+					case (int)enMessageId.NoticeNotLogin: //会话异常
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
 						{
 							if (GlobalInfo.g_oLoginInfo.m_bIsLogin)
@@ -958,8 +958,7 @@ namespace MemberRiskClient
 					}
 				}
 				{
-					Point loc = Cursor.Position;
-					this.cms_service.Show(loc, ToolStripDropDownDirection.AboveRight);
+					this.cms_service.Show(Cursor.Position, ToolStripDropDownDirection.AboveRight);
 				}
 			}
 			catch (Exception ee)
@@ -1058,11 +1057,11 @@ namespace MemberRiskClient
 					if (type != null)
 					{
 
-						object obj = System.Activator.CreateInstance(type);
+						object instance = System.Activator.CreateInstance(type);
 
-						if (obj != null)
+						if (instance != null)
 						{
-							DockContent dock_content = (DockContent)obj;
+							DockContent dock_content = (DockContent)instance;
 
 							dock_content.Show(this.dockPanel_main, DockState.Document);
 						}
