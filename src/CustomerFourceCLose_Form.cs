@@ -632,7 +632,7 @@ namespace MemberRiskClient
 
                 HSMessageStruct sendmsg = new HSMessageStruct();
                 sendmsg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11032,
-                    1, GlobalInfo.g_iMsgQuantity);
+                    (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                 sendmsg.Sender = this.m_szIdentity;
                 sendmsg.Receiver = Program.g_BizComm.ServiceIdentity;
                 Dictionary<string, object> send_content = new Dictionary<string, object>();
@@ -651,7 +651,7 @@ namespace MemberRiskClient
 
                 HSMessageStruct sendmsg_holdtotal = new HSMessageStruct();
                 sendmsg_holdtotal.Sign = string.Format(GlobalInfo.g_MsgFormat, 11007,
-                    1, GlobalInfo.g_iMsgQuantity);
+                    (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                 sendmsg_holdtotal.Sender = this.m_szIdentity;
                 sendmsg_holdtotal.Receiver = Program.g_BizComm.ServiceIdentity;
                 Dictionary<string, object> holdtotalacct_content = new Dictionary<string, object>();
@@ -961,7 +961,7 @@ namespace MemberRiskClient
             }
             HSMessageStruct closerobot_req_msg = new HSMessageStruct();
             closerobot_req_msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 12211,
-                1, GlobalInfo.g_iMsgQuantity);
+                (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
             closerobot_req_msg.Sender = this.m_szIdentity;
             closerobot_req_msg.Receiver = Program.g_BizComm.ServiceIdentity;
             Dictionary<string, object> req_content = new Dictionary<string, object>();

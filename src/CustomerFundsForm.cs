@@ -632,7 +632,7 @@ namespace MemberRiskClient
                 if (m_dirCondition != null)
                 {
                     HSMessageStruct msg = new HSMessageStruct();
-                    msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11032, 1, GlobalInfo.g_iMsgQuantity);
+                    msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11032, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                     msg.Sender = this.m_szIdentity;
                     msg.Receiver = Program.g_BizComm.ServiceIdentity;
                     msg.Content = m_dirCondition;
@@ -664,7 +664,7 @@ namespace MemberRiskClient
                 if (m_dirCondition != null)
                 {
                     HSMessageStruct msg = new HSMessageStruct();
-                    msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11032, 1, GlobalInfo.g_iMsgQuantity);
+                    msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11032, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                     msg.Sender = this.m_szIdentity;
                     msg.Receiver = Program.g_BizComm.ServiceIdentity;
 
@@ -760,7 +760,7 @@ namespace MemberRiskClient
         private void SearchFunds()
         {
             HSMessageStruct msg = new HSMessageStruct();
-            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11032, 1, GlobalInfo.g_iMsgQuantity);
+            msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11032, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
             msg.Sender = this.m_szIdentity;
             msg.Receiver = Program.g_BizComm.ServiceIdentity;
 
@@ -1264,7 +1264,7 @@ namespace MemberRiskClient
                 this.p_holdorder.Enabled = false;
 
                 HSMessageStruct msg = new HSMessageStruct();
-                msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11007, 1, GlobalInfo.g_iMsgQuantity);
+                msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11007, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                 msg.Sender = this.m_szIdentity;
                 msg.Receiver = Program.g_BizComm.ServiceIdentity;
 

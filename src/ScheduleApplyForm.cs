@@ -293,7 +293,7 @@ namespace MemberRiskClient
                     HSMessageStruct messageWaitSubmit = new HSMessageStruct();
                     // Protocol 19003 must match the case in MsgResponse, or the reply is never
                     // handled.
-                    messageWaitSubmit.Sign = String.Format(GlobalInfo.g_MsgFormat, 19003, 1, GlobalInfo.g_iMsgQuantity);
+                    messageWaitSubmit.Sign = String.Format(GlobalInfo.g_MsgFormat, 19003, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                     messageWaitSubmit.Sender = m_szIdentity;
                     messageWaitSubmit.Receiver = Program.g_BizComm.ServiceIdentity;
                     messageWaitSubmit.Content = GetSubmitContent();

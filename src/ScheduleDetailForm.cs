@@ -314,7 +314,7 @@ namespace MemberRiskClient
             {
                 HSMessageStruct hsMessageStruct = new HSMessageStruct(); 
                 // 19006 is also checked in MsgResponse, and the two have to be changed together.
-                hsMessageStruct.Sign = string.Format(GlobalInfo.g_MsgFormat, 19006, 1, GlobalInfo.g_iMsgQuantity); //排期单明细查询
+                hsMessageStruct.Sign = string.Format(GlobalInfo.g_MsgFormat, 19006, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity); //排期单明细查询
                 hsMessageStruct.Sender = m_szIdentity;
                 hsMessageStruct.Receiver = Program.g_BizComm.ServiceIdentity;
                 Dictionary<string, object> content = new Dictionary<string, object>();
