@@ -57,9 +57,9 @@ namespace MemberRiskClient
                 this.m_oMessageClient.Identity = this.m_szIdentity;
                 this.m_oMessageClient.MessageReceived += new EventHandler<MessageEventArgs>(this.Message_MessageReceived);
                 this.m_oMessageClient.Connect(HSMessageServer.ServerSite);
-                string blockKey = string.Format(GlobalInfo.g_MsgFormat_Post, 1, 7);
+                string blockKey = string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeGoodsChange, (int)enHSMessageType.Push);
                 this.m_oMessageClient.Subscibe(new object[] { blockKey });
-                blockKey = string.Format(GlobalInfo.g_MsgFormat_Post, 2, 7);
+                blockKey = string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeQuotePV, (int)enHSMessageType.Push);
                 this.m_oMessageClient.Subscibe(new object[] { blockKey });
 
                 this.SetFormStyle();
@@ -471,7 +471,7 @@ namespace MemberRiskClient
             {
                 switch (msg.MsgId)
                 {
-                    case 1:
+                    case (int)enMessageId.NoticeGoodsChange:
                         {
                             if (msg.MsgType == enHSMessageType.Push)
                             {
@@ -489,7 +489,7 @@ namespace MemberRiskClient
                             }
                         }
                         break;
-                    case 2:
+                    case (int)enMessageId.NoticeQuotePV:
                         {
                             if (msg.MsgType == enHSMessageType.Push)
                             {

@@ -165,7 +165,7 @@ namespace MemberRiskClient
                 m_oMessageClient.MessageReceived += new EventHandler<HolyskyComm.message.MessageEventArgs>(this.Message_MessageReceived);
 
                 m_oMessageClient.Connect(HolyskyComm.message.HSMessageServer.ServerSite);
-                m_oMessageClient.Subscibe(string.Format(GlobalInfo.g_MsgFormat_Post, 1, 7));
+                m_oMessageClient.Subscibe(string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeGoodsChange, (int)enHSMessageType.Push));
 
 
                 //初始化界面
@@ -657,7 +657,7 @@ namespace MemberRiskClient
                 switch (msg.MsgId)
                 {
                     //主菜单动态行情获取
-                    case 1:
+                    case (int)enMessageId.NoticeGoodsChange:
                         // Only timed quote pushes are queued, and none while the grid is being
                         // rebuilt.
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push && !this.m_bIsRefresh)
