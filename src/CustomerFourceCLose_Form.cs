@@ -508,7 +508,7 @@ namespace MemberRiskClient
                     case 11032:
                         {
                             // The controls that RefreshData disabled are re-enabled on any 11032
-                            // reply, even one that is not a Post.
+                            // reply, even one that is not a Response.
                             this.b_refresh.Enabled = true;
                             this.gb_order_sell.Enabled = true;
                             this.gb_holdorder.Enabled = true;

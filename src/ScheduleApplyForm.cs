@@ -241,7 +241,7 @@ namespace MemberRiskClient
                         this.l_errnotice.Visible = true;
                         this.b_submit.Enabled = true;
                         this.l_errnotice.Text = "";
-                        // Only ReplyEnd counts as success. Any other reply type is shown as a
+                        // Only Response counts as success. Any other reply type is shown as a
                         // failure, with the reason only when Content is an ErrMsg.
                         if (msg.MsgType == enHSMessageType.Response)
                         {

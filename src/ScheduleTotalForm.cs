@@ -569,7 +569,7 @@ namespace MemberRiskClient
             try
             {
                 Dictionary<string, object> dicvalue;
-                switch ((int)msg.MsgId)
+                switch (msg.MsgId)
                 {
                     //查询排期挂牌单
                     case 19004:
