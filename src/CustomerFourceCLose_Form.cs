@@ -228,7 +228,7 @@ namespace MemberRiskClient
                 this.dgv_holdorder.Columns[MyKeys.HoldOrder_closeprice].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 this.dgv_holdorder.Columns[MyKeys.HoldOrder_floatpl].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
 
-                HSDataGridViewColumnSelector selector = new HSDataGridViewColumnSelector(this.dgv_holdorder);
+                new HSDataGridViewColumnSelector(this.dgv_holdorder);
                 // Turned off after the first bind so later DataSource swaps reuse these configured
                 // columns instead of generating new ones.
                 this.dgv_holdorder.AutoGenerateColumns = false;
@@ -255,7 +255,6 @@ namespace MemberRiskClient
                 view_data.Rows.Clear();
                 if (this.m_dirHoldTotalOrder != null && this.m_dirHoldTotalOrder.Count > 0)
                 {
-                    int iIndex = 1;
                     foreach (string key in this.m_dirHoldTotalOrder.Keys)
                     {
                         HoldTotalInfo info = this.m_dirHoldTotalOrder[key];
@@ -316,7 +315,6 @@ namespace MemberRiskClient
                             nRow[MyKeys.HoldOrder_qty] = lQty.ToString();
                         }
                         view_data.Rows.Add(nRow);
-                        iIndex++;
                     }
                 }
 
@@ -392,11 +390,9 @@ namespace MemberRiskClient
                                     decimal.TryParse(contract.GetCurLastPrice_sz(), out lPLcPrice);
                                     iBjdd = -1;
                                 }
-                                decimal curfloatingPL = 0;
                                 // Example: hold price 100, last 105, qty 2, agree unit 10. A buy
                                 // row (bsflag 1) gives +100; any other bsflag gives -100.
-                                curfloatingPL = (lPLcPrice - lHoldPrice) * lQty * (decimal)contract.m_iAgreeUnit * iBjdd;
-                                lFloatingPL = curfloatingPL;
+                                lFloatingPL = (lPLcPrice - lHoldPrice) * lQty * (decimal)contract.m_iAgreeUnit * iBjdd;
                             }
                         }
 

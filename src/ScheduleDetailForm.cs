@@ -258,7 +258,6 @@ namespace MemberRiskClient
                     // only as the column template.
                     DataTable m_tempViewTable = this.m_dtViewTable.Copy();
                     m_tempViewTable.Rows.Clear();
-                    int i = 1;
                     foreach (DataRow dataRow in tempRows)
                     {
                         DataRow rowView = m_tempViewTable.NewRow();
@@ -287,7 +286,6 @@ namespace MemberRiskClient
 
                         //
                         m_tempViewTable.Rows.Add(rowView);
-                        i++;
                     }
                     //------------------------
                     m_tempViewTable.DefaultView.Sort = string.Format("{0} desc", MyKeys.Schedule_detail_res_time); //按时间从大到小排序

@@ -242,8 +242,7 @@ namespace MemberRiskClient
         private DateTime GetDTPTime(DateTimePicker dtp, bool isfirst)
         {
             DateTime temp;
-            DateTime datetime = dtp.Value;
-            temp = System.DateTime.Parse(datetime.ToString("yyyy-MM-dd"));
+            temp = System.DateTime.Parse(dtp.Value.ToString("yyyy-MM-dd"));
             if (isfirst)
             {
                 return temp;
@@ -389,8 +388,6 @@ namespace MemberRiskClient
                     // The reply's page is 0-based, and the pager shows it 1-based.
                     this.ntViewTool.CurPage = page.page + 1;
                     this.ntViewTool.RecordTotalCount = page.tlcount;
-                    int curpage = page.page;
-                    int pagecount = page.pecount;
 
                     DataRow[] drows = this.DataTable_Source.Select();
 
@@ -401,7 +398,6 @@ namespace MemberRiskClient
                         // throws; that exception is logged and the grid left as is.
                         DataTable dttable = m_dtViewTable.Copy();
                         dttable.Rows.Clear();
-                        int rowcount = 1;
                         foreach (DataRow drow in drows)
                         {
                             DataRow dr = dttable.NewRow();
@@ -415,7 +411,6 @@ namespace MemberRiskClient
                             dr[MyKeys.Schedule_total_res_sttime] = drow[MyKeys.Schedule_total_res_sttime];
                             dr[MyKeys.Schedule_total_res_edtime] = drow[MyKeys.Schedule_total_res_edtime];
                             dttable.Rows.Add(dr);
-                            rowcount++;
                         }
                         // The columns are created without a type and are therefore strings, so
                         // this descending sort compares text.
@@ -675,8 +670,7 @@ namespace MemberRiskClient
                 {
                     int row = 0;
                     row = view_main.RowCount - e.RowIndex;
-                    string text = row.ToString();
-                    e.Graphics.DrawString(text, this.view_main.ColumnHeadersDefaultCellStyle.Font, b,
+                    e.Graphics.DrawString(row.ToString(), this.view_main.ColumnHeadersDefaultCellStyle.Font, b,
                         e.RowBounds.Location.X + 10, e.RowBounds.Location.Y + 5);
                 }
             }

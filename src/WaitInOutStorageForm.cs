@@ -206,8 +206,7 @@ namespace MemberRiskClient
         private DateTime GetDTPTime(DateTimePicker dtp, bool isfirst)
         {
             DateTime dt;
-            DateTime dts = dtp.Value;
-            dt = DateTime.Parse(dts.ToString("yyyy-MM-dd"));
+            dt = DateTime.Parse(dtp.Value.ToString("yyyy-MM-dd"));
             if (isfirst)
             {
                 return dt;
@@ -349,8 +348,7 @@ namespace MemberRiskClient
                 this.view_main.Columns[MyKeys.WaitInOutStorage_res_time].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
 
-                HolyskyComm.tool.HSDataGridViewColumnSelector csShow;
-                csShow = new HolyskyComm.tool.HSDataGridViewColumnSelector(view_main);
+                new HolyskyComm.tool.HSDataGridViewColumnSelector(view_main);
                 // This is turned off after the first binding has generated the columns. Later
                 // DataSource assignments of tables with the same column names then reuse these
                 // columns and their settings instead of regenerating them.
@@ -399,7 +397,6 @@ namespace MemberRiskClient
                         // Copy followed by Clear yields an empty table with the display columns.
                         DataTable dt = this.m_dtViewTable.Copy();
                         dt.Rows.Clear();
-                        int i = 1;
                         foreach (DataRow row in rows)
                         {
                             DataRow rr = dt.NewRow();
@@ -445,7 +442,6 @@ namespace MemberRiskClient
                             rr[MyKeys.WaitInOutStorage_res_canqty] = qty - freezeqty;
 
                             dt.Rows.Add(rr);
-                            i++;
                         }
 
                         // The grid binds to the table's DefaultView, so rows display newest
@@ -822,8 +818,7 @@ namespace MemberRiskClient
         {
             try
             {
-                int i = this.view_main.SelectedRows.Count;
-                menuitem_schedule.Visible = i > 0;
+                menuitem_schedule.Visible = this.view_main.SelectedRows.Count > 0;
             }
             catch (System.Exception ex)
             {
