@@ -378,21 +378,21 @@ namespace MemberRiskClient
                             if (quote != null)
                             {
                                 contract.QuoteInfo = quote;
-                                int iBjdd = 1;
+                                int iSign = 1;
                                 if (iBSType == 1)
                                 {
                                     // Both sides value against the same last price; only the sign
-                                    // iBjdd differs.
+                                    // iSign differs.
                                     decimal.TryParse(contract.GetCurLastPrice_sz(), out lPLcPrice);
                                 }
                                 else
                                 {
                                     decimal.TryParse(contract.GetCurLastPrice_sz(), out lPLcPrice);
-                                    iBjdd = -1;
+                                    iSign = -1;
                                 }
                                 // Example: hold price 100, last 105, qty 2, agree unit 10. A buy
                                 // row (bsflag 1) gives +100; any other bsflag gives -100.
-                                lFloatingPL = (lPLcPrice - lHoldPrice) * lQty * (decimal)contract.m_iAgreeUnit * iBjdd;
+                                lFloatingPL = (lPLcPrice - lHoldPrice) * lQty * (decimal)contract.m_iAgreeUnit * iSign;
                             }
                         }
 

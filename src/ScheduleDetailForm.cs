@@ -256,11 +256,11 @@ namespace MemberRiskClient
                     // Copy carries the columns and is then emptied. The rows go into a new table
                     // that replaces the grid's source, while m_dtViewTable stays empty and serves
                     // only as the column template.
-                    DataTable m_tempViewTable = this.m_dtViewTable.Copy();
-                    m_tempViewTable.Rows.Clear();
+                    DataTable tempViewTable = this.m_dtViewTable.Copy();
+                    tempViewTable.Rows.Clear();
                     foreach (DataRow dataRow in tempRows)
                     {
-                        DataRow rowView = m_tempViewTable.NewRow();
+                        DataRow rowView = tempViewTable.NewRow();
                         rowView[MyKeys.Schedule_detail_res_id] = dataRow[MyKeys.Schedule_detail_res_id]; 
                         rowView[MyKeys.Schedule_detail_res_sdid] = dataRow[MyKeys.Schedule_detail_res_sdid];
                         rowView[MyKeys.Schedule_detail_res_ctid] = dataRow[MyKeys.Schedule_detail_res_ctid]; 
@@ -285,12 +285,12 @@ namespace MemberRiskClient
                         
 
                         //
-                        m_tempViewTable.Rows.Add(rowView);
+                        tempViewTable.Rows.Add(rowView);
                     }
                     //------------------------
-                    m_tempViewTable.DefaultView.Sort = string.Format("{0} desc", MyKeys.Schedule_detail_res_time); //按时间从大到小排序
+                    tempViewTable.DefaultView.Sort = string.Format("{0} desc", MyKeys.Schedule_detail_res_time); //按时间从大到小排序
                     //给控件绑定数据源
-                    this.view_main.DataSource = m_tempViewTable;
+                    this.view_main.DataSource = tempViewTable;
                 }
             }
             catch (System.Exception ex)

@@ -491,9 +491,9 @@ namespace MemberRiskClient
                 m_dirCondition = content;
                 m_oMessageClient.Notify(reqMessage.Receiver, reqMessage.oMessageDocument);
             }
-            catch (System.Exception msg)
+            catch (System.Exception ex)
             {
-                Program.g_HSLog.Write(msg);
+                Program.g_HSLog.Write(ex);
             }
         }
         #endregion
@@ -549,9 +549,9 @@ namespace MemberRiskClient
                 GlobalInfo.Del_MessageResponse myResponse = new GlobalInfo.Del_MessageResponse(MsgResponse);
                 if (this.IsHandleCreated) this.BeginInvoke(myResponse, data);
             }
-            catch (System.Exception msg)
+            catch (System.Exception ex)
             {
-                Program.g_HSLog.Write(msg);
+                Program.g_HSLog.Write(ex);
             }
         }
 

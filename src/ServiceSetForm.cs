@@ -17,7 +17,7 @@ namespace MemberRiskClient
         /// <summary>
         /// This delegate carries a finished test result back to the UI thread.
         /// </summary>
-        private delegate void CallbackTestSpeed(MyTestSpeedResult obj);
+        private delegate void CallbackTestSpeed(MyTestSpeedResult result);
 
 
         private bool m_IsUpdateIpView = true;
@@ -539,14 +539,14 @@ namespace MemberRiskClient
             }
         }
 
-        private void TestSpeed_Link(object obj)
+        private void TestSpeed_Link(object state)
         {
             // A result with m_bIsSuccess false is posted even when the test object is missing or
             // throws. The row then shows failure, and the pending entry is cleared.
             MyTestSpeedResult result = new MyTestSpeedResult();
             try
             {
-                MyTestSpeed test = obj as MyTestSpeed;
+                MyTestSpeed test = state as MyTestSpeed;
                 if (test != null)
                 {
                     result.m_lLinkId = test.m_oServiceLink.m_lId;
@@ -754,30 +754,30 @@ namespace MemberRiskClient
             return bResult;
         }
 
-        private void TestSpeed_Callback(MyTestSpeedResult obj)
+        private void TestSpeed_Callback(MyTestSpeedResult result)
         {
             try
             {
-                if (obj != null)
+                if (result != null)
                 {
                     foreach (DataGridViewRow row in dataGridView_link.Rows)
                     {
                         long lLinkId = Convert.ToInt64(row.Cells["col_link_id"].Value);
-                        if (lLinkId == obj.m_lLinkId)
+                        if (lLinkId == result.m_lLinkId)
                         {
 
-                            if (obj.m_bIsSuccess)
+                            if (result.m_bIsSuccess)
                             {
-                                row.Cells["col_link_timespan"].Value = obj.m_lTimeSpan + "ms";
+                                row.Cells["col_link_timespan"].Value = result.m_lTimeSpan + "ms";
                                 // Upper bounds are inclusive: 40 ms rates fastest, 41 ms the next
                                 // band, and anything over 160 ms rates slowest.
-                                if (obj.m_lTimeSpan <= 40)
+                                if (result.m_lTimeSpan <= 40)
                                     row.Cells["col_link_info"].Value = "快";
-                                else if (obj.m_lTimeSpan <= 80)
+                                else if (result.m_lTimeSpan <= 80)
                                     row.Cells["col_link_info"].Value = "较快";
-                                else if (obj.m_lTimeSpan <= 120)
+                                else if (result.m_lTimeSpan <= 120)
                                     row.Cells["col_link_info"].Value = "中等";
-                                else if (obj.m_lTimeSpan <= 160)
+                                else if (result.m_lTimeSpan <= 160)
                                     row.Cells["col_link_info"].Value = "较慢";
                                 else
                                     row.Cells["col_link_info"].Value = "慢";
@@ -802,9 +802,9 @@ namespace MemberRiskClient
                 // Each result removes its link id from the pending table. The panel is enabled
                 // again only after every queued test has reported back, including failures,
                 // because the worker always posts a result.
-                if (m_htTestSpeed.ContainsKey(obj.m_lLinkId))
+                if (m_htTestSpeed.ContainsKey(result.m_lLinkId))
                 {
-                    m_htTestSpeed.Remove(obj.m_lLinkId);
+                    m_htTestSpeed.Remove(result.m_lLinkId);
                 }
                 if (m_htTestSpeed.Count <= 0)
                 {

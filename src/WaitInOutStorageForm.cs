@@ -423,16 +423,16 @@ namespace MemberRiskClient
                             int.TryParse(row[MyKeys.WaitInOutStorage_res_dcateid].ToString(), out iDType);
                             rr[MyKeys.WaitInOutStorage_res_dcateid] = GlobalInfo.g_dirLoginAccountType[iDType];
 
-                            int id = 1;
-                            int.TryParse(row[MyKeys.WaitInOutStorage_res_bsflag].ToString(), out id);//1-买 2-卖
-                            if (GlobalInfo.dir_BSType.ContainsKey(id))
+                            int bsflag = 1;
+                            int.TryParse(row[MyKeys.WaitInOutStorage_res_bsflag].ToString(), out bsflag);//1-买 2-卖
+                            if (GlobalInfo.dir_BSType.ContainsKey(bsflag))
                             {
-                                rr[MyKeys.WaitInOutStorage_res_bsflagstr] = GlobalInfo.dir_BSType[id];//1-买 2-卖
+                                rr[MyKeys.WaitInOutStorage_res_bsflagstr] = GlobalInfo.dir_BSType[bsflag];//1-买 2-卖
                             }
                             else
                             {
                                 // An unknown side code is shown as the raw number.
-                                rr[MyKeys.WaitInOutStorage_res_bsflagstr] = id;
+                                rr[MyKeys.WaitInOutStorage_res_bsflagstr] = bsflag;
                             }
                             //计算可排期数量：可排期数量=数量-冻结
                             decimal qty = Convert.ToDecimal(row[MyKeys.WaitInOutStorage_res_qty]);
