@@ -118,7 +118,7 @@ namespace MemberRiskClient
             this.dgv_funds.RowPostPaint += new System.Windows.Forms.DataGridViewRowPostPaintEventHandler(this.dgv_funds_RowPostPaint);
             this.dgv_funds.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dgv_funds_CellPainting);
             this.dgv_funds.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgv_funds_CellMouseDoubleClick);
-            this.dgv_funds.Paint += new System.Windows.Forms.PaintEventHandler(this.view_main_Paint);
+            this.dgv_funds.Paint += new System.Windows.Forms.PaintEventHandler(this.dgv_funds_Paint);
             // 
             // timer_monitor
             // 
@@ -339,7 +339,7 @@ namespace MemberRiskClient
             this.b_funds_monitor.TabIndex = 6;
             this.b_funds_monitor.Text = "开启监控";
             this.b_funds_monitor.UseVisualStyleBackColor = true;
-            this.b_funds_monitor.Click += new System.EventHandler(this.b_monitor_Click);
+            this.b_funds_monitor.Click += new System.EventHandler(this.b_funds_monitor_Click);
             // 
             // l_qp_account
             // 

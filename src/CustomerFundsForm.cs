@@ -689,7 +689,7 @@ namespace MemberRiskClient
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void b_monitor_Click(object sender, EventArgs e)
+        private void b_funds_monitor_Click(object sender, EventArgs e)
         {
             try
             {
@@ -958,7 +958,7 @@ namespace MemberRiskClient
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void view_main_Paint(object sender, PaintEventArgs e)
+        private void dgv_funds_Paint(object sender, PaintEventArgs e)
         {
             try
             {

@@ -197,7 +197,7 @@ namespace MemberRiskClient
             this.dataGridView_link.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView_link.Size = new System.Drawing.Size(414, 158);
             this.dataGridView_link.TabIndex = 1;
-            this.dataGridView_link.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_ipport_CellDoubleClick);
+            this.dataGridView_link.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_link_CellDoubleClick);
             this.dataGridView_link.RowPostPaint += new System.Windows.Forms.DataGridViewRowPostPaintEventHandler(this.dataGridView_link_RowPostPaint);
             this.dataGridView_link.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_link_CellClick);
             // 

@@ -203,7 +203,7 @@ namespace MemberRiskClient
 
                 ServiceLinkSetForm form = new ServiceLinkSetForm();
                 form.ServiceId = lServiceId;
-                form.m_AppEvent += new ServiceLinkSetForm.ApplicationData(oServiceIpSetForm_m_AppEvent);
+                form.m_AppEvent += new ServiceLinkSetForm.ApplicationData(oServiceLinkSetForm_m_AppEvent);
                 form.Location = new Point(this.Location.X + this.Width + 10, this.Location.Y + 250);
                 form.ShowDialog(this);
             }
@@ -212,7 +212,7 @@ namespace MemberRiskClient
         /// <summary>
         /// Link changes affect only the link grid.
         /// </summary>
-        void oServiceIpSetForm_m_AppEvent(bool isnew)
+        void oServiceLinkSetForm_m_AppEvent(bool isnew)
         {
             InitLinksView();
         }
@@ -230,7 +230,7 @@ namespace MemberRiskClient
                     ServiceLinkSetForm form = new ServiceLinkSetForm();
                     form.ServiceId = lServiceId;
                     form.LinkId = lLinkId;
-                    form.m_AppEvent += new ServiceLinkSetForm.ApplicationData(oServiceIpSetForm_m_AppEvent);
+                    form.m_AppEvent += new ServiceLinkSetForm.ApplicationData(oServiceLinkSetForm_m_AppEvent);
                     form.Location = new Point(this.Location.X + this.Width + 10, this.Location.Y + 250);
                     form.ShowDialog(this);
                 }
@@ -323,7 +323,7 @@ namespace MemberRiskClient
             }
         }
 
-        private void dataGridView_ipport_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        private void dataGridView_link_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
         }
 
