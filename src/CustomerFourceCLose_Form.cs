@@ -789,9 +789,9 @@ namespace MemberRiskClient
                         // InitQty must run after m_SelContract is set, because it reads the
                         // contract's step unit and keys.
                         this.InitQty();
-                        // FormatControlDic resets the price to 0 and sets its precision, so the
+                        // FormatPriceControl resets the price to 0 and sets its precision, so the
                         // quote price has to be assigned after it.
-                        this.FormatControlDic();
+                        this.FormatPriceControl();
                         // Closing a buy position uses the best b[0] price and closing a sell
                         // position uses s[0]. The last price n is used when that side of the book
                         // is empty. A contract without a quote throws here; the exception is
@@ -828,7 +828,7 @@ namespace MemberRiskClient
         /// is not refused by the designer's limit of 100000. A price below 0 is out of range and
         /// throws when assigned.
         /// </summary>
-        private void FormatControlDic()
+        private void FormatPriceControl()
         {
             if (this.m_SelContract != null)
             {
