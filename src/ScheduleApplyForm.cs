@@ -227,9 +227,8 @@ namespace MemberRiskClient
         {
             try
             {
-                int iInnerProtocalNo = msg.MsgId;
                 string reason;
-                switch (iInnerProtocalNo)
+                switch (msg.MsgId)
                 {
                     // This must match the protocol number in the Sign built in b_submit_Click. All
                     // other message ids are ignored.
