@@ -57,9 +57,9 @@ namespace MemberRiskClient
                 this.m_oMessageClient.Identity = this.m_szIdentity;
                 this.m_oMessageClient.MessageReceived += new EventHandler<MessageEventArgs>(this.Message_MessageReceived);
                 this.m_oMessageClient.Connect(HSMessageServer.ServerSite);
-                string blockKey = string.Format(GlobalInfo.g_MsgFormat_Post, 1, 7);
+                string blockKey = string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeGoodsChange, (int)enHSMessageType.Push);
                 this.m_oMessageClient.Subscibe(new object[] { blockKey });
-                blockKey = string.Format(GlobalInfo.g_MsgFormat_Post, 2, 7);
+                blockKey = string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeQuotePV, (int)enHSMessageType.Push);
                 this.m_oMessageClient.Subscibe(new object[] { blockKey });
 
                 this.SetFormStyle();
@@ -228,7 +228,7 @@ namespace MemberRiskClient
                 this.dgv_holdorder.Columns[MyKeys.HoldOrder_closeprice].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 this.dgv_holdorder.Columns[MyKeys.HoldOrder_floatpl].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
 
-                HSDataGridViewColumnSelector selector = new HSDataGridViewColumnSelector(this.dgv_holdorder);
+                new HSDataGridViewColumnSelector(this.dgv_holdorder);
                 // Turned off after the first bind so later DataSource swaps reuse these configured
                 // columns instead of generating new ones.
                 this.dgv_holdorder.AutoGenerateColumns = false;
@@ -255,7 +255,6 @@ namespace MemberRiskClient
                 view_data.Rows.Clear();
                 if (this.m_dirHoldTotalOrder != null && this.m_dirHoldTotalOrder.Count > 0)
                 {
-                    int iIndex = 1;
                     foreach (string key in this.m_dirHoldTotalOrder.Keys)
                     {
                         HoldTotalInfo info = this.m_dirHoldTotalOrder[key];
@@ -316,7 +315,6 @@ namespace MemberRiskClient
                             nRow[MyKeys.HoldOrder_qty] = lQty.ToString();
                         }
                         view_data.Rows.Add(nRow);
-                        iIndex++;
                     }
                 }
 
@@ -380,23 +378,21 @@ namespace MemberRiskClient
                             if (quote != null)
                             {
                                 contract.QuoteInfo = quote;
-                                int iBjdd = 1;
+                                int iSign = 1;
                                 if (iBSType == 1)
                                 {
                                     // Both sides value against the same last price; only the sign
-                                    // iBjdd differs.
+                                    // iSign differs.
                                     decimal.TryParse(contract.GetCurLastPrice_sz(), out lPLcPrice);
                                 }
                                 else
                                 {
                                     decimal.TryParse(contract.GetCurLastPrice_sz(), out lPLcPrice);
-                                    iBjdd = -1;
+                                    iSign = -1;
                                 }
-                                decimal curfloatingPL = 0;
                                 // Example: hold price 100, last 105, qty 2, agree unit 10. A buy
                                 // row (bsflag 1) gives +100; any other bsflag gives -100.
-                                curfloatingPL = (lPLcPrice - lHoldPrice) * lQty * (decimal)contract.m_iAgreeUnit * iBjdd;
-                                lFloatingPL = curfloatingPL;
+                                lFloatingPL = (lPLcPrice - lHoldPrice) * lQty * (decimal)contract.m_iAgreeUnit * iSign;
                             }
                         }
 
@@ -471,7 +467,7 @@ namespace MemberRiskClient
             {
                 switch (msg.MsgId)
                 {
-                    case 1:
+                    case (int)enMessageId.NoticeGoodsChange:
                         {
                             if (msg.MsgType == enHSMessageType.Push)
                             {
@@ -489,7 +485,7 @@ namespace MemberRiskClient
                             }
                         }
                         break;
-                    case 2:
+                    case (int)enMessageId.NoticeQuotePV:
                         {
                             if (msg.MsgType == enHSMessageType.Push)
                             {
@@ -508,7 +504,7 @@ namespace MemberRiskClient
                     case 11032:
                         {
                             // The controls that RefreshData disabled are re-enabled on any 11032
-                            // reply, even one that is not a Post.
+                            // reply, even one that is not a Response.
                             this.b_refresh.Enabled = true;
                             this.gb_order_sell.Enabled = true;
                             this.gb_holdorder.Enabled = true;
@@ -632,7 +628,7 @@ namespace MemberRiskClient
 
                 HSMessageStruct sendmsg = new HSMessageStruct();
                 sendmsg.Sign = string.Format(GlobalInfo.g_MsgFormat, 11032,
-                    1, GlobalInfo.g_iMsgQuantity);
+                    (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                 sendmsg.Sender = this.m_szIdentity;
                 sendmsg.Receiver = Program.g_BizComm.ServiceIdentity;
                 Dictionary<string, object> send_content = new Dictionary<string, object>();
@@ -651,7 +647,7 @@ namespace MemberRiskClient
 
                 HSMessageStruct sendmsg_holdtotal = new HSMessageStruct();
                 sendmsg_holdtotal.Sign = string.Format(GlobalInfo.g_MsgFormat, 11007,
-                    1, GlobalInfo.g_iMsgQuantity);
+                    (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                 sendmsg_holdtotal.Sender = this.m_szIdentity;
                 sendmsg_holdtotal.Receiver = Program.g_BizComm.ServiceIdentity;
                 Dictionary<string, object> holdtotalacct_content = new Dictionary<string, object>();
@@ -793,9 +789,9 @@ namespace MemberRiskClient
                         // InitQty must run after m_SelContract is set, because it reads the
                         // contract's step unit and keys.
                         this.InitQty();
-                        // FormatControlDic resets the price to 0 and sets its precision, so the
+                        // FormatPriceControl resets the price to 0 and sets its precision, so the
                         // quote price has to be assigned after it.
-                        this.FormatControlDic();
+                        this.FormatPriceControl();
                         // Closing a buy position uses the best b[0] price and closing a sell
                         // position uses s[0]. The last price n is used when that side of the book
                         // is empty. A contract without a quote throws here; the exception is
@@ -832,7 +828,7 @@ namespace MemberRiskClient
         /// is not refused by the designer's limit of 100000. A price below 0 is out of range and
         /// throws when assigned.
         /// </summary>
-        private void FormatControlDic()
+        private void FormatPriceControl()
         {
             if (this.m_SelContract != null)
             {
@@ -961,7 +957,7 @@ namespace MemberRiskClient
             }
             HSMessageStruct closerobot_req_msg = new HSMessageStruct();
             closerobot_req_msg.Sign = string.Format(GlobalInfo.g_MsgFormat, 12211,
-                1, GlobalInfo.g_iMsgQuantity);
+                (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
             closerobot_req_msg.Sender = this.m_szIdentity;
             closerobot_req_msg.Receiver = Program.g_BizComm.ServiceIdentity;
             Dictionary<string, object> req_content = new Dictionary<string, object>();

@@ -227,9 +227,8 @@ namespace MemberRiskClient
         {
             try
             {
-                int iInnerProtocalNo = msg.MsgId;
                 string reason;
-                switch (iInnerProtocalNo)
+                switch (msg.MsgId)
                 {
                     // This must match the protocol number in the Sign built in b_submit_Click. All
                     // other message ids are ignored.
@@ -241,7 +240,7 @@ namespace MemberRiskClient
                         this.l_errnotice.Visible = true;
                         this.b_submit.Enabled = true;
                         this.l_errnotice.Text = "";
-                        // Only ReplyEnd counts as success. Any other reply type is shown as a
+                        // Only Response counts as success. Any other reply type is shown as a
                         // failure, with the reason only when Content is an ErrMsg.
                         if (msg.MsgType == enHSMessageType.Response)
                         {
@@ -293,7 +292,7 @@ namespace MemberRiskClient
                     HSMessageStruct messageWaitSubmit = new HSMessageStruct();
                     // Protocol 19003 must match the case in MsgResponse, or the reply is never
                     // handled.
-                    messageWaitSubmit.Sign = String.Format(GlobalInfo.g_MsgFormat, 19003, 1, GlobalInfo.g_iMsgQuantity);
+                    messageWaitSubmit.Sign = String.Format(GlobalInfo.g_MsgFormat, 19003, (int)enHSMessageType.Request, GlobalInfo.g_iMsgQuantity);
                     messageWaitSubmit.Sender = m_szIdentity;
                     messageWaitSubmit.Receiver = Program.g_BizComm.ServiceIdentity;
                     messageWaitSubmit.Content = GetSubmitContent();

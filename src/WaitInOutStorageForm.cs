@@ -165,7 +165,7 @@ namespace MemberRiskClient
                 m_oMessageClient.MessageReceived += new EventHandler<HolyskyComm.message.MessageEventArgs>(this.Message_MessageReceived);
 
                 m_oMessageClient.Connect(HolyskyComm.message.HSMessageServer.ServerSite);
-                m_oMessageClient.Subscibe(string.Format(GlobalInfo.g_MsgFormat_Post, 1, 7));
+                m_oMessageClient.Subscibe(string.Format(GlobalInfo.g_MsgFormat_Post, (int)enMessageId.NoticeGoodsChange, (int)enHSMessageType.Push));
 
 
                 //初始化界面
@@ -206,8 +206,7 @@ namespace MemberRiskClient
         private DateTime GetDTPTime(DateTimePicker dtp, bool isfirst)
         {
             DateTime dt;
-            DateTime dts = dtp.Value;
-            dt = DateTime.Parse(dts.ToString("yyyy-MM-dd"));
+            dt = DateTime.Parse(dtp.Value.ToString("yyyy-MM-dd"));
             if (isfirst)
             {
                 return dt;
@@ -349,8 +348,7 @@ namespace MemberRiskClient
                 this.view_main.Columns[MyKeys.WaitInOutStorage_res_time].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
 
-                HolyskyComm.tool.HSDataGridViewColumnSelector csShow;
-                csShow = new HolyskyComm.tool.HSDataGridViewColumnSelector(view_main);
+                new HolyskyComm.tool.HSDataGridViewColumnSelector(view_main);
                 // This is turned off after the first binding has generated the columns. Later
                 // DataSource assignments of tables with the same column names then reuse these
                 // columns and their settings instead of regenerating them.
@@ -399,7 +397,6 @@ namespace MemberRiskClient
                         // Copy followed by Clear yields an empty table with the display columns.
                         DataTable dt = this.m_dtViewTable.Copy();
                         dt.Rows.Clear();
-                        int i = 1;
                         foreach (DataRow row in rows)
                         {
                             DataRow rr = dt.NewRow();
@@ -426,16 +423,16 @@ namespace MemberRiskClient
                             int.TryParse(row[MyKeys.WaitInOutStorage_res_dcateid].ToString(), out iDType);
                             rr[MyKeys.WaitInOutStorage_res_dcateid] = GlobalInfo.g_dirLoginAccountType[iDType];
 
-                            int id = 1;
-                            int.TryParse(row[MyKeys.WaitInOutStorage_res_bsflag].ToString(), out id);//1-买 2-卖
-                            if (GlobalInfo.dir_BSType.ContainsKey(id))
+                            int bsflag = 1;
+                            int.TryParse(row[MyKeys.WaitInOutStorage_res_bsflag].ToString(), out bsflag);//1-买 2-卖
+                            if (GlobalInfo.dir_BSType.ContainsKey(bsflag))
                             {
-                                rr[MyKeys.WaitInOutStorage_res_bsflagstr] = GlobalInfo.dir_BSType[id];//1-买 2-卖
+                                rr[MyKeys.WaitInOutStorage_res_bsflagstr] = GlobalInfo.dir_BSType[bsflag];//1-买 2-卖
                             }
                             else
                             {
                                 // An unknown side code is shown as the raw number.
-                                rr[MyKeys.WaitInOutStorage_res_bsflagstr] = id;
+                                rr[MyKeys.WaitInOutStorage_res_bsflagstr] = bsflag;
                             }
                             //计算可排期数量：可排期数量=数量-冻结
                             decimal qty = Convert.ToDecimal(row[MyKeys.WaitInOutStorage_res_qty]);
@@ -445,7 +442,6 @@ namespace MemberRiskClient
                             rr[MyKeys.WaitInOutStorage_res_canqty] = qty - freezeqty;
 
                             dt.Rows.Add(rr);
-                            i++;
                         }
 
                         // The grid binds to the table's DefaultView, so rows display newest
@@ -657,7 +653,7 @@ namespace MemberRiskClient
                 switch (msg.MsgId)
                 {
                     //主菜单动态行情获取
-                    case 1:
+                    case (int)enMessageId.NoticeGoodsChange:
                         // Only timed quote pushes are queued, and none while the grid is being
                         // rebuilt.
                         if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push && !this.m_bIsRefresh)
@@ -822,8 +818,7 @@ namespace MemberRiskClient
         {
             try
             {
-                int i = this.view_main.SelectedRows.Count;
-                menuitem_schedule.Visible = i > 0;
+                menuitem_schedule.Visible = this.view_main.SelectedRows.Count > 0;
             }
             catch (System.Exception ex)
             {
