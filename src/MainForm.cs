@@ -754,7 +754,7 @@ namespace MemberRiskClient
 						}
 						break;
 					case (int)MsgId.MsgId_MarketStatus: //市场状态
-                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push && msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
+                        if (msg.MsgType == HolyskyComm.library.enHSMessageType.Push)
 						{
 							MarketStatusInfo info = msg.Content as MarketStatusInfo;
 							if (info != null)
