@@ -164,11 +164,7 @@ namespace MemberRiskClient
             {
                 Program.g_HSLog.Write(exp);
                 //错误状态的响应也要关闭, 释放连接
-                WebException webexp = exp as WebException;
-                if (webexp != null && webexp.Response != null)
-                {
-                    webexp.Response.Close();
-                }
+                HttpConnect.CloseErrorResponse(exp);
             }
             return dx_return;
         }

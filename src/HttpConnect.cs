@@ -105,13 +105,7 @@ namespace MemberRiskClient
                 ret = false;
                 strErrMessage = ex.Message;
                 Program.g_HSLog.Write(ex);
-                // An error status comes as a WebException that holds the server's response; it
-                // is closed, so its connection is freed for later requests.
-                WebException oWebEx = ex as WebException;
-                if (oWebEx != null && oWebEx.Response != null)
-                {
-                    oWebEx.Response.Close();
-                }
+                CloseErrorResponse(ex);
             }
             finally
             {
@@ -176,13 +170,7 @@ namespace MemberRiskClient
                 ret = false;
                 strErrMessage = ex.Message;
                 Program.g_HSLog.Write(ex);
-                // An error status comes as a WebException that holds the server's response; it
-                // is closed, so its connection is freed for later requests.
-                WebException oWebEx = ex as WebException;
-                if (oWebEx != null && oWebEx.Response != null)
-                {
-                    oWebEx.Response.Close();
-                }
+                CloseErrorResponse(ex);
             }
             finally
             {
@@ -204,6 +192,19 @@ namespace MemberRiskClient
                 }
             }
             return ret;
+        }
+
+        /// <summary>
+        /// An error status comes as a WebException that holds the server's response; it is
+        /// closed, so its connection is freed for later requests.
+        /// </summary>
+        internal static void CloseErrorResponse(Exception ex)
+        {
+            WebException oWebEx = ex as WebException;
+            if (oWebEx != null && oWebEx.Response != null)
+            {
+                oWebEx.Response.Close();
+            }
         }
 
         /// <summary>
