@@ -170,12 +170,15 @@ namespace MemberRiskClient
                     // Plain http on m_iPort (the socket takes it as ws), and for Https https on
                     // m_iSafePort (wss), as the trade URL; the servlet path ends in "hs_sid_t=" so
                     // the caller appends the session id.
-                    szUrr = string.Format("http://{0}:{1}/{2}",
-                        link.m_szUrl, link.m_iPort, this.m_szWebSocketServlet);
                     if (this.m_enRunModeType == enServiceRunMode.Https)
                     {
                         szUrr = string.Format("https://{0}:{1}/{2}",
                             link.m_szUrl, link.m_iSafePort, this.m_szWebSocketServlet);
+                    }
+                    else
+                    {
+                        szUrr = string.Format("http://{0}:{1}/{2}",
+                            link.m_szUrl, link.m_iPort, this.m_szWebSocketServlet);
                     }
                 }
                 return szUrr;
