@@ -127,8 +127,7 @@ namespace MemberRiskClient
                             oFormat.Alignment = StringAlignment.Center;
                             oFormat.LineAlignment = StringAlignment.Center;
                             g.DrawString(this.m_oContractInfo.m_szName, oTitleFont, oBrush, oRectangle, oFormat);
-                            using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
-                                g.DrawLine(oPen, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
+                            DrawBorderLine(g, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
                             iHeightCount = iHeightCount + (int)(m_iRowHeight * 1.5);
                         }
                         if (m_ChartContractCard.IsShowOrderPrice)
@@ -142,8 +141,7 @@ namespace MemberRiskClient
                                 {
                                     iHeightCount = this.DrawOrderPrice(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, i);
                                 }
-                                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
-                                    g.DrawLine(oPen, rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
+                                DrawBorderLine(g, rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
                             }
                             if (m_ChartContractCard.IsShowBuyPrice)
                             {
@@ -153,8 +151,7 @@ namespace MemberRiskClient
                                 {
                                     iHeightCount = this.DrawOrderPrice(g, rect, oBrush, oFormat, oCommonFont, iHeightCount, i);
                                 }
-                                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
-                                    g.DrawLine(oPen, rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
+                                DrawBorderLine(g, rect.X, rect.Y + iHeightCount, rect.X + rect.Width, rect.Y + iHeightCount);
                             }
                         }
                         if (m_ChartContractCard.IsShowContractPrice)
@@ -177,6 +174,17 @@ namespace MemberRiskClient
             }
             catch { }
         }
+        /// <summary>
+        /// One line in the colour table's border colour and width; the pen is released after it.
+        /// </summary>
+        private void DrawBorderLine(Graphics g, int x1, int y1, int x2, int y2)
+        {
+            using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
+            {
+                g.DrawLine(oPen, x1, y1, x2, y2);
+            }
+        }
+
         private int DrawOrderPrice(Graphics g, Rectangle rect, SolidBrush oBrush, StringFormat szFormat, Font oFont, int iHeightY, int filenumber)
         {
             // The rectangle of each row is stored by level so that a later click can be mapped
@@ -257,14 +265,12 @@ namespace MemberRiskClient
                 // The header line sits on the last row, measured from rect.Height rather than
                 // rect.Y, so this assumes rect.Y is 0.
                 Rectangle oRectangle = new Rectangle(new Point(rect.X, rect.Height-m_iRowHeight), new Size(rect.Width, m_iRowHeight));
-                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
-                    g.DrawLine(oPen, oRectangle.X, oRectangle.Y, oRectangle.X + oRectangle.Width, oRectangle.Y);
+                DrawBorderLine(g, oRectangle.X, oRectangle.Y, oRectangle.X + oRectangle.Width, oRectangle.Y);
 
                 oBrush.Color = this.m_colorTable.BorderColor;
                 szFormat.Alignment = StringAlignment.Center;
                 g.DrawString("笔", oFont, oBrush, new Rectangle(oRectangle.X, oRectangle.Y, iWith, m_iRowHeight), szFormat);
-                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
-                    g.DrawLine(oPen, oRectangle.X + iWith, oRectangle.Y, oRectangle.X + iWith, oRectangle.Y + m_iRowHeight);
+                DrawBorderLine(g, oRectangle.X + iWith, oRectangle.Y, oRectangle.X + iWith, oRectangle.Y + m_iRowHeight);
 
                 // The list is copied under its lock, so the paint does not hold the lock while it
                 // draws.
@@ -329,8 +335,7 @@ namespace MemberRiskClient
             g.DrawString(sz_type, oFont, oBrush, new Rectangle(oRectangle.X + iWith * 3, oRectangle.Y, iWith - 10, m_iRowHeight), szFormat);
             if (bLine)
             {
-                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
-                    g.DrawLine(oPen, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
+                DrawBorderLine(g, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
             }
             iHeightCount = iHeightCount + m_iRowHeight;
             return iHeightCount;
@@ -383,8 +388,7 @@ namespace MemberRiskClient
             g.DrawString(szRightValue, oFont, oBrush, new Rectangle(oRectangle.X + iWith * 4, oRectangle.Y, iWith * 2, m_iRowHeight), szFormat);
             if (bLine)
             {
-                using (Pen oPen = new Pen(this.m_colorTable.BorderColor, this.m_colorTable.BorderWidth))
-                    g.DrawLine(oPen, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
+                DrawBorderLine(g, oRectangle.X, oRectangle.Y + oRectangle.Height, oRectangle.X + oRectangle.Width, oRectangle.Y + oRectangle.Height);
             }
             iHeightCount = iHeightCount + m_iRowHeight;
             return iHeightCount;
